@@ -1,0 +1,15 @@
+public enum AscensionTalent : byte
+{
+    GoldDrop,
+    BossDamage,
+    LowHPMitigation,
+    DropRate,
+    Experience,
+    OutOfCombatRegen,
+    RepairSummon,
+    PotionSummon,
+    HomeTeleport,
+    VirtualBridle,
+    XLPotionShop,
+    GatherDouble
+}

@@ -1,0 +1,10 @@
+public enum AwakeType : ushort
+{
+    None,
+    DC,
+    MC,
+    SC,
+    AC,
+    MAC,
+    HPMP,
+}

@@ -1,0 +1,5 @@
+public enum CardGameType
+{
+    TexasPoker,
+    BlackJack
+}

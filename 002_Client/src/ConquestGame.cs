@@ -1,0 +1,8 @@
+public enum ConquestGame : byte
+{
+    CapturePalace,
+    KingOfHill,
+    Random,
+    Classic,
+    Sabuk
+}

@@ -1,0 +1,6 @@
+public enum ConquestType : byte
+{
+    Request,
+    Auto,
+    Forced
+}

@@ -1,0 +1,7 @@
+public enum Currency : sbyte
+{
+    Profession,
+    Valor,
+    Honor,
+    Conquest,
+}

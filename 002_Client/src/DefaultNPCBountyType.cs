@@ -1,0 +1,6 @@
+public enum DefaultNPCBountyType : byte
+{
+    Reward,
+    RewardItem,
+    RewardLevel
+}

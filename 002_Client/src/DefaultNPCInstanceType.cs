@@ -1,0 +1,23 @@
+public enum DefaultNPCInstanceType : byte
+{
+    Login,
+    LevelUp,
+    UseItem,
+    MapCoord,
+    MapEnter,
+    Die,
+    Trigger,
+    CustomCommand,
+    OnAcceptQuest,
+    OnFinishQuest,
+    Daily,
+    TalkMonster,
+    MonsterKill,
+    InstanceEnd,
+    AwardPVPWinner,
+    EnemyKill,
+    TeamTeleport,
+    MobaTick,
+    Wave,
+    MonsterDeath
+}

@@ -1,0 +1,11 @@
+public enum DefenceType : byte
+{
+    ACAgility,
+    AC,
+    MACAgility,
+    MAC,
+    Agility,
+    Repulsion,
+    ACCutShield,
+    None,
+}

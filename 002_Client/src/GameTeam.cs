@@ -1,0 +1,5 @@
+public enum GameTeam : byte
+{
+    TeamOne = 1,
+    TeamTwo = 2
+}

@@ -1,0 +1,11 @@
+public enum InstanceType : sbyte
+{
+    PVE = 1,
+    TimedPVE = 2,
+    PVPArena = 3,
+    PVPArenaRated = 4,
+    PVPLMS = 5,
+    PVPMoba = 6,
+    Waves = 7,
+    MoneyEntry = 8,
+}

@@ -1,0 +1,5 @@
+public enum IntelligentCreaturePickupMode : byte
+{
+    Automatic = 0,
+    SemiAutomatic = 1
+}

@@ -1,0 +1,4 @@
+public sealed class ProfessionTradeJewelCraftRemoveEntry
+{
+    public string ItemName = string.Empty;
+}

@@ -1,0 +1,5 @@
+public sealed class ProfessionTradeJewelCraftTierEntry
+{
+    public int FlatPercentPerItem;
+    public string ItemName = string.Empty;
+}

@@ -1,0 +1,25 @@
+using System.IO;
+
+namespace ServerPackets
+{
+    public sealed class TakeBackItem : Packet
+    {
+        public override short Index { get { return (short)ServerPacketIds.TakeBackItem; } }
+
+        public int From, To;
+        public bool Success;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            From = reader.ReadInt32();
+            To = reader.ReadInt32();
+            Success = reader.ReadBoolean();
+        }
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write(From);
+            writer.Write(To);
+            writer.Write(Success);
+        }
+    }
+}
