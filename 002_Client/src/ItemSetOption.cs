@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 
 public sealed class ItemSetOption
 {

@@ -6,7 +6,6 @@ using Client.MirControls;
 using Client.MirObjects;
 using Color = System.Drawing.Color;
 using C = ClientPackets;
-using SlimDX.Direct3D9;
 using Client.MirSounds;
 
 namespace Client.MirGraphics

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Client.Scenes.Views;
 using Client.MirSounds;
 using Client.MirControls;
 using Client.MirScenes.Dialogs;

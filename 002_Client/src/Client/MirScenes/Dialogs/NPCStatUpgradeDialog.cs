@@ -11,7 +11,6 @@ using System.Drawing;
 using Client.MirControls;
 using Client.MirGraphics;
 using Client.MirNetwork;
-using Library;
 using C = ClientPackets;
 
 namespace Client.MirScenes.Dialogs

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Client.MirGraphics;
-using Library;
 using ClientPackets;
 using Font = System.Drawing.Font;
 using Client.MirControls;

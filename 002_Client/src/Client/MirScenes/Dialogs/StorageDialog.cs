@@ -14,11 +14,8 @@ using Client.MirControls;
 using Client.MirGraphics;
 using Client.MirSounds;
 using Client.MirNetwork;
-using Library;
-using Library.SystemModels;
 using C = ClientPackets;
 using S = ServerPackets;
-using Auth = Library.Auth;
 
 namespace Client.MirScenes.Dialogs
 {

@@ -1,0 +1,23 @@
+/*
+ * The client's start: makes the game window and runs it until it closes. Form holds that window
+ * for the rest of the client (CEnvir.Target reads it).
+ */
+using System;
+using System.Windows.Forms;
+
+namespace Client
+{
+    internal static class Program
+    {
+        public static CMain Form;
+
+        [STAThread]
+        private static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Form = new CMain();
+            Application.Run(Form);
+        }
+    }
+}
