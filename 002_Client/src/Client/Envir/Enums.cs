@@ -8,6 +8,7 @@
  * members in order. Which of the two an enum uses decides what happens to existing codes when a
  * member is added.
  */
+global using Client.Envir;
 using System;
 using System.Reflection;
 
