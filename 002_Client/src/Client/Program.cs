@@ -1,6 +1,7 @@
 /*
  * The client's start: makes the game window and runs it until it closes. Form holds that window
- * for the rest of the client (CEnvir.Target reads it).
+ * for the rest of the client (CEnvir.Target reads it). The settings are read before the window is
+ * made and written back when it closes.
  */
 using System;
 using System.Windows.Forms;
@@ -16,8 +17,10 @@ namespace Client
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Settings.Load();
             Form = new CMain();
             Application.Run(Form);
+            Settings.Save();
         }
     }
 }
