@@ -2,7 +2,6 @@
  * TaoistPoisonType starts at one, so zero names no member; Suit and WeatherSetting count up from
  * zero, and all are stored as bytes.
  */
-using Client.MirObjects;
 using Client.MirSounds;
 using ClientPackets;
 

@@ -8,4 +8,7 @@ public enum InstanceType : sbyte
     PVPMoba = 6,
     Waves = 7,
     MoneyEntry = 8,
+    PVPGrid = 9,
+    PVPGridTimer = 10,
+    SoloArena = 11,
 }

@@ -28,5 +28,7 @@ public enum TradeProfessionType : byte
     JewelCrafting = 3,
     Enchanting = 4,
     Herbalism = 5,
-    ShardCrafting = 6
+    ShardCrafting = 6,
+    SoulbindCrafting = 7,
+    ReforgeCrafting = 8
 }

@@ -4,7 +4,7 @@ namespace ServerPackets
 {
     public sealed class AddGroupScrollItemPacket : Packet
     {
-        public override short Index { get { return (short)ServerPacketIds.AddGroupScrollItemPacket; } }
+        public override short Index { get { return (short)ServerPacketIds.AddGroupScrollItem; } }
 
         public int From, ToIndex;
         public bool Success;

@@ -4,7 +4,7 @@ namespace ServerPackets
 {
     public sealed class AllowToForceStartInstance : Packet
     {
-        public override short Index { get { return (short)ServerPacketIds.AllowToForceStartInstance; } }
+        public override short Index { get { return (short)ServerPacketIds.AllowForceStartInstance; } }
 
         protected override void ReadPacket(BinaryReader reader) { }
         protected override void WritePacket(BinaryWriter writer) { }

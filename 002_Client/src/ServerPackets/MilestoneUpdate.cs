@@ -9,6 +9,7 @@
  */
 using System;
 using System.IO;
+using Client;
 using ClientPackets;
 using System.Collections.Generic;
 
@@ -136,7 +137,7 @@ namespace ServerPackets
 
         public override short Index
         {
-            get { return (short)ServerPacketIds.FailOpenConquestdoor; }
+            get { return (short)ServerPacketIds.FailOpenConquestDoor; }
         }
 
         protected override void ReadPacket(BinaryReader reader)
@@ -186,7 +187,7 @@ namespace ServerPackets
 
         public override short Index
         {
-            get { return (short)ServerPacketIds.InSafeArea; }
+            get { return (short)ServerPacketIds.SafeArea; }
         }
 
         protected override void ReadPacket(BinaryReader reader)
@@ -207,7 +208,7 @@ namespace ServerPackets
         public List<string> Logs = new List<string>();
         public override short Index
         {
-            get { return (short)ServerPacketIds.CombatLogs; }
+            get { return (short)ServerPacketIds.ShowCombatLogs; }
         }
 
         protected override void ReadPacket(BinaryReader reader)
@@ -233,7 +234,7 @@ namespace ServerPackets
     /// </summary>
     public sealed class EnterOrUpdatePublicEvent : Packet
     {
-        public override short Index { get { return (short)ServerPacketIds.MonsterEvent; } }
+        public override short Index { get { return (short)ServerPacketIds.EnterPublicEvent; } }
 
         public string EventName = string.Empty;
         public string ObjectiveMessage = string.Empty;
@@ -290,7 +291,7 @@ namespace ServerPackets
         /// </summary>
         public string EventName;
 
-        public override short Index { get { return (short)ServerPacketIds.EndMonsterEvent; } }
+        public override short Index { get { return (short)ServerPacketIds.LeavePublicEvent; } }
 
         protected override void ReadPacket(BinaryReader reader)
         {
@@ -378,7 +379,7 @@ namespace ServerPackets
     {
         public override short Index
         {
-            get { return (short)ServerPacketIds.PokerGameOutThisRound; }
+            get { return (short)ServerPacketIds.PokerGameOutThisRoundPacket; }
         }
 
         public string TableName { get; set; }
@@ -410,7 +411,7 @@ namespace ServerPackets
     {
         public override short Index
         {
-            get { return (short)ServerPacketIds.PokerGameDecision; }
+            get { return (short)ServerPacketIds.PokerGameDecisionPacket; }
         }
 
         public string TableName { get; set; }
@@ -442,7 +443,7 @@ namespace ServerPackets
     {
         public override short Index
         {
-            get { return (short)ServerPacketIds.PokerGame; }
+            get { return (short)ServerPacketIds.PokerGamePacket; }
         }
 
         public List<Card> TableCards { get; set; } = new List<Card>();
@@ -538,7 +539,7 @@ namespace ServerPackets
     {
         public override short Index
         {
-            get { return (short)ServerPacketIds.PlayerCardsPacket; }
+            get { return (short)ServerPacketIds.PlayerCards; }
         }
 
         public List<Card> TableCards { get; set; } = new List<Card>();
@@ -750,7 +751,7 @@ namespace ServerPackets
 
         public override short Index
         {
-            get { return (short)ServerPacketIds.MapOpening; }
+            get { return (short)ServerPacketIds.LiveOpening; }
         }
 
         protected override void ReadPacket(BinaryReader reader)

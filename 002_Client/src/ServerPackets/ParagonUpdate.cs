@@ -1,3 +1,4 @@
+using Client;
 using ClientPackets;
 using System.IO;
 

@@ -7,7 +7,7 @@ namespace ServerPackets
     {
         public override short Index
         {
-            get { return (short)ServerPacketIds.RemoveGroupLootNotification; }
+            get { return (short)ServerPacketIds.RemoveGroupLoot; }
         }
 
         public Guid GroupLootID = Guid.Empty;

@@ -5236,7 +5236,7 @@ namespace Client.MirScenes.Dialogs
             Grid[(int)EquipmentSlot.Crystal] = new MirItemCell { ItemSlot = (int)EquipmentSlot.Crystal, GridType = IsInspect ? MirGridType.Inspect : MirGridType.Equipment, Parent = CharacterPage, Size = new Size(40, 40), Location = new Point(270, 355) };
 
             Grid[(int)EquipmentSlot.Medalion] = new MirItemCell { ItemSlot = (int)EquipmentSlot.Medalion, GridType = IsInspect ? MirGridType.Inspect : MirGridType.Equipment, Parent = CharacterPage, Size = new Size(40, 40), Location = new Point(209, 354) };
-            Grid[(int)EquipmentSlot.Charm] = new MirItemCell { ItemSlot = (int)EquipmentSlot.Charm, GridType = IsInspect ? MirGridType.Inspect : MirGridType.Equipment, Parent = CharacterPage, Size = new Size(40, 40), Location = new Point(85, 354) };
+            Grid[(int)EquipmentSlot.Badge] = new MirItemCell { ItemSlot = (int)EquipmentSlot.Badge, GridType = IsInspect ? MirGridType.Inspect : MirGridType.Equipment, Parent = CharacterPage, Size = new Size(40, 40), Location = new Point(85, 354) };
 
 
             // The glow controls are children of the dialog, but their default Location is the

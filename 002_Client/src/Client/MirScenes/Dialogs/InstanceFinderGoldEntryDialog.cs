@@ -33,7 +33,7 @@ namespace Client.MirScenes.Dialogs
 		/// Built again from GameScene.MapInstances on every access, so each read filters and sorts
 		/// anew. Newly arrived instances appear on the next refresh without any extra bookkeeping.
 		/// </summary>
-		public List<MapInstanceItem> Instances => GameScene.MapInstances.Where(o => o.InstanceType == (int)InstanceType.GoldEntry).OrderBy(i => i.RequiredLevel).ToList();
+		public List<MapInstanceItem> Instances => GameScene.MapInstances.Where(o => o.InstanceType == (int)InstanceType.MoneyEntry).OrderBy(i => i.RequiredLevel).ToList();
 		public int SelectedIndex = 0;
 		public int StartIndex = 0;
 

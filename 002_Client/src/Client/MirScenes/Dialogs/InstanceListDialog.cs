@@ -98,7 +98,7 @@ namespace Client.MirScenes.Dialogs
 			// Difficulty choices are shown only for the PVE category.
 			if (IsGoldEntry)
             {
-                Instances = GameScene.MapInstances.Where(o => o.InstanceType == (int)InstanceType.GoldEntry).OrderBy(o => o.RequiredLevel).ToList();
+                Instances = GameScene.MapInstances.Where(o => o.InstanceType == (int)InstanceType.MoneyEntry).OrderBy(o => o.RequiredLevel).ToList();
 				instancefinder._difHeroic.Visible = false;
 				instancefinder._difInsane.Visible = false;
 				instancefinder._difNormal.Visible = false;

@@ -65,7 +65,7 @@ namespace Client.MirScenes.Dialogs
 
             JoinTeamOne.Click += (o, e) =>
             {
-                Network.Enqueue(new C.JoinTeam(MatchID, GameScene.User.Id, GameTeam.One));
+                Network.Enqueue(new C.JoinTeam(MatchID, GameScene.User.Id, GameTeam.TeamOne));
                 Hide();
             };
 
@@ -94,7 +94,7 @@ namespace Client.MirScenes.Dialogs
 
             JoinTeamTwo.Click += (o, e) =>
             {
-                Network.Enqueue(new C.JoinTeam(MatchID, GameScene.User.Id, GameTeam.Two));
+                Network.Enqueue(new C.JoinTeam(MatchID, GameScene.User.Id, GameTeam.TeamTwo));
                 Hide();
             };
 

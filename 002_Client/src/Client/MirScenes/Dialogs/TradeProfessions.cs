@@ -150,7 +150,7 @@ namespace Client.MirScenes.Dialogs
             RefineButton.Click += (o, e) =>
             {
                 Hide();
-                Network.Enqueue(new ProfessionSelfRefineOpen { Profession = (int)ProfessionType.JewelCrafting });
+                Network.Enqueue(new ProfessionSelfRefineOpen { Profession = (int)TradeProfessionType.JewelCrafting });
             };
 
             ScrollBarButton = new MirButton
@@ -265,7 +265,7 @@ namespace Client.MirScenes.Dialogs
             RefineButton.Click += (o, e) =>
             {
                 Hide();
-                Network.Enqueue(new ProfessionSelfRefineOpen { Profession = (int)ProfessionType.ShardCrafting });
+                Network.Enqueue(new ProfessionSelfRefineOpen { Profession = (int)TradeProfessionType.ShardCrafting });
             };
 
             ScrollBarButton = new MirButton
@@ -380,7 +380,7 @@ namespace Client.MirScenes.Dialogs
             RefineButton.Click += (o, e) =>
             {
                 Hide();
-                Network.Enqueue(new ProfessionSelfRefineOpen { Profession = (int)ProfessionType.Enchanting });
+                Network.Enqueue(new ProfessionSelfRefineOpen { Profession = (int)TradeProfessionType.Enchanting });
             };
 
             ScrollBarButton = new MirButton
