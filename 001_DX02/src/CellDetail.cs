@@ -161,7 +161,6 @@ namespace DX_02
             else
             {
                 textBox.BackColor = SystemColors.Window;
-                result++;
                 Program.Form.updateCellDetail_MiddleImage(result);
             }
         }
