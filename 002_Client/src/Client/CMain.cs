@@ -43,6 +43,8 @@ namespace Client
             Graphics.Clear(Color.Black);
             MirScene.ActiveScene?.Draw();
             DrawHint();
+            foreach (Control control in Controls)
+                (control.Tag as MirTextBox)?.Place();
             Invalidate();
         }
 
@@ -81,6 +83,7 @@ namespace Client
         protected override void OnMouseDown(MouseEventArgs e)
         {
             MPoint = e.Location;
+            if ((ActiveControl?.Tag as MirTextBox)?.CanLoseFocus == true) ActiveControl = null;
             MirScene.ActiveScene?.ControlAt(MPoint).OnMouseDown(e);
         }
 
