@@ -1,7 +1,10 @@
 /*
- * The map image libraries, indexed by a cell's BackIndex. CellDetail's preview draws from them; a
- * missing library file or image gives the client's blank placeholder.
+ * The map image libraries, indexed by a cell's BackIndex: files in the Data/Map folder beside the
+ * editor, read with the client's MLibrary. CellDetail's preview draws from them; a missing library
+ * file or image gives the client's blank placeholder.
  */
+using System;
+using System.IO;
 using System.Linq;
 using Client.MirGraphics;
 
@@ -9,6 +12,7 @@ namespace DX_02
 {
     public static class Libraries
     {
-        public static readonly MLibrary[] MapLibs = new[] { "Data/Map/Tiles", "Data/Map/SmallTiles", "Data/Map/Objects" }.Select(file => new MLibrary(file)).ToArray();
+        public static readonly MLibrary[] MapLibs = new[] { "Tiles", "SmallTiles", "Objects" }
+            .Select(name => new MLibrary(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Map", name))).ToArray();
     }
 }
