@@ -1,9 +1,49 @@
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Client;
+using Client.MirNetwork;
+using Client.MirScenes;
+using GameServer;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 public class NetworkTests
 {
+    private class RecordingScene : MirScene
+    {
+        public Packet Received;
+        public override void Process() { }
+        public override void ProcessPacket(Packet p) => Received = p;
+    }
+
+    [Fact]
+    public void ClientPacketSentThroughNetworkGetsTheScenarioReply()
+    {
+        Server server = new Server(JObject.Parse("{'ClientVersion': [{'EnterInstance': {'Name': 'Crypt'}}]}"), 0);
+        server.Start();
+        int port = Settings.Port;
+        Settings.Port = server.Port;
+        RecordingScene scene = new RecordingScene();
+        MirScene.ActiveScene = scene;
+        try
+        {
+            Network.Connect();
+            for (Stopwatch timer = Stopwatch.StartNew(); scene.Received == null && timer.ElapsedMilliseconds < 5000;)
+            {
+                Network.Process();
+                Thread.Sleep(10);
+            }
+            Assert.Equal("Crypt", Assert.IsType<ServerPackets.EnterInstance>(scene.Received).Name);
+        }
+        finally
+        {
+            server.Stop();
+            Settings.Port = port;
+            MirScene.ActiveScene = null;
+        }
+    }
+
     [Fact]
     public void SettingsAreSavedAndReadBackWithTrackedAchievementsPerCharacter()
     {

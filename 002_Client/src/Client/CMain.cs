@@ -1,13 +1,15 @@
 /*
  * The game window: a fixed-size form of Settings.ScreenWidth by Settings.ScreenHeight. A timer
- * runs the frames: each sets Time (milliseconds since start), processes the active scene, draws it
- * into the back buffer (Graphics, which also measures text) and paints that buffer on the window.
+ * runs the frames: each sets Time (milliseconds since start), processes the network (which hands
+ * the scene what arrived) and the active scene, draws it into the back buffer (Graphics, which also
+ * measures text) and paints that buffer on the window.
  * Mouse and keys go to the control under the pointer, or to the pressed control until release.
  */
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Client.MirControls;
+using Client.MirNetwork;
 using Client.MirScenes;
 
 namespace Client
@@ -39,6 +41,7 @@ namespace Client
         private void UpdateFrame()
         {
             Time = Timer.ElapsedMilliseconds;
+            Network.Process();
             MirScene.ActiveScene?.Process();
             Graphics.Clear(Color.Black);
             MirScene.ActiveScene?.Draw();
