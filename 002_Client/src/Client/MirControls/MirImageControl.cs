@@ -17,7 +17,7 @@ namespace Client.MirControls
 
         public event EventHandler IndexChanged;
 
-        public int Index
+        public virtual int Index
         {
             get { return _index; }
             set
