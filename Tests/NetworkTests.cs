@@ -20,7 +20,7 @@ public class NetworkTests
     [Fact]
     public void ClientPacketSentThroughNetworkGetsTheScenarioReply()
     {
-        Server server = new Server(JObject.Parse("{'ClientVersion': [{'EnterInstance': {'Name': 'Crypt'}}]}"), 0);
+        GameServer.Server server = new GameServer.Server(JObject.Parse("{'ClientVersion': [{'EnterInstance': {'Name': 'Crypt'}}]}"), 0);
         server.Start();
         int port = Settings.Port;
         Settings.Port = server.Port;
