@@ -3,6 +3,9 @@ using System.Linq;
 using Client;
 using Xunit;
 
+// The client keeps its scene, user and settings in statics, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class RulesTests
 {
     [Fact]
