@@ -1,7 +1,7 @@
 /*
  * One item definition as the server sends it: the index items refer to it by, its names, kind,
- * sprite, durability, stack size, level requirement, socket shape and base DC/MC/SC range. The
- * reader constructor reads the fields in the order Save writes them.
+ * sprite, durability, stack size, level requirement, socket shape, base DC/MC/SC range and set.
+ * The reader constructor reads the fields in the order Save writes them.
  */
 using System.IO;
 
@@ -15,6 +15,8 @@ public class ItemInfo
     public ushort Image, Durability, StackSize = 1;
     public byte RequiredAmount;
     public byte MinDC, MaxDC, MinMC, MaxMC, MinSC, MaxSC;
+    /// <summary>The set the item belongs to; the item-set packet gives each set's bonuses.</summary>
+    public ItemSet Set;
 
     public ItemInfo() { }
 
@@ -38,6 +40,7 @@ public class ItemInfo
         MaxMC = reader.ReadByte();
         MinSC = reader.ReadByte();
         MaxSC = reader.ReadByte();
+        Set = (ItemSet)reader.ReadByte();
     }
 
     public void Save(BinaryWriter writer)
@@ -57,5 +60,6 @@ public class ItemInfo
         writer.Write(MaxMC);
         writer.Write(MinSC);
         writer.Write(MaxSC);
+        writer.Write((byte)Set);
     }
 }

@@ -58,5 +58,8 @@ namespace Client.MirObjects
         public DateTime DateForNextPvPOptIn;
         public bool InQueue;
         public DateTime ExitInstanceTimer, EnterInstanceTimer;
+
+        // Hud: the worn items, one per EquipmentSlot.
+        public UserItem[] Equipment = new UserItem[18];
     }
 }

@@ -1,0 +1,115 @@
+/*
+ * One item cell: shows the UserItem at ItemSlot in the array of its GridType (the user's bags and
+ * equipment, storage); a grid with no array (a socket, the inspected player's equipment) keeps the
+ * item in the cell. The pointer over it shows the item's tooltip. A left click picks the item up
+ * (GameScene.SelectedCell), a second click on another cell asks the server to move it there:
+ * bag to storage and back, a shard into a socket and out to the bag. Locked cells take no click.
+ */
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Client.MirNetwork;
+using Client.MirScenes;
+using Client.MirScenes.Dialogs;
+using C = ClientPackets;
+
+namespace Client.MirControls
+{
+    public class MirItemCell : MirImageControl
+    {
+        private static readonly Font CountFont = CountFont;
+        private UserItem _item;
+        public int ItemSlot;
+        public MirGridType GridType;
+        public bool Locked;
+        public Guid SocketId;
+        public SocketType SocketType;
+
+        public MirItemCell()
+        {
+            Library = MirGraphics.Libraries.Items;
+            Size = new Size(36, 32);
+            BorderColour = Color.Lime;
+            MouseEnter += (o, e) => { if (Item != null) GameScene.Scene?.CreateItemLabel(Item); };
+            MouseLeave += (o, e) => GameScene.Scene?.DisposeItemLabel();
+        }
+
+        public UserItem[] ItemArray
+        {
+            get
+            {
+                switch (GridType)
+                {
+                    case MirGridType.Inventory: return GameScene.User.Inventory;
+                    case MirGridType.Equipment: return GameScene.User.Equipment;
+                    case MirGridType.QuestInventory: return GameScene.User.QuestInventory;
+                    case MirGridType.ProfessionInventory: return GameScene.User.ProfessionInventory;
+                    case MirGridType.Storage: return GameScene.Storage;
+                    default: return null;
+                }
+            }
+        }
+
+        public UserItem Item
+        {
+            get
+            {
+                UserItem[] array = ItemArray;
+                if (array == null) return _item;
+                return ItemSlot >= 0 && ItemSlot < array.Length ? array[ItemSlot] : null;
+            }
+            set
+            {
+                UserItem[] array = ItemArray;
+                if (array == null) _item = value;
+                else if (ItemSlot >= 0 && ItemSlot < array.Length) array[ItemSlot] = value;
+            }
+        }
+
+        /// <summary>The cell reads its item afresh each frame, so there is nothing to redo.</summary>
+        public void Redraw()
+        {
+        }
+
+        public override void OnMouseClick(MouseEventArgs e)
+        {
+            if (Locked || e.Button != MouseButtons.Left) return;
+            base.OnMouseClick(e);
+            MirItemCell from = GameScene.SelectedCell;
+            if (from == null)
+            {
+                if (Item != null) GameScene.SelectedCell = this;
+                return;
+            }
+            GameScene.SelectedCell = null;
+            if (from == this || from.Item == null) return;
+            Packet p = MoveTo(from);
+            if (p != null) Network.Enqueue(p);
+        }
+
+        /// <summary>The request that moves the item of from into this cell, or null where no move between these grids exists.</summary>
+        private Packet MoveTo(MirItemCell from)
+        {
+            if (from.GridType == MirGridType.Inventory && GridType == MirGridType.Storage)
+                return new C.StoreItem { From = from.ItemSlot, To = ItemSlot };
+            if (from.GridType == MirGridType.Storage && GridType == MirGridType.Inventory)
+                return new C.TakeBackItem { From = from.ItemSlot, To = ItemSlot };
+            if (from.GridType == MirGridType.Inventory && GridType == MirGridType.ItemSockets && Item == null && from.Item.CanEquipToSocket(SocketType))
+                return new C.MoveSocketShard { GridFrom = from.GridType, GridTo = GridType, ShardUniqueID = from.Item.UniqueID, ItemUniqueID = ItemSocketsDialog.Item.UniqueID, SocketId = SocketId, ToIndex = ItemSlot };
+            if (from.GridType == MirGridType.ItemSockets && GridType == MirGridType.Inventory && Item == null)
+                return new C.MoveSocketShard { GridFrom = from.GridType, GridTo = GridType, ShardUniqueID = from.Item.UniqueID, ItemUniqueID = ItemSocketsDialog.Item.UniqueID, SocketId = from.SocketId, ToIndex = ItemSlot };
+            return null;
+        }
+
+        protected internal override void DrawControl()
+        {
+            UserItem item = Item;
+            if (item?.Info == null || Library == null) return;
+            Size size = Library.GetSize(item.Image);
+            Point location = new Point(DisplayLocation.X + (Size.Width - size.Width) / 2, DisplayLocation.Y + (Size.Height - size.Height) / 2);
+            Library.Draw(item.Image, location, GameScene.SelectedCell == this ? Color.DimGray : ForeColour, false);
+            if (item.Count > 1)
+                TextRenderer.DrawText(CMain.Graphics, item.Count.ToString(), CountFont, new Point(DisplayLocation.X + 2, DisplayLocation.Y + Size.Height - 12), Color.Yellow);
+        }
+    }
+}
