@@ -3,7 +3,7 @@
  * Connect opens it on a background thread, which sends C.ClientVersion first and then reads each
  * frame into its ServerPackets class. Process, called once a frame on the window's thread, sends
  * what Enqueue queued (a C.KeepAlive every few seconds among it) and hands each received packet
- * to the active scene.
+ * to the active scene. The user's information starts the game scene when it is not running yet.
  */
 using System;
 using System.Collections.Concurrent;
@@ -75,7 +75,10 @@ namespace Client.MirNetwork
         public static void Process()
         {
             while (ReceiveList.TryDequeue(out Packet p))
+            {
+                if (p is ServerPackets.UserInformation && !(MirScene.ActiveScene is GameScene)) MirScene.ActiveScene = new GameScene();
                 MirScene.ActiveScene?.ProcessPacket(p);
+            }
 
             NetworkStream stream = _stream;
             if (stream == null) return;

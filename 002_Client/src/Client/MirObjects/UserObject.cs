@@ -1,11 +1,13 @@
 /*
  * The player's own character: everything the dialogs read about it, from its stats and bags to
- * its ascension, paragon, titles, pets and instance state. GameScene fills it from the server's
- * packets; MapObject.User holds the one user object.
+ * its ascension, paragon, titles, pets and instance state. It is made from the user information
+ * the server sends when the game starts, and GameScene keeps it up to date from later packets;
+ * MapObject.User holds the one user object.
  */
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using S = ServerPackets;
 
 namespace Client.MirObjects
 {
@@ -27,8 +29,8 @@ namespace Client.MirObjects
         public int MagicResist, PoisonResist, HealthRecovery, SpellRecovery, PoisonRecovery, Freezing, PoisonAttack, Power, Resilience;
         public int ExpIncAmount, ExpIncPercent, DropGoldIncPercent, DropRateIncPercent;
 
-        public UserItem[] Inventory = new UserItem[0], QuestInventory = new UserItem[0], ProfessionInventory = new UserItem[0];
-        public int BeltIdx;
+        public UserItem[] Inventory = new UserItem[0], Equipment = new UserItem[0], QuestInventory = new UserItem[0], ProfessionInventory = new UserItem[0];
+        public int BeltIdx = 7;
         public bool CanDisenchant, AddedStorage, HasExpandedStorage2;
         public List<ClientMagic> Magics = new List<ClientMagic>();
         public TradeProfessionType TradeProfession;
@@ -58,5 +60,37 @@ namespace Client.MirObjects
         public DateTime DateForNextPvPOptIn;
         public bool InQueue;
         public DateTime ExitInstanceTimer, EnterInstanceTimer;
+
+        public UserObject(S.UserInformation info)
+        {
+            Id = info.ObjectID;
+            Name = info.Name;
+            GuildName = info.GuildName;
+            GuildRankName = info.GuildRankName;
+            Class = info.Class;
+            Gender = info.Gender;
+            Hair = info.Hair;
+            WingEffect = info.WingEffect;
+            Level = info.Level;
+            HP = info.HP;
+            MP = info.MP;
+            Experience = info.Experience;
+            MaxExperience = info.MaxExperience;
+            TradeProfession = info.TradeProfession;
+            Inventory = info.Inventory;
+            Equipment = info.Equipment;
+            QuestInventory = info.QuestInventory;
+            ProfessionInventory = info.ProfessionInventory;
+            Magics = info.Magics;
+            Paragon = info.Paragon;
+            ParagonLevel = info.ParagonLevel;
+            ParagonLevelCap = info.ParagonLevelCap;
+            ParagonSystemEnabled = info.ParagonSystemEnabled;
+            PvPExpSystemEnabled = info.PvPExpSystemEnabled;
+            GoldPassSeason = info.GoldPassSeason;
+            AddedStorage = info.AddedStorage;
+            HasExpandedStorage2 = info.HasExpandedStorage2;
+            CanDisenchant = info.CanDisenchant;
+        }
     }
 }

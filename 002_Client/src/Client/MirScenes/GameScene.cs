@@ -32,6 +32,7 @@ namespace Client.MirScenes
         public static List<MapInstanceItem> MapInstances = new List<MapInstanceItem>();
         public static List<ClientAchievementRow> AchievementRows = new List<ClientAchievementRow>();
         public static int TotalAchievementPoints;
+        public static uint PlayerKills, Deaths, MonsterKills, SeasonLevel, SeasonPercentage, PVPRating;
 
         public MapControl MapControl = new MapControl();
         public List<Buff> Debuffs = new List<Buff>();
@@ -84,6 +85,29 @@ namespace Client.MirScenes
         {
             switch (p)
             {
+                case S.UserInformation info:
+                    MapObject.User = new UserObject(info);
+                    Gold = info.Gold;
+                    Credit = info.Credit;
+                    Honor = info.Honor;
+                    Conquest = info.Conquest;
+                    Valor = info.Valor;
+                    Profession = info.Profession;
+                    HonorWeeklyValue = info.HonorWeeklyValue;
+                    HonorMaxWeeklyValue = info.HonorMaxWeeklyValue;
+                    ConquestWeeklyValue = info.ConquestWeeklyValue;
+                    ConquestMaxWeeklyValue = info.ConquestMaxWeeklyValue;
+                    ValorPointWeeklyValue = info.ValorPointWeeklyValue;
+                    ValorMaxWeeklyValue = info.ValorMaxWeeklyValue;
+                    ProfessionWeeklyValue = info.ProfessionWeeklyValue;
+                    ProfessionMaxWeeklyValue = info.ProfessionMaxWeeklyValue;
+                    PlayerKills = info.PlayerKills;
+                    Deaths = info.Deaths;
+                    MonsterKills = info.MonsterKills;
+                    SeasonLevel = info.SeasonLevel;
+                    SeasonPercentage = info.SeasonPercentage;
+                    PVPRating = info.PVPRating;
+                    break;
                 case S.NewItemInfo info:
                     ItemInfoList.Add(info.Info);
                     break;
@@ -111,6 +135,15 @@ namespace Client.MirScenes
                     User.Paragon = paragon.Paragon;
                     User.ParagonLevel = paragon.ParagonLevel;
                     break;
+                case S.ParagonAttributesMax max:
+                    User.ParagonMaxAttributes = max.MaxAttributes;
+                    break;
+                case S.UpdatePetSystemList pets:
+                    User.PetSystemPets = pets.Pets;
+                    break;
+                case S.MapInstanceInfo instances:
+                    MapInstances = instances.Instances;
+                    break;
                 case S.UnlockedTitlesList titles:
                     User.UnlockedTitles = new List<byte>(titles.UnlockedTitleIds);
                     User.TitleIndex = titles.EquippedTitle;
@@ -137,6 +170,15 @@ namespace Client.MirScenes
                 Text = message,
                 ForeColour = type == OutputMessageType.Error ? Color.Red : type == OutputMessageType.Warning ? Color.Yellow : Color.White,
             }));
+        }
+
+        /// <summary>
+        /// A spell's cooldown after the user's casting speed. The user carries no casting-speed
+        /// stat, so it is the spell's own delay.
+        /// </summary>
+        public static long ApplyMagicFireSpeed(long delay)
+        {
+            return delay;
         }
 
         public void QuitGame()
