@@ -21,7 +21,6 @@ namespace Client.MirScenes
     {
         public static MirItemCell SelectedCell;
         public static UserItem[] Storage = new UserItem[320];
-        public static int PlayerKills, MonsterKills, Deaths;
         public static Dictionary<ItemSet, ItemSetInfo> ItemSets = new Dictionary<ItemSet, ItemSetInfo>();
 
         public List<int> ProfessionTradeCraftersShardItemIndexes = new List<int>();
@@ -104,7 +103,7 @@ namespace Client.MirScenes
                     MoveSocketShard(move);
                     break;
                 case S.ItemSetInfoPacket sets:
-                    foreach (ItemSetInfo set in sets.Sets) ItemSets[set.SetType] = set;
+                    foreach (ItemSetInfo set in sets.ItemSets) ItemSets[set.SetType] = set;
                     break;
                 case S.LiveOpening opening:
                     LiveOpeningDialog.Apply(opening);
