@@ -32,6 +32,9 @@ public class UserItem
     public string FriendlyName { get { return Info.FriendlyName; } }
     public int Image { get { return Info.Image; } }
 
+    /// <summary>An item whose fields are filled one by one, as the stand-in's scenario gives them.</summary>
+    public UserItem() { }
+
     public UserItem(ItemInfo info)
     {
         Info = info;

@@ -5,7 +5,8 @@
  * is a list of server packets, written {"ClassName": {field values}}; the entry "connect" goes to
  * each client that connects, the entry named after a client packet's class answers that packet,
  * and SendToAll sends any entry unasked. It prints each packet it receives and sends, with its
- * fields. It keeps no game state and makes up no replies of its own.
+ * fields (leaving out those it cannot read, such as an item's name before it has its info). It
+ * keeps no game state and makes up no replies of its own.
  */
 using System;
 using System.Collections.Generic;
@@ -119,7 +120,7 @@ namespace GameServer
 
         private static string Describe(Packet p)
         {
-            return p.GetType().Name + " " + JsonConvert.SerializeObject(p, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+            return p.GetType().Name + " " + JsonConvert.SerializeObject(p, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore, Error = (o, e) => e.ErrorContext.Handled = true });
         }
     }
 }

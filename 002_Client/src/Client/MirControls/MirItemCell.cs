@@ -1,7 +1,9 @@
 /*
  * One item cell: shows the UserItem at ItemSlot in the array of its GridType (the user's bags and
  * equipment, storage); a grid with no array (a socket, the inspected player's equipment) keeps the
- * item in the cell. The pointer over it shows the item's tooltip. A left click picks the item up
+ * item in the cell. An item shown gets its ItemInfo from the scene's list. The pointer over it
+ * shows the item's tooltip; a right click on an item with sockets opens the socket window beside
+ * the cell. A left click picks the item up
  * (GameScene.SelectedCell), a second click on another cell asks the server to move it there:
  * bag to storage and back, a shard into a socket and out to the bag. Locked cells take no click.
  */
@@ -55,8 +57,9 @@ namespace Client.MirControls
             get
             {
                 UserItem[] array = ItemArray;
-                if (array == null) return _item;
-                return ItemSlot >= 0 && ItemSlot < array.Length ? array[ItemSlot] : null;
+                UserItem item = array == null ? _item : ItemSlot >= 0 && ItemSlot < array.Length ? array[ItemSlot] : null;
+                GameScene.Bind(item);
+                return item;
             }
             set
             {
@@ -73,8 +76,11 @@ namespace Client.MirControls
 
         public override void OnMouseClick(MouseEventArgs e)
         {
-            if (Locked || e.Button != MouseButtons.Left) return;
+            if (Locked) return;
             base.OnMouseClick(e);
+            if (e.Button == MouseButtons.Right && Item?.ItemSockets.Length > 0)
+                GameScene.Scene.ItemSocketsDialog.Show(Item, new Point(DisplayLocation.X + Size.Width, DisplayLocation.Y));
+            if (e.Button != MouseButtons.Left) return;
             MirItemCell from = GameScene.SelectedCell;
             if (from == null)
             {

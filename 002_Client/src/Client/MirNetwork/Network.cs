@@ -1,7 +1,7 @@
 /*
  * The connection to the game server: one TCP connection to Settings.IPAddress:Settings.Port.
- * Connect opens it on a background thread, which sends C.ClientVersion first and then reads each
- * frame into its ServerPackets class. Process, called once a frame on the window's thread, sends
+ * Connect opens it (closing any earlier one) on a background thread, which sends C.ClientVersion
+ * first and then reads each frame into its ServerPackets class. Process, called once a frame on the window's thread, sends
  * what Enqueue queued (a C.KeepAlive every few seconds among it) and hands each received packet
  * to the active scene. The user's information starts the game scene when it is not running yet.
  */
@@ -27,6 +27,8 @@ namespace Client.MirNetwork
 
         public static void Connect()
         {
+            _stream = null;
+            _client?.Close();
             TcpClient client = _client = new TcpClient { NoDelay = true };
             Enqueue(new C.ClientVersion { Version = "1.0", VersionHash = new byte[0] });
             new Thread(() => Receive(client)) { IsBackground = true }.Start();

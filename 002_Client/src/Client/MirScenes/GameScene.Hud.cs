@@ -58,7 +58,7 @@ namespace Client.MirScenes
             OptionDialog = new OptionDialog { Parent = this };
             BigMapDialog = new BigMapDialog { Parent = this };
             EmojiPickerDialog = new EmojiPickerDialog { Parent = this };
-            BuyGameGoldDialog = new BuyGameGoldDialog { Parent = this };
+            BuyGameGoldDialog = new BuyGameGoldDialog { Parent = this, Visible = false };
             HelpDialog = new HelpDialog { Parent = this };
             LiveOpeningDialog = new LiveOpeningDialog { Parent = this };
             MapTransitionOverlay = new MapTransitionOverlay { Parent = this };
@@ -124,6 +124,12 @@ namespace Client.MirScenes
                 case S.GainedProfession profession: Profession += profession.Amount; ProfessionWeeklyValue = profession.WeeklyValue; ProfessionMaxWeeklyValue = profession.MaxWeeklyValue; break;
                 case S.LostProfession profession: Profession -= profession.Amount; break;
             }
+        }
+
+        /// <summary>Gives an item from the server its ItemInfo by index, once the server has sent that info.</summary>
+        public static void Bind(UserItem item)
+        {
+            if (item != null && item.Info == null) item.Info = ItemInfoList.Find(info => info.Index == item.ItemIndex);
         }
 
         /// <summary>

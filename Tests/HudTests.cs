@@ -1,0 +1,111 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Client;
+using Client.Emoji;
+using Client.MirControls;
+using Client.MirNetwork;
+using Client.MirObjects;
+using Client.MirScenes;
+using Client.MirScenes.Dialogs;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using S = ServerPackets;
+
+public class HudTests
+{
+    private const string Items = @"
+        {'UserInformation': {'ObjectID': 1, 'Name': 'Anna', 'Inventory': [
+            {'UniqueID': 10, 'ItemIndex': 1, 'Grade': 'Rare', 'ItemSockets': [{'Id': '00000000-0000-0000-0000-000000000007', 'Type': 'Red'}]},
+            {'UniqueID': 11, 'ItemIndex': 2}, null, null, null, null, null, null, null, null]}},
+        {'NewItemInfo': {'Info': {'Index': 1, 'Name': 'Ring', 'FriendlyName': 'Ruby Ring', 'Type': 'Ring', 'Set': 30}}},
+        {'NewItemInfo': {'Info': {'Index': 2, 'Name': 'Shard', 'FriendlyName': 'Red Shard', 'Type': 'ItemShard', 'Shape': 1}}}";
+
+    private static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0), Right = new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0);
+
+    /// <summary>
+    /// Starts the client against the stand-in, whose connect entry holds Items; runs act once the
+    /// scene has its user, then the frame loop until done. Gives back what the stand-in printed.
+    /// </summary>
+    private static string Play(string entries, Action act, Func<bool> done)
+    {
+        var server = new GameServer.Server(JObject.Parse("{'connect': [" + Items + "]" + entries + "}"), 0);
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        server.Start();
+        MapObject.User = null;
+        GameScene.ItemInfoList.Clear();
+        int port = Settings.Port;
+        Settings.Port = server.Port;
+        try
+        {
+            Network.Connect();
+            Pump(() => GameScene.ItemInfoList.Count == 2, output);
+            act();
+            Pump(done, output);
+            return output.ToString();
+        }
+        finally
+        {
+            server.Stop();
+            Settings.Port = port;
+            Console.SetOut(console);
+            MirScene.ActiveScene = null;
+        }
+    }
+
+    private static void Pump(Func<bool> done, StringWriter output)
+    {
+        for (Stopwatch timer = Stopwatch.StartNew(); !done() && timer.ElapsedMilliseconds < 5000; Thread.Sleep(10))
+            Network.Process();
+        Assert.True(done(), output.ToString());
+    }
+
+    [Fact]
+    public void ChatShowsServerLinesAndObjectEmojisAndSendsTypedTextWithThePrefix()
+    {
+        string log = Play(@", 'Chat': [{'Chat': {'Message': 'Brom: hi', 'Type': 'Normal'}},
+            {'ObjectChat': {'ObjectID': 1, 'Text': 'Anna: hello :e03:', 'Type': 'Normal'}}]",
+            () => { GameScene.Scene.ChatDialog.ChatPrefix = "!"; GameScene.Scene.ChatDialog.Send("hello"); },
+            () => GameScene.Scene.ChatDialog.History.Count == 2);
+        Assert.Contains("<- Chat {\"Message\":\"!hello\"", log);
+        Assert.Equal(new[] { "Brom: hi", "Anna: hello :e03:" }, GameScene.Scene.ChatDialog.History.Select(l => l.Key));
+        Assert.IsType<EmojiOverheadEffect>(Assert.Single(GameScene.User.Effects));
+    }
+
+    [Fact]
+    public void SocketWindowOpensFromTheCellAndAShardMovesIntoItThroughTheServer()
+    {
+        Play(@", 'MoveSocketShard': [{'MoveSocketShard': {'GridFrom': 'Inventory', 'GridTo': 'ItemSockets', 'ShardUniqueID': 11, 'ItemUniqueID': 10,
+                'SocketId': '00000000-0000-0000-0000-000000000007', 'Success': true}}]",
+            () =>
+            {
+                MirItemCell[] belt = GameScene.Scene.BeltDialog.Grid;
+                belt[0].OnMouseClick(Right);
+                belt[1].OnMouseClick(Left);
+                GameScene.Scene.ItemSocketsDialog.Grid[0].OnMouseClick(Left);
+            },
+            () => GameScene.User.Inventory[1] == null);
+        Assert.Equal("Red Shard", GameScene.Scene.ItemSocketsDialog.Grid[0].Item.FriendlyName);
+        Assert.Same(GameScene.Scene.ItemSocketsDialog.Grid[0].Item, GameScene.User.Inventory[0].ItemSockets[0].EquippedShard);
+    }
+
+    [Fact]
+    public void ItemTooltipNamesTheItemInItsGradeColourWithItsSetLines()
+    {
+        Play("", () => GameScene.Scene.ProcessPacket(new S.ItemSetInfoPacket
+        {
+            ItemSets = { new ItemSetInfo { SetType = (ItemSet)30, SetName = "Ruby Set", AcInc2 = 3 } }
+        }), () => true);
+        GameScene.Scene.BeltDialog.Grid[0].OnMouseMove(Left);
+        MirLabel[] lines = GameScene.Scene.ItemLabel.Controls.Cast<MirLabel>().ToArray();
+        Assert.Equal(GameScene.Scene.GradeNameColor(ItemGrade.Rare), lines[0].ForeColour);
+        Assert.Equal(new[] { "Ruby Ring", "Ruby Set", "Tier 2:", "AC +3-3" }, lines.Select(l => l.Text));
+        GameScene.Scene.BeltDialog.Grid[1].OnMouseMove(Left);
+        Assert.Equal("Red Shard", ((MirLabel)GameScene.Scene.ItemLabel.Controls[0]).Text);
+    }
+}
