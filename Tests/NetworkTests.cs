@@ -4,7 +4,6 @@ using System.Threading;
 using Client;
 using Client.MirNetwork;
 using Client.MirScenes;
-using GameServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -20,7 +19,7 @@ public class NetworkTests
     [Fact]
     public void ClientPacketSentThroughNetworkGetsTheScenarioReply()
     {
-        Server server = new Server(JObject.Parse("{'ClientVersion': [{'EnterInstance': {'Name': 'Crypt'}}]}"), 0);
+        var server = new GameServer.Server(JObject.Parse("{'ClientVersion': [{'EnterInstance': {'Name': 'Crypt'}}]}"), 0);
         server.Start();
         int port = Settings.Port;
         Settings.Port = server.Port;

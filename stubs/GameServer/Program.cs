@@ -1,7 +1,8 @@
 /*
  * Starts the game-server stand-in (see Server.cs): GameServer.exe [scenario file] [port]. The
  * scenario defaults to scenario.json beside the exe and the port to the client's Settings.Port.
- * Each line typed on the input names a scenario entry to send to the connected clients.
+ * Each line typed on the input names a scenario entry to send to the connected clients; when the
+ * input ends it goes on serving until it is stopped.
  */
 using System;
 using System.IO;

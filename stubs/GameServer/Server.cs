@@ -13,15 +13,24 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Client;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 
 namespace GameServer
 {
     public class Server
     {
+        private static readonly JsonSerializer Reader = new JsonSerializer { ContractResolver = new Resolver() };
+        private static readonly JsonSerializerSettings Writer = new JsonSerializerSettings
+        {
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            Error = (o, e) => e.ErrorContext.Handled = true
+        };
+
         private readonly JObject _scenario;
         private readonly TcpListener _listener;
         private readonly List<NetworkStream> _clients = new List<NetworkStream>();
@@ -110,7 +119,7 @@ namespace GameServer
                     Console.WriteLine("No server packet class " + item.Name);
                     continue;
                 }
-                Packet p = (Packet)item.Value.ToObject(type);
+                Packet p = (Packet)item.Value.ToObject(type, Reader);
                 byte[] bytes = p.GetPacketBytes();
                 lock (stream) stream.Write(bytes, 0, bytes.Length);
                 Console.WriteLine("-> " + Describe(p));
@@ -119,7 +128,25 @@ namespace GameServer
 
         private static string Describe(Packet p)
         {
-            return p.GetType().Name + " " + JsonConvert.SerializeObject(p, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+            return p.GetType().Name + " " + JsonConvert.SerializeObject(p, Writer);
+        }
+
+        /// <summary>
+        /// Builds a record that has no parameterless constructor (such as UserItem) with its
+        /// constructor that reads no BinaryReader, from the JSON values named like its parameters.
+        /// </summary>
+        private class Resolver : DefaultContractResolver
+        {
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                JsonObjectContract contract = base.CreateObjectContract(objectType);
+                ConstructorInfo constructor = objectType.GetConstructors().FirstOrDefault(c => c.GetParameters().All(p => p.ParameterType != typeof(BinaryReader)));
+                if (contract.DefaultCreator != null || constructor == null) return contract;
+                contract.OverrideCreator = values => constructor.Invoke(values);
+                foreach (JsonProperty parameter in CreateConstructorParameters(constructor, contract.Properties))
+                    contract.CreatorParameters.Add(parameter);
+                return contract;
+            }
         }
     }
 }
