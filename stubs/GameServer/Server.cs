@@ -25,11 +25,6 @@ namespace GameServer
     public class Server
     {
         private static readonly JsonSerializer Reader = new JsonSerializer { ContractResolver = new Resolver() };
-        private static readonly JsonSerializerSettings Writer = new JsonSerializerSettings
-        {
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            Error = (o, e) => e.ErrorContext.Handled = true
-        };
 
         private readonly JObject _scenario;
         private readonly TcpListener _listener;
@@ -128,7 +123,7 @@ namespace GameServer
 
         private static string Describe(Packet p)
         {
-            return p.GetType().Name + " " + JsonConvert.SerializeObject(p, Writer);
+            return p.GetType().Name + " " + JsonConvert.SerializeObject(p);
         }
 
         /// <summary>
