@@ -87,6 +87,8 @@ namespace Client.MirScenes
             {
                 case S.UserInformation info:
                     MapObject.User = new UserObject(info);
+                    foreach (UserItem[] grid in new[] { User.Inventory, User.Equipment, User.QuestInventory, User.ProfessionInventory })
+                        foreach (UserItem item in grid) Bind(item);
                     Gold = info.Gold;
                     Credit = info.Credit;
                     Honor = info.Honor;
@@ -170,6 +172,17 @@ namespace Client.MirScenes
                 Text = message,
                 ForeColour = type == OutputMessageType.Error ? Color.Red : type == OutputMessageType.Warning ? Color.Yellow : Color.White,
             }));
+        }
+
+        /// <summary>
+        /// Gives an item, and the shards in its sockets, the info the server sent for its index;
+        /// an index the server sent no info for leaves Info null.
+        /// </summary>
+        public static void Bind(UserItem item)
+        {
+            if (item == null) return;
+            item.Info = ItemInfoList.Find(info => info.Index == item.ItemIndex);
+            foreach (ItemSocket socket in item.ItemSockets) Bind(socket?.EquippedShard);
         }
 
         /// <summary>
