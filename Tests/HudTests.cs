@@ -19,8 +19,8 @@ public class HudTests
 {
     private const string Items = @"
         {'UserInformation': {'ObjectID': 1, 'Name': 'Anna', 'Inventory': [
-            {'UniqueID': 10, 'ItemIndex': 1, 'Grade': 'Rare', 'ItemSockets': [{'Id': '00000000-0000-0000-0000-000000000007', 'Type': 'Red'}]},
-            {'UniqueID': 11, 'ItemIndex': 2}, null, null, null, null, null, null, null, null]}},
+            {'Info': {'Index': 1}, 'UniqueID': 10, 'Grade': 'Rare', 'ItemSockets': [{'Id': '00000000-0000-0000-0000-000000000007', 'Type': 'Red'}]},
+            {'Info': {'Index': 2}, 'UniqueID': 11}, null, null, null, null, null, null, null, null]}},
         {'NewItemInfo': {'Info': {'Index': 1, 'Name': 'Ring', 'FriendlyName': 'Ruby Ring', 'Type': 'Ring', 'Set': 30}}},
         {'NewItemInfo': {'Info': {'Index': 2, 'Name': 'Shard', 'FriendlyName': 'Red Shard', 'Type': 'ItemShard', 'Shape': 1}}}";
 

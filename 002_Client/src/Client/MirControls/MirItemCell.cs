@@ -58,7 +58,7 @@ namespace Client.MirControls
             {
                 UserItem[] array = ItemArray;
                 UserItem item = array == null ? _item : ItemSlot >= 0 && ItemSlot < array.Length ? array[ItemSlot] : null;
-                GameScene.Bind(item);
+                if (item?.Info == null) GameScene.Bind(item);
                 return item;
             }
             set

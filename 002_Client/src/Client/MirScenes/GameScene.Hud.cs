@@ -126,12 +126,6 @@ namespace Client.MirScenes
             }
         }
 
-        /// <summary>Gives an item from the server its ItemInfo by index, once the server has sent that info.</summary>
-        public static void Bind(UserItem item)
-        {
-            if (item != null && item.Info == null) item.Info = ItemInfoList.Find(info => info.Index == item.ItemIndex);
-        }
-
         /// <summary>
         /// An object's chat line goes to the chat window; an emoji in it shows above the object
         /// for as long as its chat text shows.
