@@ -28,7 +28,7 @@ namespace Client
         /// </summary>
         public long ParagonExperience = 0;
         public byte LastDistributionTree = 0; // last talent the player selected on from core/offense/utility etc
-        public byte SelectedParagonTalentTree = 0; //chosen talent tree.
+        public ParagonTalentTreeType SelectedParagonTalentTree = 0; //chosen talent tree.
         public bool SelectedTalentTierSpell1 = false;
         public bool SelectedTalentTierSpell2 = false;
         public bool SelectedTalentTierSpell3 = false;
@@ -96,7 +96,7 @@ namespace Client
             SlowAttack = reader.ReadUInt16();
             MagicalResistance = reader.ReadUInt16();
             PoisonResistance = reader.ReadUInt16();
-            SelectedParagonTalentTree = reader.ReadByte(); // players talent tree
+            SelectedParagonTalentTree = (ParagonTalentTreeType)reader.ReadByte(); // players talent tree
             SelectedTalentTierSpell1 = reader.ReadBoolean();
             SelectedTalentTierSpell2 = reader.ReadBoolean();
             SelectedTalentTierSpell3 = reader.ReadBoolean();
@@ -136,7 +136,7 @@ namespace Client
             writer.Write(this.SlowAttack);
             writer.Write(this.MagicalResistance);
             writer.Write(this.PoisonResistance);
-            writer.Write(this.SelectedParagonTalentTree); // players talent tree
+            writer.Write((byte)this.SelectedParagonTalentTree); // players talent tree
             writer.Write(this.SelectedTalentTierSpell1);
             writer.Write(this.SelectedTalentTierSpell2);
             writer.Write(this.SelectedTalentTierSpell3);

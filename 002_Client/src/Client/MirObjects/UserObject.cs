@@ -58,5 +58,48 @@ namespace Client.MirObjects
         public DateTime DateForNextPvPOptIn;
         public bool InQueue;
         public DateTime ExitInstanceTimer, EnterInstanceTimer;
+
+        // Professions: what the autocraft watches to stop when the user moves. This client does
+        // not walk the user, so the cell it is on and the cell it heads for are where it stands.
+        public Point MapLocation => CurrentLocation;
+        public Point Movement => CurrentLocation;
+        public MirAction CurrentAction;
+        public QueuedAction QueuedAction;
+        public List<QueuedAction> ActionFeed = new List<QueuedAction>();
+
+        // Professions: the stat totals of the worn items with the trade professions' enchant and
+        // jewelcraft bonuses and each worn set's bonus tier (GameScene.ItemSets); the set bonuses
+        // to health, mana, weights and rates have no total here and are left out.
+        public void RefreshStats()
+        {
+            ushort minAC = 0, maxAC = 0, minMAC = 0, maxMAC = 0, minDC = 0, maxDC = 0, minMC = 0, maxMC = 0, minSC = 0, maxSC = 0, accuracy = 0, agility = 0, bagWeight = 0, wearWeight = 0;
+            sbyte aSpeed = 0;
+            uint maxHP = 0, maxMP = 0;
+            byte holy = 0, power = 0, resilience = 0;
+            float expPercent = 0, dropPercent = 0;
+            short hpRate = 0;
+            Dictionary<ItemSet, int> setPieces = new Dictionary<ItemSet, int>();
+            foreach (UserItem item in Equipment)
+            {
+                if (item?.Info == null) continue;
+                minAC += item.MinAc; maxAC += item.MaxAC; minMAC += item.MinMAC; maxMAC += item.MaxMAC; accuracy += item.Accuracy;
+                minDC += (ushort)(item.Info.MinDC + item.MinDC); maxDC += (ushort)(item.Info.MaxDC + item.MaxDC);
+                minMC += (ushort)(item.Info.MinMC + item.MinMC); maxMC += (ushort)(item.Info.MaxMC + item.MaxMC);
+                minSC += (ushort)(item.Info.MinSC + item.MinSC); maxSC += (ushort)(item.Info.MaxSC + item.MaxSC);
+                ProfessionTradeEnchantingRules.ApplyEnchantEquipmentStats(item, ref minDC, ref maxDC, ref minMC, ref maxMC, ref minSC, ref maxSC);
+                ProfessionTradeJewelCraftingRules.ApplyJewelCraftEquipmentStats(item, ref minDC, ref maxDC, ref minMC, ref maxMC, ref minSC, ref maxSC, ref accuracy, ref agility, ref aSpeed);
+                if (item.Info.Set != ItemSet.None) setPieces[item.Info.Set] = setPieces.TryGetValue(item.Info.Set, out int pieces) ? pieces + 1 : 1;
+            }
+            foreach (KeyValuePair<ItemSet, int> set in setPieces)
+            {
+                if (!MirScenes.GameScene.ItemSets.TryGetValue(set.Key, out ItemSetInfo info)) continue;
+                byte needed = ItemSetHelper.GetMaxPieces(set.Key, info);
+                if (needed > 0 && set.Value >= needed)
+                    ItemSetHelper.ApplyBonusTier(info, ItemSetHelper.GetBonusTier(set.Value), ref minAC, ref maxAC, ref minMAC, ref maxMAC, ref minDC, ref maxDC, ref minMC, ref maxMC, ref minSC, ref maxSC,
+                        ref aSpeed, ref accuracy, ref agility, ref maxHP, ref maxMP, ref holy, ref power, ref resilience, ref expPercent, ref dropPercent, ref hpRate, ref bagWeight, ref wearWeight);
+            }
+            MinAC = minAC; MaxAC = maxAC; MinMAC = minMAC; MaxMAC = maxMAC; MinDC = minDC; MaxDC = maxDC; MinMC = minMC; MaxMC = maxMC; MinSC = minSC; MaxSC = maxSC;
+            Accuracy = accuracy; Agility = agility; ASpeed = aSpeed; Power = power; Resilience = resilience;
+        }
     }
 }

@@ -341,6 +341,11 @@ namespace Client.MirScenes.Dialogs
                 else
                     TurnParagonOn();
             };
+
+            Reset = new MirButton { Index = 2416, HoverIndex = 2417, PressedIndex = 2418, Library = Libraries.NewUI, Parent = this, Location = new Point(385, 480), Sound = SoundList.ButtonA, Hint = "Reset" };
+            Reset.Click += (o, e) => ResetParagon();
+            Save = new MirButton { Parent = this, Location = new Point(445, 480), Size = new Size(60, 20), Text = "Save", CenterText = true, Sound = SoundList.ButtonA };
+            Save.Click += (o, e) => SaveParagon();
         }
 
         private void ResetParagon()

@@ -1439,7 +1439,7 @@ namespace Client.MirScenes.Dialogs
                 SelectedTierSpell1 = info.SelectedTalentTierSpell1,
                 SelectedTierSpell2 = info.SelectedTalentTierSpell2,
                 SelectedTierSpell3 = info.SelectedTalentTierSpell3,
-                SelectedTree = info.SelectedParagonTalentTree,
+                SelectedTree = (byte)info.SelectedParagonTalentTree,
                 SelectedUlti = info.UltimateSelected,
                 SelectedUlti2 = info.Ultimate2Selected
             });

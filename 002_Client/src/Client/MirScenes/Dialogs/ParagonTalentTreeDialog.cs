@@ -160,7 +160,7 @@ namespace Client.MirScenes.Dialogs
             Skill2.Icon.Border = false;
             Skill3.Icon.Border = false;
 
-            if (this.ParagonInfo.SelectedParagonTalentTree == (byte)this.TreeType)
+            if (this.ParagonInfo.SelectedParagonTalentTree == this.TreeType)
             {
                 if (this.ParagonInfo.SelectedTalentTierSpell1)
                 {
