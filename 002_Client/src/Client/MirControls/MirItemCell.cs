@@ -3,7 +3,8 @@
  * equipment, storage); a grid with no array (a socket, the inspected player's equipment) keeps the
  * item in the cell. The pointer over it shows the item's tooltip. A left click picks the item up
  * (GameScene.SelectedCell), a second click on another cell asks the server to move it there:
- * bag to storage and back, a shard into a socket and out to the bag. Locked cells take no click.
+ * bag to storage and back, a shard into a socket and out to the bag; a material the recipe of a
+ * crafting cell asks for is placed there, its own cell locked. Locked cells take no click.
  */
 using System;
 using System.Drawing;
@@ -24,6 +25,13 @@ namespace Client.MirControls
         public bool Locked;
         public Guid SocketId;
         public SocketType SocketType;
+        // Professions: a crafting material cell holds the cell its material came from (locked
+        // until the material goes back) and the material and amount its recipe asks for.
+        public MirItemCell OldCell;
+        public ItemInfo CraftItem;
+        public int CraftAmount;
+        public bool SuppressNextTradeMatSlotClickClear;
+        public event EventHandler ItemCraftAssign;
 
         public MirItemCell()
         {
@@ -83,6 +91,13 @@ namespace Client.MirControls
             }
             GameScene.SelectedCell = null;
             if (from == this || from.Item == null) return;
+            if ((GridType == MirGridType.Crafting || GridType == MirGridType.TradeProfessionCrafting) && OldCell == null && from.Item.Info.Name == CraftItem?.Name)
+            {
+                Item = from.Item;
+                OldCell = from;
+                from.Locked = true;
+                return;
+            }
             Packet p = MoveTo(from);
             if (p != null) Network.Enqueue(p);
         }
