@@ -5,7 +5,8 @@
  * shows the item's tooltip; a right click on an item with sockets opens the socket window beside
  * the cell. A left click picks the item up
  * (GameScene.SelectedCell), a second click on another cell asks the server to move it there:
- * bag to storage and back, a shard into a socket and out to the bag. Locked cells take no click.
+ * bag to storage and back, a shard into a socket and out to the bag; a material the recipe of a
+ * crafting cell asks for is placed there, its own cell locked. Locked cells take no click.
  */
 using System;
 using System.Drawing;
@@ -26,6 +27,13 @@ namespace Client.MirControls
         public bool Locked;
         public Guid SocketId;
         public SocketType SocketType;
+        // Professions: a crafting material cell holds the cell its material came from (locked
+        // until the material goes back) and the material and amount its recipe asks for.
+        public MirItemCell OldCell;
+        public ItemInfo CraftItem;
+        public int CraftAmount;
+        public bool SuppressNextTradeMatSlotClickClear;
+        public event EventHandler ItemCraftAssign;
 
         public MirItemCell()
         {
@@ -89,6 +97,13 @@ namespace Client.MirControls
             }
             GameScene.SelectedCell = null;
             if (from == this || from.Item == null) return;
+            if ((GridType == MirGridType.Crafting || GridType == MirGridType.TradeProfessionCrafting) && OldCell == null && from.Item.Info.Name == CraftItem?.Name)
+            {
+                Item = from.Item;
+                OldCell = from;
+                from.Locked = true;
+                return;
+            }
             Packet p = MoveTo(from);
             if (p != null) Network.Enqueue(p);
         }
