@@ -13,5 +13,8 @@ namespace Client.MirObjects
         public byte PercentHealth = 100;
         public PoisonType Poison;
         public bool Dead;
+
+        // Progress: the text of a title, as the server's title appearance config names it.
+        public string GetTitle(byte titleId) => TitleAppearanceConfigRuntime.Active.TitleText[titleId];
     }
 }
