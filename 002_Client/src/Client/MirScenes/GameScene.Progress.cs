@@ -2,7 +2,8 @@
  * The game scene's progress dialogs: achievements (the book, the on-screen tracker and the
  * completion banner), titles, ascension (panel, level tracker and summon bar), the season pass and
  * its rankings, the ranking board, the pet system and the world map. The windows open from buttons
- * added under the menu's own; the server's packets go to the dialogs that show them.
+ * added under the menu's own; the server's packets go to the dialogs that show them. The ranking
+ * board, whose rows open the inspect window, is in GameScene.Progress.Ranking.cs.
  */
 using System.Drawing;
 using Client.MirControls;
@@ -24,7 +25,6 @@ namespace Client.MirScenes
         public SeasonDialog SeasonDialog;
         public AdvRankingDialog AdvRankingDialog;
         public AdvPvPRankingDialog AdvPvPRankingDialog;
-        public RankingDialog RankingDialog;
         public PetSystemDialog PetSystemDialog;
         public BuffSystem BuffSystem;
 
@@ -40,7 +40,6 @@ namespace Client.MirScenes
             SeasonDialog = new SeasonDialog { Parent = this, Visible = false };
             AdvRankingDialog = new AdvRankingDialog { Parent = this };
             AdvPvPRankingDialog = new AdvPvPRankingDialog { Parent = this };
-            RankingDialog = new RankingDialog { Parent = this, Visible = false };
             PetSystemDialog = new PetSystemDialog { Parent = this, Visible = false };
             BuffSystem = new BuffSystem { Parent = this, Visible = false };
 
@@ -51,7 +50,7 @@ namespace Client.MirScenes
             AddMenuButton("Achievements", AchievementDialog.Toggle);
             AddMenuButton("Ascension", () => { if (AcsensionDialog.Visible) AcsensionDialog.Hide(); else AcsensionDialog.Show(); });
             AddMenuButton("Season", () => { if (SeasonDialog.Visible) SeasonDialog.Hide(); else Network.Enqueue(new ClientPackets.GetSeasonDialog()); });
-            AddMenuButton("Rankings", RankingDialog.Toggle);
+            CreateRankingDialog();
             AddMenuButton("Pets", () => { if (PetSystemDialog.Visible) PetSystemDialog.Hide(); else PetSystemDialog.Show(); });
         }
 
@@ -60,7 +59,7 @@ namespace Client.MirScenes
             int below = 0;
             foreach (MirControl control in MenuDialog.Controls)
                 below = System.Math.Max(below, control.Location.Y + control.Size.Height);
-            MirButton button = new MirButton { Parent = MenuDialog, Location = new Point(0, below), Size = new Size(MenuDialog.Size.Width, 18), Text = text, CenterText = true };
+            MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, below + 2), BackColour = Color.FromArgb(70, 70, 80) };
             button.Click += (o, e) => open();
         }
 
@@ -69,6 +68,9 @@ namespace Client.MirScenes
             if (Settings.ShowAscensionLevelTracker) AscensionLevelTrackerDialog.Show();
             else AscensionLevelTrackerDialog.Hide();
         }
+
+        partial void CreateRankingDialog();
+        partial void ProcessRankingPacket(Packet p);
 
         partial void ProcessProgressDialogs()
         {
@@ -79,6 +81,7 @@ namespace Client.MirScenes
 
         partial void ProcessProgressPacket(Packet p)
         {
+            ProcessRankingPacket(p);
             switch (p)
             {
                 case S.AscensionConfig config:
@@ -113,9 +116,6 @@ namespace Client.MirScenes
                     break;
                 case S.AdvRankings ranks:
                     (ranks.IsPvP ? AdvPvPRankingDialog : AdvRankingDialog).ShowRanks(ranks.Listings);
-                    break;
-                case S.Rankings ranks:
-                    RankingDialog.RecieveRanks(ranks.Listings, ranks.BoardType, ranks.ClassFilter);
                     break;
                 case S.NewPetSystemPet pet:
                     User.PetSystemSummoned = pet.Summoned;
