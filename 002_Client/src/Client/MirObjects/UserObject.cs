@@ -58,5 +58,8 @@ namespace Client.MirObjects
         public DateTime DateForNextPvPOptIn;
         public bool InQueue;
         public DateTime ExitInstanceTimer, EnterInstanceTimer;
+
+        // Instances: the instance the user is in, null outside one.
+        public UserMapInstance CurrentMapInstance;
     }
 }
