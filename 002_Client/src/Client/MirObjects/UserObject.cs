@@ -135,5 +135,8 @@ namespace Client.MirObjects
             MinAC = minAC; MaxAC = maxAC; MinMAC = minMAC; MaxMAC = maxMAC; MinDC = minDC; MaxDC = maxDC; MinMC = minMC; MaxMC = maxMC; MinSC = minSC; MaxSC = maxSC;
             Accuracy = accuracy; Agility = agility; ASpeed = aSpeed; Power = power; Resilience = resilience;
         }
+
+        // Instances: the instance the user is in, null outside one.
+        public UserMapInstance CurrentMapInstance;
     }
 }

@@ -7,6 +7,7 @@
  */
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Client.Emoji;
 using Client.MirControls;
 using Client.MirNetwork;
@@ -63,10 +64,21 @@ namespace Client.MirScenes
             LiveOpeningDialog = new LiveOpeningDialog { Parent = this };
             MapTransitionOverlay = new MapTransitionOverlay { Parent = this };
 
-            MirButton buyGameGold = new MirButton { Parent = MenuDialog, Text = "Buy GameGold", Size = new Size(100, 18), CenterText = true, Location = new Point(8, 30), BackColour = Color.FromArgb(70, 70, 80) };
-            buyGameGold.Click += (o, e) => BuyGameGoldDialog.Show();
-            MirButton help = new MirButton { Parent = MenuDialog, Text = "Help", Size = new Size(100, 18), CenterText = true, Location = new Point(8, 50), BackColour = Color.FromArgb(70, 70, 80) };
-            help.Click += (o, e) => HelpDialog.Toggle();
+AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
+            AddMenuButton("Help", HelpDialog.Toggle);
+        }
+
+        /// <summary>
+        /// Puts a button that opens a window on the menu, below the menu's other controls; the
+        /// menu grows upwards to hold it.
+        /// </summary>
+        public void AddMenuButton(string text, System.Action open)
+        {
+            int y = MenuDialog.Controls.Max(c => c.Location.Y + c.Size.Height) + 2;
+            MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
+            button.Click += (o, e) => open();
+            MenuDialog.Size = new Size(MenuDialog.Size.Width, y + 26);
+            MenuDialog.Location = new Point(MenuDialog.Location.X, Settings.ScreenHeight - MenuDialog.Size.Height - 120);
         }
 
         partial void ProcessHudDialogs()

@@ -54,15 +54,6 @@ namespace Client.MirScenes
             AddMenuButton("Pets", () => { if (PetSystemDialog.Visible) PetSystemDialog.Hide(); else PetSystemDialog.Show(); });
         }
 
-        private void AddMenuButton(string text, System.Action open)
-        {
-            int below = 0;
-            foreach (MirControl control in MenuDialog.Controls)
-                below = System.Math.Max(below, control.Location.Y + control.Size.Height);
-            MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, below + 2), BackColour = Color.FromArgb(70, 70, 80) };
-            button.Click += (o, e) => open();
-        }
-
         public void ApplyAscensionTrackerVisibility()
         {
             if (Settings.ShowAscensionLevelTracker) AscensionLevelTrackerDialog.Show();
