@@ -238,7 +238,7 @@ public static class ItemSetHelper
     private static string AppendStat(string current, string addition)
     {
         if (string.IsNullOrEmpty(current)) return addition;
-        return $"{current}, {addition}";
+        return $"{current},{addition}";
     }
 
 }
