@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Client;
 using Client.MirControls;
 using Client.MirGraphics;
+using Client.MirObjects;
 using Client.MirScenes;
 using Xunit;
 
@@ -110,5 +111,19 @@ public class ControlTests
         Assert.Equal(MLibrary.PlaceholderSize, library.GetSize(7));
         Assert.Equal(MLibrary.PlaceholderSize, library.DrawBitmap(7).Size);
         Assert.Equal(MLibrary.PlaceholderSize, new MirButton { Library = library, Index = 7 }.Size);
+    }
+
+    [Fact]
+    public void ItemCellShowsItsSlotOfItsGridOrItsOwnItem()
+    {
+        UserObject user = MapObject.User;
+        MapObject.User = new UserObject { Inventory = new UserItem[3] };
+        var item = new UserItem(new ItemInfo());
+        new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 2 }.Item = item;
+        Assert.Same(item, MapObject.User.Inventory[2]);
+        Assert.Same(item, new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 2 }.Item);
+        Assert.Same(item, new MirItemCell { GridType = MirGridType.ItemSockets, Item = item }.Item);
+        Assert.Null(new MirItemCell { GridType = MirGridType.ItemSockets }.Item);
+        MapObject.User = user;
     }
 }
