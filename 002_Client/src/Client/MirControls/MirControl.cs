@@ -3,7 +3,13 @@
  * parent, drawn with System.Drawing into the game window's back buffer, and given the mouse and
  * key input that CMain passes on. The last child in Controls is the topmost: it draws last and is
  * asked first for the mouse. A NotControl control lets the mouse through to what lies below it,
- * its own children still take it. Pressing a Movable control drags it until the button is let go.
+ * its own children still take it. Pressing a Movable control drags it until the button is let go
+ * (ParentDragOverflowPixels lets it past its parent's edges), and pressing a control brings every
+ * Sort control from it up to the scene to the front. A Modal control takes the mouse everywhere.
+ * A click plays the control's Sound; CMain shows the Hint of the control under the pointer,
+ * above the pointer with ShowHintUp. A plain control paints its BackColour at its Opacity.
+ * DrawControlTexture, the switch to draw a control through a texture of its own, changes nothing
+ * here: every control draws straight into the back buffer.
  */
 using System;
 using System.Collections.Generic;
