@@ -8,9 +8,6 @@ using Client.MirScenes.Dialogs;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// The scene, the user and the network are static, so no two tests may run at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class SceneTests
 {
     [Fact]
@@ -18,7 +15,9 @@ public class SceneTests
     {
         var server = new GameServer.Server(JObject.Parse(@"{'connect': [
             {'InSafeArea': {'Safe': false}},
-            {'UserInformation': {'ObjectID': 5, 'Name': 'Anna', 'Class': 'Wizard', 'Level': 22, 'Gold': 300, 'HonorWeeklyValue': 20}},
+            {'NewItemInfo': {'Info': {'Index': 12, 'Name': 'GoldRing'}}},
+            {'UserInformation': {'ObjectID': 5, 'Name': 'Anna', 'Class': 'Wizard', 'Level': 22, 'Gold': 300, 'HonorWeeklyValue': 20,
+                'Inventory': [{'Info': {'Index': 12}}, null, {'Info': {'Index': 13}}]}},
             {'InSafeArea': {'Safe': true}}]}"), 0);
         server.Start();
         int port = Settings.Port;
@@ -38,6 +37,8 @@ public class SceneTests
             Assert.Equal(5u, GameScene.User.Id);
             Assert.Equal(300u, GameScene.Gold);
             Assert.Equal(20u, GameScene.HonorWeeklyValue);
+            Assert.Equal("GoldRing", GameScene.User.Inventory[0].Info.Name);
+            Assert.Null(GameScene.User.Inventory[2].Info);
             Assert.Same(GameScene.User, MapObject.User);
             Assert.Same(GameScene.User, MapControl.User);
             Assert.Same(GameScene.User, MainDialog.User);

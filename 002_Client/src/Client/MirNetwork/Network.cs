@@ -1,9 +1,10 @@
 /*
  * The connection to the game server: one TCP connection to Settings.IPAddress:Settings.Port.
- * Connect opens it on a background thread, which sends C.ClientVersion first and then reads each
+ * Connect opens it (closing any earlier one) on a background thread, which sends C.ClientVersion first and then reads each
  * frame into its ServerPackets class. Process, called once a frame on the window's thread, sends
  * what Enqueue queued (a C.KeepAlive every few seconds among it) and hands each received packet
- * to the active scene. The user's information starts the game scene when it is not running yet.
+ * to the active scene. Item infos, which the server sends before the user's information, are kept
+ * for the game scene, which the user's information starts when it is not running yet.
  */
 using System;
 using System.Collections.Concurrent;
@@ -27,6 +28,8 @@ namespace Client.MirNetwork
 
         public static void Connect()
         {
+            _client?.Close();
+            _stream = null;
             TcpClient client = _client = new TcpClient { NoDelay = true };
             Enqueue(new C.ClientVersion { Version = "1.0", VersionHash = new byte[0] });
             new Thread(() => Receive(client)) { IsBackground = true }.Start();
@@ -76,7 +79,8 @@ namespace Client.MirNetwork
         {
             while (ReceiveList.TryDequeue(out Packet p))
             {
-                if (p is ServerPackets.UserInformation && !(MirScene.ActiveScene is GameScene)) MirScene.ActiveScene = new GameScene();
+                if (p is ServerPackets.NewItemInfo info) GameScene.ItemInfoList.Add(info.Info);
+                else if (p is ServerPackets.UserInformation && !(MirScene.ActiveScene is GameScene)) MirScene.ActiveScene = new GameScene();
                 MirScene.ActiveScene?.ProcessPacket(p);
             }
 

@@ -110,9 +110,6 @@ namespace Client.MirScenes
                     SeasonPercentage = info.SeasonPercentage;
                     PVPRating = info.PVPRating;
                     break;
-                case S.NewItemInfo info:
-                    ItemInfoList.Add(info.Info);
-                    break;
                 case S.InSafeArea safe:
                     User.InSafeZone = safe.Safe;
                     break;
