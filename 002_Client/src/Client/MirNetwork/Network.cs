@@ -1,10 +1,11 @@
 /*
  * The connection to the game server: one TCP connection to Settings.IPAddress:Settings.Port.
  * Connect opens it (closing any earlier one) on a background thread, which sends C.ClientVersion
- * first and then reads each frame into its ServerPackets class. Process, called once a frame on the window's thread, sends
- * what Enqueue queued (a C.KeepAlive every few seconds among it) and hands each received packet
- * to the active scene. Item infos, which the server sends before the user's information, are kept
- * for the game scene, which the user's information starts when it is not running yet.
+ * first and then reads each frame into its ServerPackets class. Process, called once a frame on
+ * the window's thread, sends what Enqueue queued (a C.KeepAlive every few seconds among it) and
+ * hands each received packet to the active scene. Item infos, which the server sends before the
+ * user's information, are kept for the game scene, which the user's information starts when it is
+ * not running yet.
  */
 using System;
 using System.Collections.Concurrent;
