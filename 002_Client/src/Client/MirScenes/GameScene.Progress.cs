@@ -44,8 +44,6 @@ namespace Client.MirScenes
             BuffSystem = new BuffSystem { Parent = this, Visible = false };
 
             ApplyAscensionTrackerVisibility();
-            Settings.LoadTrackedAchievements(User.Name);
-            AchievementTrackingDialog.LoadFromSettings();
 
             AddMenuButton("Achievements", AchievementDialog.Toggle);
             AddMenuButton("Ascension", () => { if (AcsensionDialog.Visible) AcsensionDialog.Hide(); else AcsensionDialog.Show(); });
@@ -84,6 +82,10 @@ namespace Client.MirScenes
             ProcessRankingPacket(p);
             switch (p)
             {
+                case S.UserInformation _:
+                    Settings.LoadTrackedAchievements(User.Name);
+                    AchievementTrackingDialog.LoadFromSettings();
+                    break;
                 case S.AscensionConfig config:
                     AscensionConfigRuntime.Active = config.ToData();
                     break;
