@@ -2,9 +2,11 @@
  * The game scene's progress dialogs: achievements (the book, the on-screen tracker and the
  * completion banner), titles, ascension (panel, level tracker and summon bar), the season pass and
  * its rankings, the ranking board, the pet system and the world map. The windows open from buttons
- * added under the menu's own; the server's packets go to the dialogs that show them. The ranking
+ * added under the menu's own (the world map from the left bar's); the server's packets go to the
+ * dialogs that show them. The ranking
  * board, whose rows open the inspect window, is in GameScene.Progress.Ranking.cs.
  */
+using System;
 using System.Drawing;
 using Client.MirControls;
 using Client.MirNetwork;
@@ -52,11 +54,11 @@ namespace Client.MirScenes
             AddMenuButton("Pets", () => { if (PetSystemDialog.Visible) PetSystemDialog.Hide(); else PetSystemDialog.Show(); });
         }
 
-        private void AddMenuButton(string text, System.Action open)
+        private void AddMenuButton(string text, Action open)
         {
             int below = 0;
             foreach (MirControl control in MenuDialog.Controls)
-                below = System.Math.Max(below, control.Location.Y + control.Size.Height);
+                below = Math.Max(below, control.Location.Y + control.Size.Height);
             MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, below + 2), BackColour = Color.FromArgb(70, 70, 80) };
             button.Click += (o, e) => open();
         }
