@@ -67,12 +67,15 @@ public class ProgressTests : System.IDisposable
 
         ClickMenu("Achievements");
         Assert.IsType<C.RequestAchievements>(Sent().Single());
-        Receive(new S.AchievementList { TotalAchievementPoints = 10, Rows = { Row(1, "First Steps", true), Row(2, "Hunter"), Row(3, "Miner") }, TrackedIndexes = { 2 } });
+        Receive(new S.AchievementList { TotalAchievementPoints = 10, Rows = { Row(1, "First Steps", true), Row(2, "Hunter"), Row(3, "Miner"), Row(4, "Fisher") }, TrackedIndexes = { 2 } });
         Assert.Contains("Hunter", Texts(_scene.AchievementDialog));
         Assert.Equal(new[] { 3, 2 }, _scene.AchievementTrackingDialog.TrackedAchievementIds);
+        AchievementRow fisher = All(_scene.AchievementDialog).OfType<AchievementRow>().Single(r => r.Achievement?.Index == 4);
+        Click(fisher.Controls.OfType<MirCheckBox>().Single());
+        Assert.True(Assert.IsType<C.SetAchievementTracking>(Sent().Single()).Track);
 
         Receive(new S.AchievementUpdate { Row = Row(2, "Hunter", true) });
-        Assert.Equal(new[] { 3 }, _scene.AchievementTrackingDialog.TrackedAchievementIds);
+        Assert.Equal(new[] { 3, 4 }, _scene.AchievementTrackingDialog.TrackedAchievementIds);
         var untrack = Assert.IsType<C.SetAchievementTracking>(Sent().Single());
         Assert.False(untrack.Track);
 
@@ -80,7 +83,7 @@ public class ProgressTests : System.IDisposable
         Receive(new S.AchievementComplete { AchievementIndex = 3, Name = "Miner", Points = 5 });
         Assert.True(_scene.AchievementCompletePopup.Visible);
         Assert.Equal(15, GameScene.TotalAchievementPoints);
-        Assert.Empty(_scene.AchievementTrackingDialog.TrackedAchievementIds);
+        Assert.Equal(new[] { 4 }, _scene.AchievementTrackingDialog.TrackedAchievementIds);
         Click(_scene.AchievementCompletePopup);
         Assert.False(_scene.AchievementCompletePopup.Visible);
         Assert.True(_scene.AchievementDialog.Visible);
