@@ -58,7 +58,7 @@ namespace Client.MirScenes
             OptionDialog = new OptionDialog { Parent = this };
             BigMapDialog = new BigMapDialog { Parent = this };
             EmojiPickerDialog = new EmojiPickerDialog { Parent = this };
-            BuyGameGoldDialog = new BuyGameGoldDialog { Parent = this };
+            BuyGameGoldDialog = new BuyGameGoldDialog { Parent = this, Visible = false };
             HelpDialog = new HelpDialog { Parent = this };
             LiveOpeningDialog = new LiveOpeningDialog { Parent = this };
             MapTransitionOverlay = new MapTransitionOverlay { Parent = this };
