@@ -58,6 +58,8 @@ namespace Client.MirScenes
             TownDefenseDialog = new TownDefenseDialog { Parent = this };
             JoinGameDialog = new JoinGameDialog { Parent = this, Visible = false };
             NPCStatUpgradeDialog = new NPCStatUpgradeDialog { Parent = this, Visible = false };
+            foreach (MirItemCell cell in NPCStatUpgradeDialog.Grid.Where(o => o != null))
+                cell.Click += (o, e) => NPCStatUpgradeDialog.SelectSlot(cell.ItemSlot);
 
             AddMenuButton("Gold Entry Instances", InstanceFinderGoldEntryDialog.Show);
             AddMenuButton("PvP Instances", InstanceFinderPVPDialog.Show);
@@ -89,10 +91,6 @@ namespace Client.MirScenes
         {
             switch (p)
             {
-                case S.MapInstanceInfo info:
-                    MapInstances.Clear();
-                    MapInstances.AddRange(info.Instances);
-                    break;
                 case S.NPCInstanceFinder finder:
                     InstanceListDialog.IsPvP = finder.IsPvP;
                     InstanceListDialog.IsGoldEntry = finder.IsGoldEntry;
