@@ -8,6 +8,7 @@ using Client.MirScenes.Dialogs;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
+
 public class SceneTests
 {
     [Fact]
