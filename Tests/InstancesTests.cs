@@ -239,6 +239,11 @@ public class InstancesTests
         Click(table.JoinSeatForm.CreateButton);
         var join = Assert.IsType<C.CardGameJoinSeat>(Sent().Single());
         Assert.Equal((game, 0, 100), (join.GameId, join.SeatIndex, join.Chips));
+
+        var turn = new S.PokerGamePacket { GameId = game, TableName = "T" };
+        for (int i = 0; i < 4; i++) turn.TableCards.Add(new Card { Value = Value.Ten, Suit = Suit.Clubs });
+        Receive(turn);
+        Assert.True(table.Card4.Visible && !table.Card5.Visible);
     }
 
     [Fact]

@@ -239,18 +239,18 @@ namespace Client.MirScenes.Dialogs
                 Card2.Visible = true;
                 Card3.Visible = true;
             }
-            else if (p.TableCards.Count == 5)
+            else
             {
                 Card1.Index = GetCardIndex(p.TableCards[0]);
                 Card2.Index = GetCardIndex(p.TableCards[1]);
                 Card3.Index = GetCardIndex(p.TableCards[2]);
                 Card4.Index = GetCardIndex(p.TableCards[3]);
-                Card5.Index = GetCardIndex(p.TableCards[4]);
+                Card5.Index = GetCardIndex(p.TableCards[p.TableCards.Count - 1]);
                 Card1.Visible = true;
                 Card2.Visible = true;
                 Card3.Visible = true;
                 Card4.Visible = true;
-                Card5.Visible = true;
+                Card5.Visible = p.TableCards.Count == 5;
             }
         }
 
