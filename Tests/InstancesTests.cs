@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Client;
@@ -20,6 +21,7 @@ public class InstancesTests
 
     public InstancesTests()
     {
+        GroupDialog.GroupList.Clear();
         MirScene.ActiveScene = _scene = new GameScene();
         Receive(new S.UserInformation { ObjectID = 7, Equipment = new UserItem[18] });
         Sent();
@@ -176,15 +178,16 @@ public class InstancesTests
     }
 
     [Fact]
-    public void PvpFinderListsArenasAndScrollsTheSelection()
+    public void PvpFinderListsArenasScrollsTheSelectionAndQueuesTheGroup()
     {
         ReceiveInstances();
+        GroupDialog.GroupList.AddRange(new[] { "Tester", "Ann" });
         Click(MenuButton("PvP Instances"));
         InstanceFinderPVPDialog finder = _scene.InstanceFinderPVPDialog;
         Assert.Equal(new[] { "Map4", "Map3" }, finder.Rows.Where(r => r != null).Select(r => r.MapInstance.Name));
         Click(Button(finder, 297));
-        Click(Button(finder, 50));
-        Assert.Equal(3, Assert.IsType<C.SoloQueueInstance>(Sent().Single()).MapInstanceIndex);
+        Click(Button(finder, 37));
+        Assert.Equal(3, Assert.IsType<C.GroupQueueInstance>(Sent().Single()).MapInstanceIndex);
     }
 
     [Fact]
@@ -198,6 +201,9 @@ public class InstancesTests
         Assert.True(loot.Visible);
         loot.Draw();
         Assert.Equal("Sword", loot.Grid[2].nameLabel.Text);
+        CMain.MPoint = new Point(loot.Grid[2].DisplayLocation.X + 30, loot.Grid[2].DisplayLocation.Y + 40);
+        loot.Grid[2].OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
+        Assert.NotNull(_scene.ItemLabel);
 
         loot.CurrentItems[1].ExpiryTime = DateTime.Now;
 
@@ -233,6 +239,9 @@ public class InstancesTests
         Receive(new S.PlayerCardsPacket { SeatIndex = 1, PlayerCards = { new Card { Value = Value.Three, Suit = Suit.Diamonds }, new Card { Value = Value.Ten, Suit = Suit.Hearts } } });
         Assert.Equal((9, 38), (table.Player2Frame.Card1.Index, table.Player2Frame.Card2.Index));
 
+        Click(table.Player1Frame.EmptySeat);
+        table.JoinSeatForm.OnKeyPress(new KeyPressEventArgs((char)27));
+        Assert.False(table.JoinSeatForm.Visible);
         Click(table.Player1Frame.EmptySeat);
         Assert.True(table.JoinSeatForm.Visible);
         Assert.Equal("100", table.JoinSeatForm.Chips.Text);
