@@ -8,9 +8,6 @@ using Client.MirScenes.Dialogs;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// The scene, the user and the network are static, so no two tests may run at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class SceneTests
 {
     [Fact]

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Client;
+using Client.MirControls;
+using Client.MirNetwork;
+using Client.MirObjects;
+using Client.Envir;
+using Client.MirScenes;
+using Xunit;
+using C = ClientPackets;
+using S = ServerPackets;
+
+public class ProfessionsTests : IDisposable
+{
+    private static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+
+    private static GameScene Scene(TradeProfessionType profession = TradeProfessionType.None)
+    {
+        MapObject.User = new UserObject(new S.UserInformation { Name = "Anna", TradeProfession = profession }) { InSafeZone = true };
+        Sent();
+        var scene = new GameScene();
+        MirScene.ActiveScene = scene;
+        return scene;
+    }
+
+    public void Dispose()
+    {
+        MirScene.ActiveScene = null;
+        MapObject.User = null;
+        GameScene.SelectedCell = null;
+        Sent();
+    }
+
+    private static List<Packet> Sent()
+    {
+        var queue = (ConcurrentQueue<Packet>)typeof(Network).GetField("SendList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        var sent = new List<Packet>();
+        while (queue.TryDequeue(out Packet p)) sent.Add(p);
+        return sent;
+    }
+
+    private static MirButton MenuButton(GameScene scene, string text) => scene.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == text);
+
+    [Fact]
+    public void ParagonTreeChosenInTheWindowIsSavedOnCloseAndTheStatsAddProfessionAndSetBonuses()
+    {
+        GameScene scene = Scene();
+        scene.ProcessPacket(new S.ParagonAttributesMax { MaxAttributes = new AttributesMaxPoints { ParagonTreeSpell1Req = 5 } });
+        scene.ProcessPacket(new S.ParagonUpdate { Paragon = new ParagonInfo(), ParagonLevel = 10 });
+        UserObject user = GameScene.User;
+        var setPiece = new ItemInfo { Name = "Band", MinDC = 1, MaxDC = 2, Set = (ItemSet)120 };
+        user.Equipment = new UserItem[18];
+        user.Equipment[7] = new UserItem(setPiece) { EnchantStat = RefinedValue.DC, EnchantMin = 3, EnchantMax = 4 };
+        user.Equipment[8] = new UserItem(setPiece);
+        GameScene.ItemSets[(ItemSet)120] = new ItemSetInfo { SetType = (ItemSet)120, MaxPieces = 2, DCInc1 = 5 };
+
+        scene.ParagonDialogNew.Show(user.Paragon);
+        scene.ParagonDialogNew.Tree1.Skill1.Icon.OnMouseClick(Left);
+        scene.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
+        scene.ParagonDialogNew.Tree1.Skill1.Icon.OnMouseClick(Left);
+        scene.ParagonDialogNew.Hide();
+
+        var save = Assert.IsType<C.SaveParagon>(Sent().Last());
+        Assert.Equal((byte)ParagonTalentTreeType.One, save.SelectedTree);
+        Assert.True(save.SelectedTierSpell1);
+        Assert.Equal(2 + 3 + 5, user.MinDC);
+        Assert.Equal(4 + 4 + 5, user.MaxDC);
+    }
+
+    [Fact]
+    public void TabbedParagonWindowOpensFromTheMenuAndSavesItsPoints()
+    {
+        GameScene scene = Scene();
+        GameScene.User.Paragon.CoreAvailablePoints = 2;
+        GameScene.User.ParagonMaxAttributes = new AttributesMaxPoints { MaxLuckPoints = 5, MaxAttackSpeedPoints = 5 };
+        MenuButton(scene, "Paragon (tabs)").OnMouseClick(Left);
+        Assert.True(scene.ParagonDialog.Visible);
+        scene.ParagonDialog.Attribute1Add.OnMouseClick(Left);
+        scene.ParagonDialog.Save.OnMouseClick(Left);
+        var save = Assert.IsType<C.SaveParagon>(Sent().Last());
+        Assert.Equal(1, save.CoreAvailablePoints);
+        Assert.Equal(1, GameScene.User.Paragon.CoreAvailablePoints);
+    }
+
+    [Fact]
+    public void ProfessionTradeStartsOnlyForATradingProfession()
+    {
+        GameScene scene = Scene(TradeProfessionType.Herbalism);
+        MenuButton(scene, "Profession trade").OnMouseClick(Left);
+        Assert.Contains(scene.Controls.OfType<MirLabel>(), l => l.Text == "Herbalism does not support player-to-player profession trade.");
+        GameScene.User.TradeProfession = TradeProfessionType.Blacksmithing;
+        MenuButton(scene, "Profession trade").OnMouseClick(Left);
+        MirInputBox box = scene.Controls.OfType<MirInputBox>().Last();
+        box.InputTextBox.Text = "Brom";
+        box.OKButton.OnMouseClick(Left);
+        Assert.Equal("Brom", Assert.IsType<C.ProfessionTradeRequest>(Sent().Last()).Name);
+    }
+
+    [Fact]
+    public void ProfessionTradeWindowsTakeDepositsTheRulesAllowAndShowTheRulesChance()
+    {
+        GameScene scene = Scene(TradeProfessionType.Blacksmithing);
+        var stone = new ItemInfo { Index = 9, Name = "Stone" };
+        GameScene.User.Inventory = new[] { new UserItem(new ItemInfo { Name = "Sword", Type = ItemType.Weapon }), new UserItem(new ItemInfo { Name = "Ring", Type = ItemType.Ring, MaxDC = 5 }), new UserItem(stone) { ItemIndex = 9 }, new UserItem(stone) { ItemIndex = 9 } };
+        scene.ProcessPacket(new S.ProfessionTradeAccept { Name = "Brom", InitiatorName = "Anna", ProfessionType = 1, FlatBonusItemIndexes = { 9 } });
+        Assert.True(scene.TradeDialog.Visible && scene.GuestTradeDialog.Visible && scene.ProfessionTradeInfoDialog.Visible);
+        scene.ProcessPacket(new S.DepositTradeItem { From = 0, To = 0, Success = true });
+        scene.ProcessPacket(new S.DepositTradeItem { From = 1, To = 1, Success = true });
+        scene.ProcessPacket(new S.DepositTradeItem { From = 2, To = 2, Success = true });
+
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 3 };
+        scene.TradeDialog.Grid[3].OnMouseClick(Left);
+        Assert.Empty(Sent());
+        Assert.Contains(scene.Controls.OfType<MirLabel>(), l => l.Text == "Only one flat bonus profession item can be placed in the trade at a time.");
+        scene.ProcessPacket(new S.RetrieveTradeItem { From = 2, To = 2, Success = true });
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 3 };
+        scene.TradeDialog.Grid[3].OnMouseClick(Left);
+        var deposit = Assert.IsType<C.DepositTradeItem>(Sent().Last());
+        Assert.Equal(3, deposit.From);
+
+        scene.ProcessPacket(new S.ProfessionTradeStatus { ProfessionType = 1, InitiatorName = "Anna", WeaponName = "Sword", RefineError = "", SuccessChance = 80 });
+        Assert.Equal("35%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
+        scene.ProcessPacket(new S.RefineCancel());
+        Assert.False(scene.TradeDialog.Visible);
+    }
+}
