@@ -84,6 +84,8 @@ public class ProfessionsTests : IDisposable
         var save = Assert.IsType<C.SaveParagon>(Sent().Last());
         Assert.Equal(1, save.CoreAvailablePoints);
         Assert.Equal(1, GameScene.User.Paragon.CoreAvailablePoints);
+        scene.ProcessPacket(new S.ParagonError { Error = "Not in a safe zone." });
+        Assert.Contains(scene.Controls.OfType<MirLabel>(), l => l.Text == "Not in a safe zone.");
     }
 
     [Fact]
@@ -126,5 +128,51 @@ public class ProfessionsTests : IDisposable
         Assert.Equal("35%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
         scene.ProcessPacket(new S.RefineCancel());
         Assert.False(scene.TradeDialog.Visible);
+    }
+
+    [Fact]
+    public void ProfessionIsChosenFromTheMenuOnce()
+    {
+        GameScene scene = Scene();
+        MenuButton(scene, "Profession").OnMouseClick(Left);
+        scene.ProfessionSystemDialog.Controls.OfType<MirButton>().First(b => b.Index == 2637).OnMouseClick(Left);
+        scene.ProfessionSystemDialog.Controls.OfType<MirButton>().Last().OnMouseClick(Left);
+        scene.Controls.OfType<MirLongMessageBox>().Last().YesButton.OnMouseClick(Left);
+        Assert.Equal((byte)TradeProfessionType.Herbalism, Assert.IsType<C.SelectTradeProfession>(Sent().Last()).Profession);
+    }
+
+    [Fact]
+    public void StatusPromptsAndSelfRefineOpenShowThePickersThatSendTheChoice()
+    {
+        GameScene scene = Scene(TradeProfessionType.Enchanting);
+        scene.ProcessPacket(new S.ProfessionTradeAccept { Name = "Brom", InitiatorName = "Brom", ProfessionType = 4 });
+        scene.ProcessPacket(new S.ProfessionTradeStatus { ProfessionType = 4, InitiatorName = "Brom", WeaponName = "Ring", RefineError = "", SuccessChance = 40, PromptEnchantStatSelection = true });
+        Assert.Equal("40%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
+        scene.ProfessionTradeEnchantStatDialog.McButton.OnMouseClick(Left);
+        Assert.Equal(2, Assert.IsType<C.ProfessionTradeSelectEnchantStat>(Sent().Last()).Stat);
+
+        scene.ProcessPacket(new S.ProfessionSelfRefineOpen { ProfessionType = 6 });
+        Assert.True(scene.TradeDialog.Visible && !scene.GuestTradeDialog.Visible);
+        scene.ProfessionSelfRefineShardTierDialog.SuperButton.OnMouseClick(Left);
+        Assert.Equal((byte)ProfessionSelfRefineShardTier.Super, Assert.IsType<C.ProfessionSelfRefineSelectShardTier>(Sent().Last()).Tier);
+    }
+
+    [Fact]
+    public void OnlyAnEnchanterWearsASuperEnchantAndWearingRefreshesTheStats()
+    {
+        GameScene scene = Scene(TradeProfessionType.Herbalism);
+        UserObject user = GameScene.User;
+        user.Equipment = new UserItem[18];
+        user.Inventory = new[] { new UserItem(new ItemInfo { Name = "Ring", MaxDC = 1 }) { UniqueID = 8, SoulBoundId = 3, EnchantStat = RefinedValue.DC, EnchantMax = 2 } };
+        var ring = new MirItemCell { GridType = MirGridType.Equipment, ItemSlot = 7 };
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
+        ring.OnMouseClick(Left);
+        Assert.Empty(Sent());
+        user.TradeProfession = TradeProfessionType.Enchanting;
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
+        ring.OnMouseClick(Left);
+        Assert.Equal(8ul, Assert.IsType<C.EquipItem>(Sent().Last()).UniqueID);
+        scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.Inventory, UniqueID = 8, To = 7, Success = true });
+        Assert.Equal(3, user.MaxDC);
     }
 }

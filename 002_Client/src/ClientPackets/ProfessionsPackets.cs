@@ -1,7 +1,8 @@
 /*
  * The trade-window messages of a profession trade and a self-refine: asking a player for a
  * profession trade and answering such a request, putting a bag item into a trade or refine slot
- * and taking it back, asking for the refine, and leaving the trade or the self-refine.
+ * and taking it back, asking for the refine, and leaving the trade or the self-refine; and wearing
+ * a bag item.
  */
 using System.IO;
 
@@ -100,4 +101,17 @@ public sealed class ProfessionSelfRefineClose : Packet
 
     protected override void ReadPacket(BinaryReader reader) { }
     protected override void WritePacket(BinaryWriter writer) { }
+}
+
+/// <summary>Wears the item UniqueID of grid Grid in equipment slot To.</summary>
+public sealed class EquipItem : Packet
+{
+    public override short Index => (short)ClientPacketIds.EquipItem;
+
+    public MirGridType Grid;
+    public ulong UniqueID;
+    public int To;
+
+    protected override void ReadPacket(BinaryReader reader) { Grid = (MirGridType)reader.ReadByte(); UniqueID = reader.ReadUInt64(); To = reader.ReadInt32(); }
+    protected override void WritePacket(BinaryWriter writer) { writer.Write((byte)Grid); writer.Write(UniqueID); writer.Write(To); }
 }

@@ -3,7 +3,8 @@
  * equipment, storage); a grid with no array (a socket, the inspected player's equipment) keeps the
  * item in the cell. The pointer over it shows the item's tooltip. A left click picks the item up
  * (GameScene.SelectedCell), a second click on another cell asks the server to move it there:
- * bag to storage and back, a shard into a socket and out to the bag; a material the recipe of a
+ * bag to storage and back, a bag item onto the body if the profession rules let it be worn, a
+ * shard into a socket and out to the bag; a material the recipe of a
  * crafting cell asks for is placed there, its own cell locked. Locked cells take no click.
  */
 using System;
@@ -105,6 +106,8 @@ namespace Client.MirControls
         /// <summary>The request that moves the item of from into this cell, or null where no move between these grids exists.</summary>
         private Packet MoveTo(MirItemCell from)
         {
+            if (from.GridType == MirGridType.Inventory && GridType == MirGridType.Equipment && GameScene.User.CanEquip(from.Item, ItemSlot))
+                return new C.EquipItem { Grid = from.GridType, UniqueID = from.Item.UniqueID, To = ItemSlot };
             if (from.GridType == MirGridType.Inventory && GridType == MirGridType.Storage)
                 return new C.StoreItem { From = from.ItemSlot, To = ItemSlot };
             if (from.GridType == MirGridType.Storage && GridType == MirGridType.Inventory)

@@ -101,6 +101,15 @@ namespace Client.MirObjects
         public QueuedAction QueuedAction;
         public List<QueuedAction> ActionFeed = new List<QueuedAction>();
 
+        // Professions: whether the trade professions' rules let item be worn in slot.
+        public bool CanEquip(UserItem item, int slot)
+        {
+            return ProfessionTradeEnchantingRules.CanEquipSuperEnchantItem(item, Equipment, slot, (byte)TradeProfession)
+                && ProfessionTradeJewelCraftingRules.CanEquipJewelCraftItem(item, Equipment, slot, (byte)TradeProfession)
+                && ProfessionTradeShardCraftingRules.CanEquipItemWithCustomShard(item, Equipment, slot, MirScenes.GameScene.Scene.ProfessionTradeCraftersShardItemIndexes,
+                    MirScenes.GameScene.Scene.ProfessionTradeSuperShardItemIndexes, (byte)TradeProfession);
+        }
+
         // Professions: the stat totals of the worn items with the trade professions' enchant and
         // jewelcraft bonuses and each worn set's bonus tier (GameScene.ItemSets); the set bonuses
         // to health, mana, weights and rates have no total here and are left out.

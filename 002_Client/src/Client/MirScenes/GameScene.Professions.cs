@@ -4,8 +4,10 @@
  * GameScene.Professions.Crafting.cs) the profession stations with their crafting panels. It makes
  * them, puts buttons for those nothing else opens on the menu, and hands them the paragon and
  * profession-trade packets. The chance of a weapon refine is worked out from the trade slots, the
- * other professions' from the server's status.
+ * other professions' from the server's status. An item the server lets the user wear moves onto
+ * the body and the user's stats are worked out again.
  */
+using System.Collections.Generic;
 using System.Drawing;
 using Client.MirControls;
 using Client.MirNetwork;
@@ -29,6 +31,7 @@ namespace Client.MirScenes
         public ProfessionTradeShardCraftStatDialog ProfessionTradeShardCraftStatDialog;
         public ProfessionSelfRefineShardTierDialog ProfessionSelfRefineShardTierDialog;
         public ProfessionSelfRefineJewelTierDialog ProfessionSelfRefineJewelTierDialog;
+        public List<int> ProfessionTradeSuperShardItemIndexes = new List<int>();
 
         partial void CreateCraftingDialogs();
         partial void ProcessCraftingDialogs();
@@ -96,9 +99,12 @@ namespace Client.MirScenes
                 case S.ProfessionTradeAccept accept:
                     OpenTrade((TradeProfessionType)accept.ProfessionType, false, accept.InitiatorName, accept.FlatBonusItemIndexes, accept.TierItemIndexes, accept.RemoveEnchantItemIndexes, accept.RemoveJewelCraftItemIndexes, accept.RemoveShardCraftItemIndexes);
                     GuestTradeDialog.NameLabel.Text = accept.Name;
+                    ProfessionTradeCraftersShardItemIndexes = accept.CraftersShardItemIndexes;
                     break;
                 case S.ProfessionSelfRefineOpen open:
                     OpenTrade((TradeProfessionType)open.ProfessionType, true, User.Name, open.FlatBonusItemIndexes, open.TierItemIndexes, open.RemoveEnchantItemIndexes, open.RemoveJewelCraftItemIndexes, open.RemoveShardCraftItemIndexes);
+                    ProfessionTradeCraftersShardItemIndexes = open.CraftersShardItemIndexes;
+                    ProfessionTradeSuperShardItemIndexes = open.SuperShardItemIndexes;
                     if (TradeDialog.Profession == TradeProfessionType.ShardCrafting) ProfessionSelfRefineShardTierDialog.Show();
                     if (TradeDialog.Profession == TradeProfessionType.JewelCrafting) ProfessionSelfRefineJewelTierDialog.Show();
                     if (TradeDialog.Profession == TradeProfessionType.Enchanting) ProfessionSelfRefineEnchantTierDialog.Show();
@@ -132,13 +138,19 @@ namespace Client.MirScenes
                     foreach (MirItemCell cell in TradeDialog.Grid)
                         if (cell.Item?.UniqueID == refined.UniqueID) cell.Item = null;
                     break;
+                case S.EquipItem equip:
+                    if (!equip.Success) break;
+                    int from = System.Array.FindIndex(User.Inventory, item => item?.UniqueID == equip.UniqueID);
+                    (User.Inventory[from], User.Equipment[equip.To]) = (User.Equipment[equip.To], User.Inventory[from]);
+                    User.RefreshStats();
+                    break;
                 case S.RefineCancel _:
                     CloseTrade();
                     break;
             }
         }
 
-        private void OpenTrade(TradeProfessionType profession, bool selfRefine, string initiatorName, params System.Collections.Generic.List<int>[] indexes)
+        private void OpenTrade(TradeProfessionType profession, bool selfRefine, string initiatorName, params List<int>[] indexes)
         {
             TradeDialog.Clear();
             GuestTradeDialog.Clear();
