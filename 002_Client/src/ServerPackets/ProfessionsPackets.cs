@@ -1,11 +1,28 @@
 /*
- * The recipe the crafting window is opened with, and the answer to wearing an item: the item
+ * The profession station to open, the recipe the crafting window is opened with, and the answer to wearing an item: the item
  * UniqueID of grid Grid went to equipment slot To, if Success.
  */
 using System.IO;
 
 namespace ServerPackets
 {
+    public sealed class OpenTradeProfessionStation : Packet
+    {
+        public override short Index { get { return (short)ServerPacketIds.OpenTradeProfessionStation; } }
+
+        public byte Profession;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            Profession = reader.ReadByte();
+        }
+
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write(Profession);
+        }
+    }
+
     public sealed class CraftingInfoPacket : Packet
     {
         public override short Index { get { return (short)ServerPacketIds.CraftingInfoPacket; } }

@@ -1,10 +1,10 @@
 /*
  * The crafting part of the professions: the six profession stations, each holding the crafting
  * panel of its profession, and the crafting window. A station's panel shows, and so asks for its
- * recipes, while the station shows; Profession on the menu opens the user's own station. The
- * recipe list goes to the panel of its profession, a craft result to the panel autocrafting or
- * else the user's own; the autocraft runs on each frame. The server opens the crafting window
- * with its recipe.
+ * recipes, while the station shows; Profession on the menu opens the user's own station, and the
+ * server opens the one it names. The recipe list goes to the panel of its profession, a craft
+ * result to the panel autocrafting or else the one last opened; the autocraft runs on each frame.
+ * The server opens the crafting window with its recipe.
  */
 using Client.MirControls;
 using Client.MirScenes.Dialogs;
@@ -24,6 +24,7 @@ namespace Client.MirScenes
         public ShardCraftingDialog ShardCraftingDialog;
         public EnchantingDialog EnchantingDialog;
         public CraftingPanel CraftingPanel;
+        private TradeProfessionCraftingPanel OpenCraftingPanel;
 
         partial void CreateCraftingDialogs()
         {
@@ -42,13 +43,17 @@ namespace Client.MirScenes
             station.Visible = false;
             TradeProfessionCraftingPanel panel = TradeProfessionCraftingPanel.For((byte)profession);
             panel.Visible = false;
-            station.VisibleChanged += (o, e) => panel.Visible = station.Visible;
+            station.VisibleChanged += (o, e) =>
+            {
+                panel.Visible = station.Visible;
+                if (station.Visible) OpenCraftingPanel = panel;
+            };
             return station;
         }
 
-        partial void OpenStation()
+        partial void OpenStation(TradeProfessionType profession)
         {
-            switch (User.TradeProfession)
+            switch (profession)
             {
                 case TradeProfessionType.Alchemy: AlchemyDialog.Show(); break;
                 case TradeProfessionType.Blacksmithing: BlacksmithingDialog.Show(); break;
@@ -72,7 +77,10 @@ namespace Client.MirScenes
                     TradeProfessionCraftingPanel.For(list.Profession)?.ApplyServerList(list);
                     break;
                 case S.TradeProfessionCraftResult result:
-                    (TradeProfessionCraftingPanel.ActiveAutocraftPanel ?? TradeProfessionCraftingPanel.For((byte)User.TradeProfession))?.ApplyCraftResult(result);
+                    (TradeProfessionCraftingPanel.ActiveAutocraftPanel ?? OpenCraftingPanel)?.ApplyCraftResult(result);
+                    break;
+                case S.OpenTradeProfessionStation station:
+                    OpenStation((TradeProfessionType)station.Profession);
                     break;
                 case S.CraftingInfoPacket crafting:
                     CraftingPanel.ChosenItem = crafting.Info;

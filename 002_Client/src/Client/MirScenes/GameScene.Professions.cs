@@ -36,7 +36,7 @@ namespace Client.MirScenes
         partial void CreateCraftingDialogs();
         partial void ProcessCraftingDialogs();
         partial void ProcessCraftingPacket(Packet p);
-        partial void OpenStation();
+        partial void OpenStation(TradeProfessionType profession);
 
         partial void CreateProfessionsDialogs()
         {
@@ -55,7 +55,7 @@ namespace Client.MirScenes
             CreateCraftingDialogs();
 
             MenuButton("Paragon (tabs)", 170).Click += (o, e) => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); };
-            MenuButton("Profession", 190).Click += (o, e) => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(); };
+            MenuButton("Profession", 190).Click += (o, e) => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); };
             MenuButton("Profession trade", 210).Click += (o, e) =>
             {
                 if (!ProfessionTradeRules.CanInitiate(User.TradeProfession, out string error))
