@@ -21,9 +21,9 @@ public class ProfessionsTests : IDisposable
     private static GameScene Scene(TradeProfessionType profession = TradeProfessionType.None)
     {
         MapObject.User = new UserObject(new S.UserInformation { Name = "Anna", TradeProfession = profession }) { InSafeZone = true };
-        Sent();
         var scene = new GameScene();
         MirScene.ActiveScene = scene;
+        Sent();
         return scene;
     }
 

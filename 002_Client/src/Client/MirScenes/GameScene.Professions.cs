@@ -9,6 +9,7 @@
  */
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Client.MirControls;
 using Client.MirNetwork;
 using Client.MirScenes.Dialogs;
@@ -54,9 +55,9 @@ namespace Client.MirScenes
             ProfessionSelfRefineJewelTierDialog = new ProfessionSelfRefineJewelTierDialog { Parent = this, Visible = false };
             CreateCraftingDialogs();
 
-            MenuButton("Paragon (tabs)", 170).Click += (o, e) => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); };
-            MenuButton("Profession", 190).Click += (o, e) => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); };
-            MenuButton("Profession trade", 210).Click += (o, e) =>
+            MenuButton("Paragon (tabs)").Click += (o, e) => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); };
+            MenuButton("Profession").Click += (o, e) => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); };
+            MenuButton("Profession trade").Click += (o, e) =>
             {
                 if (!ProfessionTradeRules.CanInitiate(User.TradeProfession, out string error))
                 {
@@ -69,8 +70,10 @@ namespace Client.MirScenes
             };
         }
 
-        private MirButton MenuButton(string text, int y)
+        /// <summary>A button on the menu, below those already there.</summary>
+        private MirButton MenuButton(string text)
         {
+            int y = MenuDialog.Controls.Max(c => c.Location.Y + c.Size.Height) + 2;
             return new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
         }
 
