@@ -4,8 +4,8 @@
  * GameScene.Professions.Crafting.cs) the profession stations with their crafting panels. It makes
  * them, puts buttons for those nothing else opens on the menu, and hands them the paragon and
  * profession-trade packets. The chance of a weapon refine is worked out from the trade slots, the
- * other professions' from the server's status. An item the server lets the user wear moves onto
- * the body and the user's stats are worked out again.
+ * other professions' from the server's status. The user's stats are worked out when the user
+ * information comes and again when an item the server lets the user wear moves onto the body.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -87,6 +87,9 @@ namespace Client.MirScenes
             ProcessCraftingPacket(p);
             switch (p)
             {
+                case S.UserInformation _:
+                    User.RefreshStats();
+                    break;
                 case S.ParagonAttributesMax max:
                     User.ParagonMaxAttributes = max.MaxAttributes;
                     break;
