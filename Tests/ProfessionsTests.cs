@@ -175,4 +175,65 @@ public class ProfessionsTests : IDisposable
         scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.Inventory, UniqueID = 8, To = 7, Success = true });
         Assert.Equal(3, user.MaxDC);
     }
+
+    // The crafting part of the scene (GameScene.Professions.Crafting.cs) waits on the HUD's bag
+    // window to join the build; with it, these run once the #if below goes.
+#if PROFESSIONS_CRAFTING
+    private static IEnumerable<MirControl> All(MirControl control) => control.Controls.SelectMany(c => new[] { c }.Concat(All(c)));
+
+    [Fact]
+    public void StationAsksForItsRecipesAndCraftsThePlacedMaterialsShowingTheResultOnItsPanel()
+    {
+        GameScene scene = Scene(TradeProfessionType.Herbalism);
+        var herb = new ItemInfo { Index = 3, Name = "Herb" };
+        GameScene.User.Inventory = new[] { new UserItem(herb) { UniqueID = 77 } };
+        MenuButton(scene, "Profession").OnMouseClick(Left);
+        Assert.True(scene.HerbalismDialog.Visible);
+        Assert.Equal(5, Assert.IsType<C.RequestTradeProfessionRecipes>(Sent().Last()).Profession);
+
+        var recipe = new CraftingInfo { UniqueIndex = 4, Item = new ItemInfo { Name = "Potion" }, ItemList = { new CraftRequiering { ItemReq = herb } } };
+        scene.ProcessPacket(new S.TradeProfessionRecipeList { Profession = 5, Recipes = { new TradeProfessionRecipeInfo { Recipe = recipe } }, CurrentTier = 2, TotalCrafts = 7, ProgressDenominator = 10 });
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
+        All(scene.HerbalismDialog).OfType<MirItemCell>().First(c => c.GridType == MirGridType.TradeProfessionCrafting).OnMouseClick(Left);
+        scene.HerbalismDialog.CraftButton.OnMouseClick(Left);
+        var craft = Assert.IsType<C.StartTradeProfessionCraft>(Sent().Last());
+        Assert.Equal(new[] { 4, 77 }, new[] { craft.RecipeUniqueIndex, (int)craft.MaterialUniqueIds.Single() });
+
+        scene.ProcessPacket(new S.TradeProfessionCraftResult { State = 1, CurrentTier = 3, TotalCrafts = 8, ProgressDenominator = 10 });
+        Assert.Contains(All(scene.HerbalismDialog).OfType<MirLabel>(), l => l.Text == "Tier 3  |  Crafts: 8");
+    }
+
+    [Fact]
+    public void CraftingWindowOpensWithTheServersRecipeAndCraftsThePlacedMaterials()
+    {
+        GameScene scene = Scene();
+        var herb = new ItemInfo { Index = 3, Name = "Herb" };
+        GameScene.User.Inventory = new[] { new UserItem(herb) { UniqueID = 77 } };
+        scene.ProcessPacket(new S.CraftingInfoPacket { Info = new CraftingInfo { UniqueIndex = 9, Item = new ItemInfo { Name = "Potion" }, ItemList = { new CraftRequiering { ItemReq = herb } } } });
+        Assert.True(scene.CraftingPanel.Visible);
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
+        scene.CraftingPanel.ItemCells[0].OnMouseClick(Left);
+        All(scene.CraftingPanel).OfType<MirButton>().First(b => b.Hint == "Start Crafting").OnMouseClick(Left);
+        var start = Assert.IsType<C.StartCraftingItem>(Sent().Last());
+        Assert.Equal(new[] { 9, 77 }, new[] { start.ItemIndex, (int)start.MaterialIndex.Single() });
+    }
+
+    [Fact]
+    public void AutocraftFillsFromTheBagAndCraftsWhenItsBarRunsOutOnALaterFrame()
+    {
+        GameScene scene = Scene(TradeProfessionType.Herbalism);
+        var herb = new ItemInfo { Index = 3, Name = "Herb" };
+        GameScene.User.Inventory = new UserItem[46];
+        GameScene.User.Inventory[7] = new UserItem(herb) { UniqueID = 77 };
+        MenuButton(scene, "Profession").OnMouseClick(Left);
+        var recipe = new CraftingInfo { UniqueIndex = 4, Item = new ItemInfo { Name = "Potion" }, ItemList = { new CraftRequiering { ItemReq = herb } } };
+        scene.ProcessPacket(new S.TradeProfessionRecipeList { Profession = 5, Recipes = { new TradeProfessionRecipeInfo { Recipe = recipe } }, ProgressDenominator = 10 });
+        All(scene.HerbalismDialog).OfType<MirButton>().First(b => b.Index == 180).Parent.OnMouseClick(Left);
+        scene.Controls.OfType<MirAmountBox>().Last().OKButton.OnMouseClick(Left);
+        Sent();
+        CMain.Time += 5000;
+        scene.Process();
+        Assert.Equal(77ul, Assert.IsType<C.StartTradeProfessionCraft>(Sent().Last()).MaterialUniqueIds.Single());
+    }
+#endif
 }
