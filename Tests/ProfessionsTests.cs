@@ -176,9 +176,6 @@ public class ProfessionsTests : IDisposable
         Assert.Equal(3, user.MaxDC);
     }
 
-    // The crafting part of the scene (GameScene.Professions.Crafting.cs) waits on the HUD's bag
-    // window to join the build; with it, these run once the #if below goes.
-#if PROFESSIONS_CRAFTING
     private static IEnumerable<MirControl> All(MirControl control) => control.Controls.SelectMany(c => new[] { c }.Concat(All(c)));
 
     [Fact]
@@ -235,5 +232,4 @@ public class ProfessionsTests : IDisposable
         scene.Process();
         Assert.Equal(77ul, Assert.IsType<C.StartTradeProfessionCraft>(Sent().Last()).MaterialUniqueIds.Single());
     }
-#endif
 }

@@ -124,6 +124,7 @@ namespace Client.MirObjects
             Dictionary<ItemSet, int> setPieces = new Dictionary<ItemSet, int>();
             foreach (UserItem item in Equipment)
             {
+                if (item != null && item.Info == null) MirScenes.GameScene.Bind(item);
                 if (item?.Info == null) continue;
                 minAC += item.MinAc; maxAC += item.MaxAC; minMAC += item.MinMAC; maxMAC += item.MaxMAC; accuracy += item.Accuracy;
                 minDC += (ushort)(item.Info.MinDC + item.MinDC); maxDC += (ushort)(item.Info.MaxDC + item.MaxDC);
@@ -144,5 +145,8 @@ namespace Client.MirObjects
             MinAC = minAC; MaxAC = maxAC; MinMAC = minMAC; MaxMAC = maxMAC; MinDC = minDC; MaxDC = maxDC; MinMC = minMC; MaxMC = maxMC; MinSC = minSC; MaxSC = maxSC;
             Accuracy = accuracy; Agility = agility; ASpeed = aSpeed; Power = power; Resilience = resilience;
         }
+
+        // Instances: the instance the user is in, null outside one.
+        public UserMapInstance CurrentMapInstance;
     }
 }

@@ -5,11 +5,10 @@
  * them, puts buttons for those nothing else opens on the menu, and hands them the paragon and
  * profession-trade packets. The chance of a weapon refine is worked out from the trade slots, the
  * other professions' from the server's status. The user's stats are worked out when the user
- * information comes and again when an item the server lets the user wear moves onto the body.
+ * information or an item's info comes and when an item the server lets the user wear moves onto
+ * the body.
  */
 using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
 using Client.MirControls;
 using Client.MirNetwork;
 using Client.MirScenes.Dialogs;
@@ -55,9 +54,9 @@ namespace Client.MirScenes
             ProfessionSelfRefineJewelTierDialog = new ProfessionSelfRefineJewelTierDialog { Parent = this, Visible = false };
             CreateCraftingDialogs();
 
-            MenuButton("Paragon (tabs)").Click += (o, e) => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); };
-            MenuButton("Profession").Click += (o, e) => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); };
-            MenuButton("Profession trade").Click += (o, e) =>
+            AddMenuButton("Paragon (tabs)", () => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); });
+            AddMenuButton("Profession", () => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); });
+            AddMenuButton("Profession trade", () =>
             {
                 if (!ProfessionTradeRules.CanInitiate(User.TradeProfession, out string error))
                 {
@@ -67,14 +66,7 @@ namespace Client.MirScenes
                 MirInputBox box = new MirInputBox("Name of the player to trade with:");
                 box.OKButton.Click += (a, b) => Network.Enqueue(new C.ProfessionTradeRequest { Name = box.InputTextBox.Text });
                 box.Show();
-            };
-        }
-
-        /// <summary>A button on the menu, below those already there.</summary>
-        private MirButton MenuButton(string text)
-        {
-            int y = MenuDialog.Controls.Max(c => c.Location.Y + c.Size.Height) + 2;
-            return new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
+            });
         }
 
         partial void ProcessProfessionsDialogs()
@@ -88,6 +80,7 @@ namespace Client.MirScenes
             switch (p)
             {
                 case S.UserInformation _:
+                case S.NewItemInfo _:
                     User.RefreshStats();
                     break;
                 case S.ParagonAttributesMax max:

@@ -404,7 +404,7 @@ namespace Client.MirScenes.Dialogs
                 }
                 // Moves the panel down to y 60 while the instance interface is shown, so the two
                 // do not overlap at the top.
-                if (GameScene.Scene.InstanceInterface.Visible)
+                if (GameScene.Scene.InstanceInterfaceDialog.Visible)
                     Location = new Point((Settings.ScreenWidth / 2) - 100, 60);
                 else
                     Location = new Point((Settings.ScreenWidth / 2) - 100, 10);
