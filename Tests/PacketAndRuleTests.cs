@@ -96,7 +96,7 @@ public class PacketAndRuleTests
     [Fact]
     public void EachServerPacketClassHasItsOwnId()
     {
-        var ids = typeof(Packet).Assembly.GetTypes().Where(t => t.Namespace == "ServerPackets" && typeof(Packet).IsAssignableFrom(t))
+        var ids = typeof(Packet).Assembly.GetTypes().Where(t => t.Namespace == "ServerPackets" && !t.IsAbstract && typeof(Packet).IsAssignableFrom(t))
             .GroupBy(t => ((Packet)Activator.CreateInstance(t)).Index).Where(g => g.Count() > 1).Select(g => string.Join(",", g.Select(t => t.Name)));
         Assert.Empty(ids);
     }

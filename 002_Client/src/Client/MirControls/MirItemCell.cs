@@ -1,17 +1,21 @@
 /*
- * One item cell: shows the UserItem at ItemSlot in the array of its GridType (the user's bags and
- * equipment, storage); a grid with no array (a socket, the inspected player's equipment) keeps the
- * item in the cell. An item shown gets its ItemInfo from the scene's list. The pointer over it
- * shows the item's tooltip; a right click on an item with sockets opens the socket window beside
- * the cell. A left click picks the item up
- * (GameScene.SelectedCell), a second click on another cell asks the server to move it there:
- * bag to storage and back, a bag item onto the body if the profession rules let it be worn, a
- * shard into a socket and out to the bag; a material the recipe of a
- * crafting cell asks for is placed there, its own cell locked. Locked cells take no click.
+ * A cell that shows one item: the UserItem at ItemSlot in the array of its GridType (the user's
+ * inventory, equipment, quest or profession bag, storage), or, for a grid with no such array (a
+ * socket, the inspected player's equipment), the item given to the cell itself. An item shown gets
+ * its ItemInfo from the scene's list. It draws the item's image from Library (the Items library
+ * unless set) in its middle, tinted by ForeColour and in greys while Locked or picked up, with the
+ * count of a stack over it. SocketId and SocketType name the socket a socket cell shows.
+ * The pointer over it shows the item's tooltip; a right click on an item with sockets opens the
+ * socket window beside the cell. A left click picks the item up (GameScene.SelectedCell), a second
+ * click on another cell asks the server to move it there: bag to storage and back, a bag item onto
+ * the body if the profession rules let it be worn, a shard into a socket and out to the bag; a
+ * material the recipe of a crafting cell asks for is placed there,
+ * its own cell (OldCell) locked. Locked cells take no click.
  */
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Client.MirGraphics;
 using Client.MirNetwork;
 using Client.MirScenes;
 using Client.MirScenes.Dialogs;
@@ -21,26 +25,23 @@ namespace Client.MirControls
 {
     public class MirItemCell : MirImageControl
     {
-        private static readonly Font CountFont = CountFont;
-        private UserItem _item;
         public int ItemSlot;
         public MirGridType GridType;
         public bool Locked;
+        public MirItemCell OldCell;
         public Guid SocketId;
         public SocketType SocketType;
-        // Professions: a crafting material cell holds the cell its material came from (locked
-        // until the material goes back) and the material and amount its recipe asks for.
-        public MirItemCell OldCell;
+        // Professions: a crafting material cell holds the material and amount its recipe asks for.
         public ItemInfo CraftItem;
         public int CraftAmount;
         public bool SuppressNextTradeMatSlotClickClear;
         public event EventHandler ItemCraftAssign;
+        private UserItem _item;
+        private static readonly Font CountFont = new Font(Settings.FontName, 7F);
 
         public MirItemCell()
         {
-            Library = MirGraphics.Libraries.Items;
-            Size = new Size(36, 32);
-            BorderColour = Color.Lime;
+            DrawImage = false;
             MouseEnter += (o, e) => { if (Item != null) GameScene.Scene?.CreateItemLabel(Item); };
             MouseLeave += (o, e) => GameScene.Scene?.DisposeItemLabel();
         }
@@ -51,10 +52,10 @@ namespace Client.MirControls
             {
                 switch (GridType)
                 {
-                    case MirGridType.Inventory: return GameScene.User.Inventory;
-                    case MirGridType.Equipment: return GameScene.User.Equipment;
-                    case MirGridType.QuestInventory: return GameScene.User.QuestInventory;
-                    case MirGridType.ProfessionInventory: return GameScene.User.ProfessionInventory;
+                    case MirGridType.Inventory: return GameScene.User?.Inventory;
+                    case MirGridType.Equipment: return GameScene.User?.Equipment;
+                    case MirGridType.QuestInventory: return GameScene.User?.QuestInventory;
+                    case MirGridType.ProfessionInventory: return GameScene.User?.ProfessionInventory;
                     case MirGridType.Storage: return GameScene.Storage;
                     default: return null;
                 }
@@ -67,7 +68,7 @@ namespace Client.MirControls
             {
                 UserItem[] array = ItemArray;
                 UserItem item = array == null ? _item : ItemSlot >= 0 && ItemSlot < array.Length ? array[ItemSlot] : null;
-                if (item?.Info == null) GameScene.Bind(item);
+                if (item != null && item.Info == null) GameScene.Bind(item);
                 return item;
             }
             set
@@ -78,7 +79,7 @@ namespace Client.MirControls
             }
         }
 
-        /// <summary>The cell reads its item afresh each frame, so there is nothing to redo.</summary>
+        /// <summary>Cells are drawn anew each frame from their state, so there is nothing kept to redraw.</summary>
         public void Redraw()
         {
         }
@@ -127,13 +128,17 @@ namespace Client.MirControls
 
         protected internal override void DrawControl()
         {
+            base.DrawControl();
             UserItem item = Item;
-            if (item?.Info == null || Library == null) return;
-            Size size = Library.GetSize(item.Image);
+            if (item?.Info == null) return;
+
+            MLibrary library = Library ?? Libraries.Items;
+            Size size = library.GetTrueSize(item.Image);
             Point location = new Point(DisplayLocation.X + (Size.Width - size.Width) / 2, DisplayLocation.Y + (Size.Height - size.Height) / 2);
-            Library.Draw(item.Image, location, GameScene.SelectedCell == this ? Color.DimGray : ForeColour, false);
-            if (item.Count > 1)
-                TextRenderer.DrawText(CMain.Graphics, item.Count.ToString(), CountFont, new Point(DisplayLocation.X + 2, DisplayLocation.Y + Size.Height - 12), Color.Yellow);
+            library.Draw(item.Image, location, ForeColour, false, Opacity, Locked || GrayScale || GameScene.SelectedCell == this);
+
+            if (item.Info.StackSize > 1 && item.Count > 1)
+                TextRenderer.DrawText(CMain.Graphics, item.Count.ToString(), CountFont, DisplayRectangle, Color.Yellow, TextFormatFlags.Right | TextFormatFlags.Bottom);
         }
     }
 }

@@ -61,6 +61,10 @@ namespace Client.MirObjects
         public bool InQueue;
         public DateTime ExitInstanceTimer, EnterInstanceTimer;
 
+        public UserObject()
+        {
+        }
+
         public UserObject(S.UserInformation info)
         {
             Id = info.ObjectID;
