@@ -7,8 +7,9 @@
  * count of a stack over it. SocketId and SocketType name the socket a socket cell shows.
  * The pointer over it shows the item's tooltip; a right click on an item with sockets opens the
  * socket window beside the cell. A left click picks the item up (GameScene.SelectedCell), a second
- * click on another cell asks the server to move it there: bag to storage and back, a shard into a
- * socket and out to the bag; a material the recipe of a crafting cell asks for is placed there,
+ * click on another cell asks the server to move it there: bag to storage and back, a bag item onto
+ * the body if the profession rules let it be worn, a shard into a socket and out to the bag; a
+ * material the recipe of a crafting cell asks for is placed there,
  * its own cell (OldCell) locked. Locked cells take no click.
  */
 using System;
@@ -112,6 +113,8 @@ namespace Client.MirControls
         /// <summary>The request that moves the item of from into this cell, or null where no move between these grids exists.</summary>
         private Packet MoveTo(MirItemCell from)
         {
+            if (from.GridType == MirGridType.Inventory && GridType == MirGridType.Equipment && GameScene.User.CanEquip(from.Item, ItemSlot))
+                return new C.EquipItem { Grid = from.GridType, UniqueID = from.Item.UniqueID, To = ItemSlot };
             if (from.GridType == MirGridType.Inventory && GridType == MirGridType.Storage)
                 return new C.StoreItem { From = from.ItemSlot, To = ItemSlot };
             if (from.GridType == MirGridType.Storage && GridType == MirGridType.Inventory)

@@ -105,6 +105,15 @@ namespace Client.MirObjects
         public QueuedAction QueuedAction;
         public List<QueuedAction> ActionFeed = new List<QueuedAction>();
 
+        // Professions: whether the trade professions' rules let item be worn in slot.
+        public bool CanEquip(UserItem item, int slot)
+        {
+            return ProfessionTradeEnchantingRules.CanEquipSuperEnchantItem(item, Equipment, slot, (byte)TradeProfession)
+                && ProfessionTradeJewelCraftingRules.CanEquipJewelCraftItem(item, Equipment, slot, (byte)TradeProfession)
+                && ProfessionTradeShardCraftingRules.CanEquipItemWithCustomShard(item, Equipment, slot, MirScenes.GameScene.Scene.ProfessionTradeCraftersShardItemIndexes,
+                    MirScenes.GameScene.Scene.ProfessionTradeSuperShardItemIndexes, (byte)TradeProfession);
+        }
+
         // Professions: the stat totals of the worn items with the trade professions' enchant and
         // jewelcraft bonuses and each worn set's bonus tier (GameScene.ItemSets); the set bonuses
         // to health, mana, weights and rates have no total here and are left out.
@@ -119,6 +128,7 @@ namespace Client.MirObjects
             Dictionary<ItemSet, int> setPieces = new Dictionary<ItemSet, int>();
             foreach (UserItem item in Equipment)
             {
+                if (item != null && item.Info == null) MirScenes.GameScene.Bind(item);
                 if (item?.Info == null) continue;
                 minAC += item.MinAc; maxAC += item.MaxAC; minMAC += item.MinMAC; maxMAC += item.MaxMAC; accuracy += item.Accuracy;
                 minDC += (ushort)(item.Info.MinDC + item.MinDC); maxDC += (ushort)(item.Info.MaxDC + item.MaxDC);

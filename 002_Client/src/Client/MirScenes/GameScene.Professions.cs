@@ -4,9 +4,11 @@
  * GameScene.Professions.Crafting.cs) the profession stations with their crafting panels. It makes
  * them, puts buttons for those nothing else opens on the menu, and hands them the paragon and
  * profession-trade packets. The chance of a weapon refine is worked out from the trade slots, the
- * other professions' from the server's status.
+ * other professions' from the server's status. The user's stats are worked out when the user
+ * information or an item's info comes and when an item the server lets the user wear moves onto
+ * the body.
  */
-using System.Drawing;
+using System.Collections.Generic;
 using Client.MirControls;
 using Client.MirNetwork;
 using Client.MirScenes.Dialogs;
@@ -29,11 +31,12 @@ namespace Client.MirScenes
         public ProfessionTradeShardCraftStatDialog ProfessionTradeShardCraftStatDialog;
         public ProfessionSelfRefineShardTierDialog ProfessionSelfRefineShardTierDialog;
         public ProfessionSelfRefineJewelTierDialog ProfessionSelfRefineJewelTierDialog;
+        public List<int> ProfessionTradeSuperShardItemIndexes = new List<int>();
 
         partial void CreateCraftingDialogs();
         partial void ProcessCraftingDialogs();
         partial void ProcessCraftingPacket(Packet p);
-        partial void OpenStation();
+        partial void OpenStation(TradeProfessionType profession);
 
         partial void CreateProfessionsDialogs()
         {
@@ -51,9 +54,9 @@ namespace Client.MirScenes
             ProfessionSelfRefineJewelTierDialog = new ProfessionSelfRefineJewelTierDialog { Parent = this, Visible = false };
             CreateCraftingDialogs();
 
-            MenuButton("Paragon (tabs)", 170).Click += (o, e) => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); };
-            MenuButton("Profession", 190).Click += (o, e) => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(); };
-            MenuButton("Profession trade", 210).Click += (o, e) =>
+            AddMenuButton("Paragon (tabs)", () => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); });
+            AddMenuButton("Profession", () => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); });
+            AddMenuButton("Profession trade", () =>
             {
                 if (!ProfessionTradeRules.CanInitiate(User.TradeProfession, out string error))
                 {
@@ -63,12 +66,7 @@ namespace Client.MirScenes
                 MirInputBox box = new MirInputBox("Name of the player to trade with:");
                 box.OKButton.Click += (a, b) => Network.Enqueue(new C.ProfessionTradeRequest { Name = box.InputTextBox.Text });
                 box.Show();
-            };
-        }
-
-        private MirButton MenuButton(string text, int y)
-        {
-            return new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
+            });
         }
 
         partial void ProcessProfessionsDialogs()
@@ -81,6 +79,10 @@ namespace Client.MirScenes
             ProcessCraftingPacket(p);
             switch (p)
             {
+                case S.UserInformation _:
+                case S.NewItemInfo _:
+                    User.RefreshStats();
+                    break;
                 case S.ParagonAttributesMax max:
                     User.ParagonMaxAttributes = max.MaxAttributes;
                     break;
@@ -96,9 +98,12 @@ namespace Client.MirScenes
                 case S.ProfessionTradeAccept accept:
                     OpenTrade((TradeProfessionType)accept.ProfessionType, false, accept.InitiatorName, accept.FlatBonusItemIndexes, accept.TierItemIndexes, accept.RemoveEnchantItemIndexes, accept.RemoveJewelCraftItemIndexes, accept.RemoveShardCraftItemIndexes);
                     GuestTradeDialog.NameLabel.Text = accept.Name;
+                    ProfessionTradeCraftersShardItemIndexes = accept.CraftersShardItemIndexes;
                     break;
                 case S.ProfessionSelfRefineOpen open:
                     OpenTrade((TradeProfessionType)open.ProfessionType, true, User.Name, open.FlatBonusItemIndexes, open.TierItemIndexes, open.RemoveEnchantItemIndexes, open.RemoveJewelCraftItemIndexes, open.RemoveShardCraftItemIndexes);
+                    ProfessionTradeCraftersShardItemIndexes = open.CraftersShardItemIndexes;
+                    ProfessionTradeSuperShardItemIndexes = open.SuperShardItemIndexes;
                     if (TradeDialog.Profession == TradeProfessionType.ShardCrafting) ProfessionSelfRefineShardTierDialog.Show();
                     if (TradeDialog.Profession == TradeProfessionType.JewelCrafting) ProfessionSelfRefineJewelTierDialog.Show();
                     if (TradeDialog.Profession == TradeProfessionType.Enchanting) ProfessionSelfRefineEnchantTierDialog.Show();
@@ -132,13 +137,19 @@ namespace Client.MirScenes
                     foreach (MirItemCell cell in TradeDialog.Grid)
                         if (cell.Item?.UniqueID == refined.UniqueID) cell.Item = null;
                     break;
+                case S.EquipItem equip:
+                    if (!equip.Success) break;
+                    int from = System.Array.FindIndex(User.Inventory, item => item?.UniqueID == equip.UniqueID);
+                    (User.Inventory[from], User.Equipment[equip.To]) = (User.Equipment[equip.To], User.Inventory[from]);
+                    User.RefreshStats();
+                    break;
                 case S.RefineCancel _:
                     CloseTrade();
                     break;
             }
         }
 
-        private void OpenTrade(TradeProfessionType profession, bool selfRefine, string initiatorName, params System.Collections.Generic.List<int>[] indexes)
+        private void OpenTrade(TradeProfessionType profession, bool selfRefine, string initiatorName, params List<int>[] indexes)
         {
             TradeDialog.Clear();
             GuestTradeDialog.Clear();
