@@ -28,9 +28,10 @@ public class HudTests
 
     /// <summary>
     /// Starts the client against the stand-in, whose connect entry holds Items; runs act once the
-    /// scene has its user, then the frame loop until done. Gives back what the stand-in printed.
+    /// scene has its user, then the frame loop until done says so of what the stand-in printed,
+    /// which it gives back.
     /// </summary>
-    private static string Play(string entries, Action act, Func<bool> done)
+    private static string Play(string entries, Action act, Func<string, bool> done)
     {
         var server = new GameServer.Server(JObject.Parse("{'connect': [" + Items + "]" + entries + "}"), 0);
         TextWriter console = Console.Out;
@@ -46,7 +47,7 @@ public class HudTests
             Network.Connect();
             Pump(() => GameScene.ItemInfoList.Count == 2, output);
             act();
-            Pump(done, output);
+            Pump(() => done(output.ToString()), output);
             return output.ToString();
         }
         finally
@@ -70,10 +71,13 @@ public class HudTests
     {
         string log = Play(@", 'Chat': [{'Chat': {'Message': 'Brom: hi', 'Type': 'Normal'}},
             {'ObjectChat': {'ObjectID': 1, 'Text': 'Anna: hello :e03:', 'Type': 'Normal'}}]",
-            () => { GameScene.Scene.ChatDialog.ChatPrefix = "!"; GameScene.Scene.ChatDialog.Send("hello"); },
-            () => GameScene.Scene.ChatDialog.History.Count == 2);
+            () => { GameScene.Scene.ChatDialog.Send("/layoutmap"); GameScene.Scene.ChatDialog.Send("/layoutmap"); GameScene.Scene.ChatDialog.ChatPrefix = "!"; GameScene.Scene.ChatDialog.Send("hello"); },
+            log => log.Contains("ObjectChat") && GameScene.User.Effects.Count == 1);
         Assert.Contains("<- Chat {\"Message\":\"!hello\"", log);
-        Assert.Equal(new[] { "Brom: hi", "Anna: hello :e03:" }, GameScene.Scene.ChatDialog.History.Select(l => l.Key));
+        Assert.DoesNotContain("layoutmap", log);
+        Assert.False(BuffSystem.LayoutEditModeEnabled);
+        Assert.StartsWith("[MapLayout] ON", GameScene.Scene.ChatDialog.History[0].Key);
+        Assert.Equal(new[] { "Brom: hi", "Anna: hello :e03:" }, GameScene.Scene.ChatDialog.History.Skip(GameScene.Scene.ChatDialog.History.Count - 2).Select(l => l.Key));
         Assert.IsType<EmojiOverheadEffect>(Assert.Single(GameScene.User.Effects));
     }
 
@@ -89,7 +93,7 @@ public class HudTests
                 belt[1].OnMouseClick(Left);
                 GameScene.Scene.ItemSocketsDialog.Grid[0].OnMouseClick(Left);
             },
-            () => GameScene.User.Inventory[1] == null);
+            log => GameScene.User.Inventory[1] == null);
         Assert.Equal("Red Shard", GameScene.Scene.ItemSocketsDialog.Grid[0].Item.FriendlyName);
         Assert.Same(GameScene.Scene.ItemSocketsDialog.Grid[0].Item, GameScene.User.Inventory[0].ItemSockets[0].EquippedShard);
     }
@@ -100,12 +104,70 @@ public class HudTests
         Play("", () => GameScene.Scene.ProcessPacket(new S.ItemSetInfoPacket
         {
             ItemSets = { new ItemSetInfo { SetType = (ItemSet)30, SetName = "Ruby Set", AcInc2 = 3 } }
-        }), () => true);
+        }), log => true);
         GameScene.Scene.BeltDialog.Grid[0].OnMouseMove(Left);
         MirLabel[] lines = GameScene.Scene.ItemLabel.Controls.Cast<MirLabel>().ToArray();
         Assert.Equal(GameScene.Scene.GradeNameColor(ItemGrade.Rare), lines[0].ForeColour);
         Assert.Equal(new[] { "Ruby Ring", "Ruby Set", "Tier 2:", "AC +3-3" }, lines.Select(l => l.Text));
         GameScene.Scene.BeltDialog.Grid[1].OnMouseMove(Left);
         Assert.Equal("Red Shard", ((MirLabel)GameScene.Scene.ItemLabel.Controls[0]).Text);
+    }
+
+    [Fact]
+    public void StorageOpensWithTheBagAndItemsGoInAndComeBackThroughTheServer()
+    {
+        Play(@", 'StoreItem': [{'StoreItem': {'From': 0, 'To': 0, 'Success': true}}], 'TakeBackItem': [{'TakeBackItem': {'From': 2, 'To': 7, 'Success': true}}]",
+            () =>
+            {
+                GameScene.Scene.ProcessPacket(new S.UserStorage { Storage = new[] { null, null, new UserItem(GameScene.ItemInfoList[1]) } });
+                GameScene.Scene.BeltDialog.Grid[0].OnMouseClick(Left);
+                GameScene.Scene.StorageDialog.Grid[0].OnMouseClick(Left);
+                GameScene.Scene.StorageDialog.Grid[2].OnMouseClick(Left);
+                GameScene.Scene.InventoryDialog.Grid[0].OnMouseClick(Left);
+            },
+            log => GameScene.Storage[2] == null && GameScene.User.Inventory[0] == null);
+        Assert.True(GameScene.Scene.StorageDialog.Visible && GameScene.Scene.InventoryDialog.Visible);
+        Assert.Equal("Ruby Ring", GameScene.Storage[0].FriendlyName);
+        Assert.Equal("Red Shard", GameScene.Scene.InventoryDialog.Grid[0].Item.FriendlyName);
+    }
+
+    [Fact]
+    public void ServerPacketsFillTheBagTheInspectWindowAndTheOverlays()
+    {
+        Play("", () =>
+        {
+            GameScene scene = GameScene.Scene;
+            scene.ProcessPacket(new S.GainedGold { Amount = 500 });
+            scene.ProcessPacket(new S.GainedHonor { Amount = 5, WeeklyValue = 25, MaxWeeklyValue = 500 });
+            scene.ProcessPacket(new S.PlayerInspect { Name = "Mira", GuildName = "Wardens", GuildRank = "Member", Equipment = new[] { new UserItem(GameScene.ItemInfoList[0]) } });
+            scene.ProcessPacket(new S.LiveOpening { Active = true, CountdownDisplay = 10 });
+            scene.ProcessPacket(new S.MapTransition { Active = true, Alpha = 51 });
+            scene.InventoryDialog.Show();
+            scene.InventoryDialog.Process();
+        }, log => true);
+        GameScene s = GameScene.Scene;
+        Assert.Equal("500", s.InventoryDialog.GoldLabel.Text);
+        Assert.Equal(25u, GameScene.HonorWeeklyValue);
+        Assert.True(s.InspectDialog.Visible);
+        Assert.Equal(new[] { "Mira", "Wardens - Member", "Ruby Ring" }, new[] { s.InspectDialog.NameLabel.Text, s.InspectDialog.GuildLabel.Text, s.InspectDialog.Grid[0].Item.FriendlyName });
+        Assert.True(s.LiveOpeningDialog.Visible && s.MapTransitionOverlay.Visible);
+        Assert.Equal(0.2F, s.MapTransitionOverlay.Opacity);
+    }
+
+    [Fact]
+    public void BarButtonsOpenTheirWindowsAndLogOutAsksTheServer()
+    {
+        string log = Play("", () =>
+        {
+            GameScene s = GameScene.Scene;
+            s.RightMain.CharacterButton.OnMouseClick(Left);
+            s.RightMain.InventoryButton.OnMouseClick(Left);
+            s.ChatControlBar.GroupButton.OnMouseClick(Left);
+            s.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == "Buy GameGold").OnMouseClick(Left);
+            s.ChatControlBar.LogOutButton.OnMouseClick(Left);
+        }, log => log.Contains("<- LogOut"));
+        GameScene scene = GameScene.Scene;
+        Assert.True(scene.CharacterDialog.Visible && scene.CharacterDialog.CharacterPage.Visible);
+        Assert.True(scene.InventoryDialog.Visible && scene.GroupDialog.Visible && scene.BuyGameGoldDialog.Visible);
     }
 }

@@ -2,8 +2,8 @@
  * The HUD's part of the game scene: the bottom bars, chat and its toolbar, the bag, belt,
  * character, inspect, storage, socket and target windows, the small windows the bars open, and
  * the overlays. It creates them, runs them each frame and hands them the server packets they take;
- * it also holds the item tooltip (CreateItemLabel), the grade colours and logging out. The bars,
- * the chat toolbar and the windows that need them are in GameScene.Hud.Bars.cs.
+ * it also holds the item tooltip (CreateItemLabel), the grade colours, the menu's buttons and
+ * logging out.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -27,7 +27,15 @@ namespace Client.MirScenes
         public List<int> ProfessionTradeCraftersShardItemIndexes = new List<int>();
         public MirControl ItemLabel;
 
+        public LeftMain LeftMain;
+        public RightMain RightMain;
         public ChatDialog ChatDialog;
+        public ChatControlBar ChatControlBar;
+        public InventoryDialog InventoryDialog;
+        public StorageDialog StorageDialog;
+        public CharacterDialog CharacterDialog;
+        public InspectDialogNew InspectDialog;
+        public TargetDialog TargetDialog;
         public BeltDialog BeltDialog;
         public ItemSocketsDialog ItemSocketsDialog;
         public MenuDialog MenuDialog;
@@ -47,7 +55,16 @@ namespace Client.MirScenes
         partial void CreateHudDialogs()
         {
             ChatDialog = new ChatDialog { Parent = this };
-            CreateHudBars();
+            ChatControlBar = new ChatControlBar { Parent = this };
+            LeftMain = new LeftMain { Parent = this };
+            LeftMain.Location = new Point(0, Settings.ScreenHeight - LeftMain.Size.Height);
+            RightMain = new RightMain { Parent = this };
+            RightMain.Location = new Point(Settings.ScreenWidth - RightMain.Size.Width, Settings.ScreenHeight - RightMain.Size.Height);
+            InventoryDialog = new InventoryDialog { Parent = this };
+            StorageDialog = new StorageDialog { Parent = this };
+            CharacterDialog = new CharacterDialog { Parent = this };
+            InspectDialog = new InspectDialogNew { Parent = this };
+            TargetDialog = new TargetDialog { Parent = this };
             BeltDialog = new BeltDialog { Parent = this };
             ItemSocketsDialog = new ItemSocketsDialog { Parent = this };
             MenuDialog = new MenuDialog { Parent = this };
@@ -83,16 +100,13 @@ AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
 
         partial void ProcessHudDialogs()
         {
-            ProcessHudBars();
+            LeftMain.Process();
+            RightMain.Process();
+            InventoryDialog.Process();
         }
-
-        partial void CreateHudBars();
-        partial void ProcessHudBars();
-        partial void ProcessHudBarsPacket(Packet p);
 
         partial void ProcessHudPacket(Packet p)
         {
-            ProcessHudBarsPacket(p);
             switch (p)
             {
                 case S.Chat chat:
@@ -100,6 +114,13 @@ AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
                     break;
                 case S.ObjectChat chat:
                     ObjectChat(chat);
+                    break;
+                case S.UserStorage storage:
+                    Storage = storage.Storage;
+                    StorageDialog.Show();
+                    break;
+                case S.PlayerInspect inspect:
+                    InspectDialog.Inspect(inspect);
                     break;
                 case S.StoreItem store:
                     if (!store.Success) break;

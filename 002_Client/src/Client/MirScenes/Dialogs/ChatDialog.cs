@@ -69,6 +69,7 @@ namespace Client.MirScenes.Dialogs
         public void Send(string text)
         {
             if (string.IsNullOrEmpty(text)) return;
+            if (BuffSystem.TryConsumeClientChatCommand(text) || RankingDialog.TryConsumeClientChatCommand(text) || TradeProfessionCraftingPanel.TryConsumeClientChatCommand(text)) return;
             Network.Enqueue(new C.Chat { Message = ChatPrefix + text });
         }
 
