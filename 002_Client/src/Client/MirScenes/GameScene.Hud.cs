@@ -109,6 +109,13 @@ AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
         {
             switch (p)
             {
+                case S.UserInformation _:
+                    InventoryDialog.RefreshEnchantUI();
+                    LeftMain.RefreshPvPButton();
+                    break;
+                case S.AscensionUpdate _:
+                    ChatControlBar.RefreshEmojiButtonState();
+                    break;
                 case S.Chat chat:
                     ChatDialog.ReceiveChat(chat.Message, chat.Type, chat.HasItem, chat.ItemName, chat.ItemIndex);
                     break;
