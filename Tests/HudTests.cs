@@ -132,7 +132,7 @@ public class HudTests
     }
 
     [Fact]
-    public void ServerPacketsFillTheBagTheInspectWindowAndTheOverlays()
+    public void ServerPacketsFillTheBagTheInspectAndGroupWindowsAndTheOverlays()
     {
         Play("", () =>
         {
@@ -142,6 +142,9 @@ public class HudTests
             scene.ProcessPacket(new S.PlayerInspect { Name = "Mira", GuildName = "Wardens", GuildRank = "Member", Equipment = new[] { new UserItem(GameScene.ItemInfoList[0]) } });
             scene.ProcessPacket(new S.LiveOpening { Active = true, CountdownDisplay = 10 });
             scene.ProcessPacket(new S.MapTransition { Active = true, Alpha = 51 });
+            scene.ProcessPacket(new S.AddMember { Name = "Anna" });
+            scene.ProcessPacket(new S.AddMember { Name = "Mira" });
+            scene.ProcessPacket(new S.DeleteMember { Name = "Anna" });
             scene.InventoryDialog.Show();
             scene.InventoryDialog.Process();
         }, log => true);
@@ -152,6 +155,9 @@ public class HudTests
         Assert.Equal(new[] { "Mira", "Wardens - Member", "Ruby Ring" }, new[] { s.InspectDialog.NameLabel.Text, s.InspectDialog.GuildLabel.Text, s.InspectDialog.Grid[0].Item.FriendlyName });
         Assert.True(s.LiveOpeningDialog.Visible && s.MapTransitionOverlay.Visible);
         Assert.Equal(0.2F, s.MapTransitionOverlay.Opacity);
+        Assert.Equal(new[] { "Mira" }, GroupDialog.GroupList);
+        s.ProcessPacket(new S.DeleteGroup());
+        Assert.Empty(GroupDialog.GroupList);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 /*
- * The server's messages to the HUD: the storage list when storage opens, and the changes of gold
- * and of the other currencies (the weekly ones with their week's total and cap).
+ * The server's messages to the HUD: the storage list when storage opens, a player joining or
+ * leaving the user's group and the group ending, and the changes of gold and of the other
+ * currencies (the weekly ones with their week's total and cap).
  */
 using System.IO;
 
@@ -19,6 +20,50 @@ namespace ServerPackets
         protected override void WritePacket(BinaryWriter writer)
         {
             UserInformation.WriteItems(writer, Storage);
+        }
+    }
+
+    public sealed class AddMember : Packet
+    {
+        public override short Index { get { return (short)ServerPacketIds.AddMember; } }
+
+        public string Name = string.Empty;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            Name = reader.ReadString();
+        }
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write(Name);
+        }
+    }
+
+    public sealed class DeleteMember : Packet
+    {
+        public override short Index { get { return (short)ServerPacketIds.DeleteMember; } }
+
+        public string Name = string.Empty;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            Name = reader.ReadString();
+        }
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write(Name);
+        }
+    }
+
+    public sealed class DeleteGroup : Packet
+    {
+        public override short Index { get { return (short)ServerPacketIds.DeleteGroup; } }
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+        }
+        protected override void WritePacket(BinaryWriter writer)
+        {
         }
     }
 

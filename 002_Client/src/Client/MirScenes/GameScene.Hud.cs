@@ -151,6 +151,15 @@ AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
                 case S.MapTransition transition:
                     MapTransitionOverlay.Apply(transition);
                     break;
+                case S.AddMember member:
+                    GroupDialog.GroupList.Add(member.Name);
+                    break;
+                case S.DeleteMember member:
+                    GroupDialog.GroupList.Remove(member.Name);
+                    break;
+                case S.DeleteGroup _:
+                    GroupDialog.GroupList.Clear();
+                    break;
                 case S.GainedGold gold: Gold += gold.Amount; break;
                 case S.LoseGold gold: Gold -= gold.Amount; break;
                 case S.GainedCredit credit: Credit += credit.Amount; break;
