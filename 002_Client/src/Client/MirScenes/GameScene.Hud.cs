@@ -81,7 +81,7 @@ namespace Client.MirScenes
             LiveOpeningDialog = new LiveOpeningDialog { Parent = this };
             MapTransitionOverlay = new MapTransitionOverlay { Parent = this };
 
-AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
+            AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
             AddMenuButton("Help", HelpDialog.Toggle);
         }
 
