@@ -165,6 +165,23 @@ public class ProgressTests : System.IDisposable
     }
 
     [Fact]
+    public void RankingBoardShowsTheServersListInspectsARowAndAsksForAClass()
+    {
+        ClickMenu("Rankings");
+        Sent();
+        Receive(new S.Rankings { Listings = { new Rank_Character_Info { PlayerId = 2, Name = "Mira", level = 20, Class = MirClass.Wizard } } });
+        RankingDialog.RankingRow row = _scene.RankingDialog.Rows[0];
+        Assert.Equal("Mira", row.NameLabel.Text);
+
+        CMain.Time = GameScene.InspectTime + 1;
+        Click(row);
+        var inspect = Assert.IsType<C.Inspect>(Sent().Single());
+        Assert.True(inspect.ObjectID == 2 && inspect.Ranking);
+        Click(_scene.RankingDialog.ClassButtons[3]);
+        Assert.Equal(3, Assert.IsType<C.GetRanking>(Sent().Single()).ClassFilter);
+    }
+
+    [Fact]
     public void PetWindowListsThePetsFollowsTheSummonedOneAndSummons()
     {
         Receive(new S.UpdatePetSystemList { Pets = { new ClientUserPet { PetType = PetSystemType.Ghastly, CustomName = "Spook" } } });

@@ -3,12 +3,8 @@
  * completion banner), titles, ascension (panel, level tracker and summon bar), the season pass and
  * its rankings, the ranking board, the pet system and the world map. The windows open from buttons
  * added under the menu's own (the world map from the left bar's); the server's packets go to the
- * dialogs that show them. The ranking
- * board, whose rows open the inspect window, is in GameScene.Progress.Ranking.cs.
+ * dialogs that show them.
  */
-using System;
-using System.Drawing;
-using Client.MirControls;
 using Client.MirNetwork;
 using Client.MirScenes.Dialogs;
 using S = ServerPackets;
@@ -27,6 +23,7 @@ namespace Client.MirScenes
         public SeasonDialog SeasonDialog;
         public AdvRankingDialog AdvRankingDialog;
         public AdvPvPRankingDialog AdvPvPRankingDialog;
+        public RankingDialog RankingDialog;
         public PetSystemDialog PetSystemDialog;
         public BuffSystem BuffSystem;
 
@@ -42,6 +39,7 @@ namespace Client.MirScenes
             SeasonDialog = new SeasonDialog { Parent = this, Visible = false };
             AdvRankingDialog = new AdvRankingDialog { Parent = this };
             AdvPvPRankingDialog = new AdvPvPRankingDialog { Parent = this };
+            RankingDialog = new RankingDialog { Parent = this, Visible = false };
             PetSystemDialog = new PetSystemDialog { Parent = this, Visible = false };
             BuffSystem = new BuffSystem { Parent = this, Visible = false };
 
@@ -50,7 +48,7 @@ namespace Client.MirScenes
             AddMenuButton("Achievements", AchievementDialog.Toggle);
             AddMenuButton("Ascension", () => { if (AcsensionDialog.Visible) AcsensionDialog.Hide(); else AcsensionDialog.Show(); });
             AddMenuButton("Season", () => { if (SeasonDialog.Visible) SeasonDialog.Hide(); else Network.Enqueue(new ClientPackets.GetSeasonDialog()); });
-            CreateRankingDialog();
+            AddMenuButton("Rankings", RankingDialog.Toggle);
             AddMenuButton("Pets", () => { if (PetSystemDialog.Visible) PetSystemDialog.Hide(); else PetSystemDialog.Show(); });
         }
 
@@ -59,9 +57,6 @@ namespace Client.MirScenes
             if (Settings.ShowAscensionLevelTracker) AscensionLevelTrackerDialog.Show();
             else AscensionLevelTrackerDialog.Hide();
         }
-
-        partial void CreateRankingDialog();
-        partial void ProcessRankingPacket(Packet p);
 
         partial void ProcessProgressDialogs()
         {
@@ -72,7 +67,6 @@ namespace Client.MirScenes
 
         partial void ProcessProgressPacket(Packet p)
         {
-            ProcessRankingPacket(p);
             switch (p)
             {
                 case S.UserInformation _:
@@ -116,6 +110,9 @@ namespace Client.MirScenes
                     User.PetSystemSummoned = pet.Summoned;
                     User.SummonedPetSystemType = pet.Summoned ? pet.PetType : PetSystemType.None;
                     PetSystemDialog.Update();
+                    break;
+                case S.Rankings ranks:
+                    RankingDialog.RecieveRanks(ranks.Listings, ranks.BoardType, ranks.ClassFilter);
                     break;
                 case S.UpdatePetSystemList _:
                     PetSystemDialog.Update();
