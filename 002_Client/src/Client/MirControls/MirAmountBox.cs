@@ -1,6 +1,6 @@
 /*
- * A modal box asking for an amount: the message, the item's image and a line holding the amount,
- * MinAmount to MaxAmount, that starts at the given one. Amount reads the line, kept in that range.
+ * An input box that asks for an amount, with the item's image from the Items library beside the
+ * line. Amount is the number typed, kept between the least and the most allowed.
  */
 using System;
 using System.Drawing;
@@ -8,22 +8,21 @@ using Client.MirGraphics;
 
 namespace Client.MirControls
 {
-    public class MirAmountBox : MirMessageBox
+    public class MirAmountBox : MirInputBox
     {
-        public readonly MirTextBox InputTextBox;
-        public readonly uint MinAmount, MaxAmount;
+        private readonly uint _minAmount, _maxAmount;
 
-        public MirAmountBox(string message, int image, uint maxAmount, uint minAmount, uint amount)
-            : base(message, MirMessageBoxButtons.OKCancel, true, new Size(360, 150))
+        public MirAmountBox(string title, int itemImage, uint maxAmount, uint minAmount, uint defaultAmount)
+            : base(title)
         {
-            MinAmount = minAmount;
-            MaxAmount = maxAmount;
-            Label.Size = new Size(Size.Width - 80, 40);
-            Label.Location = new Point(65, 15);
-            new MirImageControl { Parent = this, Library = Libraries.Items, Index = image, Location = new Point(20, 15), NotControl = true };
-            InputTextBox = new MirTextBox { Parent = this, Location = new Point(30, 65), Size = new Size(Size.Width - 60, 18), Text = amount.ToString() };
+            _minAmount = minAmount;
+            _maxAmount = maxAmount;
+            InputTextBox.Text = defaultAmount.ToString();
+            InputTextBox.Location = new Point(70, 65);
+            InputTextBox.Size = new Size(Size.Width - 100, 18);
+            new MirImageControl { Parent = this, Library = Libraries.Items, Index = itemImage, Location = new Point(20, 55), NotControl = true };
         }
 
-        public uint Amount => uint.TryParse(InputTextBox.Text, out uint amount) ? Math.Max(MinAmount, Math.Min(MaxAmount, amount)) : MinAmount;
+        public uint Amount => uint.TryParse(InputTextBox.Text, out uint amount) ? Math.Min(_maxAmount, Math.Max(_minAmount, amount)) : _minAmount;
     }
 }

@@ -7,9 +7,7 @@
  * The stat upgrade, which needs the bag window, is in GameScene.Instances.StatUpgrade.cs.
  */
 using System;
-using System.Drawing;
 using System.Linq;
-using Client.MirControls;
 using Client.MirObjects;
 using Client.MirScenes.Dialogs;
 using S = ServerPackets;
@@ -62,13 +60,6 @@ namespace Client.MirScenes
             AddMenuButton("Gold Entry Instances", InstanceFinderGoldEntryDialog.Show);
             AddMenuButton("PvP Instances", InstanceFinderPVPDialog.Show);
             AddMenuButton("Instance Board", InstanceBoard.Toggle);
-        }
-
-        private void AddMenuButton(string text, Action open)
-        {
-            int y = MenuDialog.Controls.Max(c => c.Location.Y + c.Size.Height) + 2;
-            MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
-            button.Click += (o, e) => open();
         }
 
         partial void ProcessInstancesDialogs()

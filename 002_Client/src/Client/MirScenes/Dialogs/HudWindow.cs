@@ -1,7 +1,7 @@
 /*
  * The small windows the HUD's bars and buttons open: each a titled, movable panel that Toggle
- * shows or hides. The menu holds the buttons of windows that nothing else opens, one under another
- * from y 30, 20 px apart. The group window lists the group's members (GroupList, in the order they
+ * shows or hides. The menu holds the buttons of windows that nothing else opens
+ * (GameScene.AddMenuButton), one under another. The group window lists the group's members (GroupList, in the order they
  * joined); the big map names the map; the emoji picker puts the token of the emoji clicked into
  * the chat input line.
  */
@@ -38,7 +38,7 @@ namespace Client.MirScenes.Dialogs
 
     public sealed class MenuDialog : HudWindow
     {
-        public MenuDialog() : base("Menu", new Size(116, 260))
+        public MenuDialog() : base("Menu", new Size(116, 30))
         {
             Location = new Point(Settings.ScreenWidth - Size.Width - 10, Settings.ScreenHeight - Size.Height - 120);
         }
