@@ -7,7 +7,6 @@
  * The stat upgrade, which needs the bag window, is in GameScene.Instances.StatUpgrade.cs.
  */
 using System;
-using System.Linq;
 using Client.MirObjects;
 using Client.MirScenes.Dialogs;
 using S = ServerPackets;
