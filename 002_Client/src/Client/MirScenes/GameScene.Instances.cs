@@ -7,9 +7,6 @@
  * The stat upgrade, which needs the bag window, is in GameScene.Instances.StatUpgrade.cs.
  */
 using System;
-using System.Drawing;
-using System.Linq;
-using Client.MirControls;
 using Client.MirObjects;
 using Client.MirScenes.Dialogs;
 using S = ServerPackets;
