@@ -30,7 +30,7 @@ namespace Client.MirScenes.Dialogs
             Movable = true;
             NameLabel = new MirLabel { Parent = this, Location = new Point(8, 4), Size = new Size(184, 16), NotControl = true };
             for (int i = 0; i < Grid.Length; i++)
-                Grid[i] = new MirItemCell { Parent = this, GridType = MirGridType.Trade, ItemSlot = i, Border = true, Location = new Point(8 + i % 5 * 37, 24 + i / 5 * 34) };
+                Grid[i] = new MirItemCell { Parent = this, GridType = MirGridType.Trade, ItemSlot = i, Size = new Size(36, 32), Border = true, BorderColour = Color.Lime, Location = new Point(8 + i % 5 * 37, 24 + i / 5 * 34) };
         }
 
         public UserItem[] Items => Grid.Select(cell => cell.Item).ToArray();
