@@ -10,6 +10,7 @@ using Client.MirNetwork;
 using Client.MirObjects;
 using Client.Envir;
 using Client.MirScenes;
+using Client.MirScenes.Dialogs;
 using Xunit;
 using C = ClientPackets;
 using S = ServerPackets;
@@ -231,5 +232,16 @@ public class ProfessionsTests : IDisposable
         CMain.Time += 5000;
         scene.Process();
         Assert.Equal(77ul, Assert.IsType<C.StartTradeProfessionCraft>(Sent().Last()).MaterialUniqueIds.Single());
+    }
+
+    [Fact]
+    public void LayoutCommandTypedInChatTogglesTheCraftingLayoutModeInsteadOfBeingSent()
+    {
+        GameScene scene = Scene();
+        scene.ChatDialog.Send("/layoutcraft");
+        Assert.True(TradeProfessionCraftingPanel.LayoutEditModeEnabled);
+        scene.ChatDialog.Send("/layoutcraft");
+        Assert.False(TradeProfessionCraftingPanel.LayoutEditModeEnabled);
+        Assert.Empty(Sent());
     }
 }

@@ -68,7 +68,7 @@ namespace Client.MirScenes.Dialogs
         /// <summary>The client's own commands take the text first; anything else goes to the server.</summary>
         public void Send(string text)
         {
-            if (string.IsNullOrEmpty(text)) return;
+            if (string.IsNullOrEmpty(text) || TradeProfessionCraftingPanel.TryConsumeClientChatCommand(text)) return;
             Network.Enqueue(new C.Chat { Message = ChatPrefix + text });
         }
 
