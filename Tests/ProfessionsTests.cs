@@ -159,6 +159,25 @@ public class ProfessionsTests : IDisposable
     }
 
     [Fact]
+    public void ProfessionTradeRequestIsAnsweredAndASelfRefineTakesItsItemUntilRefined()
+    {
+        GameScene scene = Scene(TradeProfessionType.ShardCrafting);
+        scene.ProcessPacket(new S.ProfessionTradeRequest { Name = "Brom", ProfessionType = 6 });
+        scene.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
+        Assert.True(Assert.IsType<C.ProfessionTradeReply>(Sent().Last()).AcceptInvite);
+
+        GameScene.User.Inventory = new[] { new UserItem(new ItemInfo { Name = "Ring" }) { UniqueID = 5 } };
+        scene.ProcessPacket(new S.ProfessionSelfRefineOpen { ProfessionType = 6 });
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
+        scene.TradeDialog.Grid[0].OnMouseClick(Left);
+        Assert.IsType<C.DepositRefineItem>(Sent().Last());
+        scene.ProcessPacket(new S.DepositRefineItem { From = 0, To = 0, Success = true });
+        Assert.Equal(5ul, scene.TradeDialog.Grid[0].Item.UniqueID);
+        scene.ProcessPacket(new S.RefineItem { UniqueID = 5 });
+        Assert.Null(scene.TradeDialog.Grid[0].Item);
+    }
+
+    [Fact]
     public void OnlyAnEnchanterWearsASuperEnchantAndWearingRefreshesTheStats()
     {
         GameScene scene = Scene(TradeProfessionType.Herbalism);
