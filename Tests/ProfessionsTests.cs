@@ -59,11 +59,11 @@ public class ProfessionsTests : IDisposable
         user.Equipment[8] = new UserItem(setPiece);
         GameScene.ItemSets[(ItemSet)120] = new ItemSetInfo { SetType = (ItemSet)120, MaxPieces = 2, DCInc1 = 5 };
 
-        scene.ParagonDialogNew.Show(user.Paragon);
+        scene.LeftMain.ParagonButton.OnMouseClick(Left);
         scene.ParagonDialogNew.Tree1.Skill1.Icon.OnMouseClick(Left);
         scene.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
         scene.ParagonDialogNew.Tree1.Skill1.Icon.OnMouseClick(Left);
-        scene.ParagonDialogNew.Hide();
+        scene.LeftMain.ParagonButton.OnMouseClick(Left);
 
         var save = Assert.IsType<C.SaveParagon>(Sent().Last());
         Assert.Equal((byte)ParagonTalentTreeType.One, save.SelectedTree);
