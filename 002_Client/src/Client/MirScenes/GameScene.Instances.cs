@@ -4,6 +4,7 @@
  * poker table, the jackpot gamble, town defense, the offer to join a team and the stat upgrade.
  * It creates them, runs them each frame, hands them the server packets they take and keeps the
  * user's queue and instance state. The menu opens the gold-entry and PvP finders and the board.
+ * The stat upgrade, which needs the bag window, is in GameScene.Instances.StatUpgrade.cs.
  */
 using System;
 using System.Drawing;
@@ -37,7 +38,6 @@ namespace Client.MirScenes
         public NPCPublicGamblingDialog NPCPublicGamblingDialog;
         public TownDefenseDialog TownDefenseDialog;
         public JoinGameDialog JoinGameDialog;
-        public NPCStatUpgradeDialog NPCStatUpgradeDialog;
 
         partial void CreateInstancesDialogs()
         {
@@ -57,7 +57,7 @@ namespace Client.MirScenes
             NPCPublicGamblingDialog = new NPCPublicGamblingDialog { Parent = this, Visible = false };
             TownDefenseDialog = new TownDefenseDialog { Parent = this };
             JoinGameDialog = new JoinGameDialog { Parent = this, Visible = false };
-            NPCStatUpgradeDialog = new NPCStatUpgradeDialog { Parent = this, Visible = false };
+            CreateStatUpgradeDialog();
 
             AddMenuButton("Gold Entry Instances", InstanceFinderGoldEntryDialog.Show);
             AddMenuButton("PvP Instances", InstanceFinderPVPDialog.Show);
@@ -78,14 +78,14 @@ namespace Client.MirScenes
             else ExistInstanceDialog.UpdateText($"{(int)exit.TotalSeconds}");
         }
 
+        partial void CreateStatUpgradeDialog();
+        partial void ProcessStatUpgradePacket(Packet p);
+
         partial void ProcessInstancesPacket(Packet p)
         {
+            ProcessStatUpgradePacket(p);
             switch (p)
             {
-                case S.MapInstanceInfo info:
-                    MapInstances.Clear();
-                    MapInstances.AddRange(info.Instances);
-                    break;
                 case S.NPCInstanceFinder finder:
                     InstanceListDialog.IsPvP = finder.IsPvP;
                     InstanceListDialog.IsGoldEntry = finder.IsGoldEntry;
@@ -165,15 +165,6 @@ namespace Client.MirScenes
                     break;
                 case S.JoinGame join:
                     JoinGameDialog.Show(join.TeamOnePlayers, join.TeamTwoPlayers, join.MatchID);
-                    break;
-                case S.NPCStatUpgrade _:
-                    foreach (MirItemCell cell in NPCStatUpgradeDialog.Grid.Where(o => o != null))
-                        cell.Item = User.Equipment[cell.ItemSlot];
-                    NPCStatUpgradeDialog.Show();
-                    break;
-                case S.StatUpgradeResult result:
-                    User.Equipment[result.Slot] = NPCStatUpgradeDialog.Grid[result.Slot].Item = result.Item;
-                    NPCStatUpgradeDialog.RefreshSlotBorders();
                     break;
             }
         }
