@@ -1,10 +1,14 @@
 /*
  * The professions part of the game scene: the paragon windows, the choice of a trade profession,
- * the profession trade and self-refine windows with their stat and tier pickers, and (in
- * GameScene.Professions.Crafting.cs) the profession stations with their crafting panels. It makes
- * them, puts buttons for those nothing else opens on the menu, and hands them the paragon and
- * profession-trade packets. The chance of a weapon refine is worked out from the trade slots, the
- * other professions' from the server's status. The user's stats are worked out when the user
+ * the profession stations with their crafting panels, the crafting window, and the profession
+ * trade and self-refine windows with their stat and tier pickers. It makes them, puts buttons for
+ * those nothing else opens on the menu, and hands them the paragon, crafting and profession-trade
+ * packets. A station's panel shows, and so asks for its recipes, while the station shows; the
+ * user's own station opens from the menu and the one the server names on its word. The recipe
+ * list goes to the panel of its profession, a craft result to the panel autocrafting or else the
+ * one last opened; the autocraft runs on each frame. The server opens the crafting window with
+ * its recipe. The chance of a weapon refine is worked out from the trade slots, the other
+ * professions' from the server's status. The user's stats are worked out when the user
  * information or an item's info comes and when an item the server lets the user wear moves onto
  * the body.
  */
@@ -32,11 +36,16 @@ namespace Client.MirScenes
         public ProfessionSelfRefineShardTierDialog ProfessionSelfRefineShardTierDialog;
         public ProfessionSelfRefineJewelTierDialog ProfessionSelfRefineJewelTierDialog;
         public List<int> ProfessionTradeSuperShardItemIndexes = new List<int>();
-
-        partial void CreateCraftingDialogs();
-        partial void ProcessCraftingDialogs();
-        partial void ProcessCraftingPacket(Packet p);
-        partial void OpenStation(TradeProfessionType profession);
+        public static UserItem[] TradeProfessionPreviewSlots = new UserItem[16];
+        public int CraftingLeft;
+        public AlchemyDialog AlchemyDialog;
+        public BlacksmithingDialog BlacksmithingDialog;
+        public HerbalismDialog HerbalismDialog;
+        public JewelCraftingDialog JewelCraftingDialog;
+        public ShardCraftingDialog ShardCraftingDialog;
+        public EnchantingDialog EnchantingDialog;
+        public CraftingPanel CraftingPanel;
+        private TradeProfessionCraftingPanel OpenCraftingPanel;
 
         partial void CreateProfessionsDialogs()
         {
@@ -52,7 +61,13 @@ namespace Client.MirScenes
             ProfessionTradeShardCraftStatDialog = new ProfessionTradeShardCraftStatDialog { Parent = this, Visible = false };
             ProfessionSelfRefineShardTierDialog = new ProfessionSelfRefineShardTierDialog { Parent = this, Visible = false };
             ProfessionSelfRefineJewelTierDialog = new ProfessionSelfRefineJewelTierDialog { Parent = this, Visible = false };
-            CreateCraftingDialogs();
+            AlchemyDialog = Station(TradeProfessionType.Alchemy, new AlchemyDialog());
+            BlacksmithingDialog = Station(TradeProfessionType.Blacksmithing, new BlacksmithingDialog());
+            HerbalismDialog = Station(TradeProfessionType.Herbalism, new HerbalismDialog());
+            JewelCraftingDialog = Station(TradeProfessionType.JewelCrafting, new JewelCraftingDialog());
+            ShardCraftingDialog = Station(TradeProfessionType.ShardCrafting, new ShardCraftingDialog());
+            EnchantingDialog = Station(TradeProfessionType.Enchanting, new EnchantingDialog());
+            CraftingPanel = new CraftingPanel { Parent = this, Visible = false };
 
             AddMenuButton("Paragon (tabs)", () => { if (ParagonDialog.Visible) ParagonDialog.Hide(); else ParagonDialog.Show(User.Paragon); });
             AddMenuButton("Profession", () => { if (User.TradeProfession == TradeProfessionType.None) ProfessionSystemDialog.TryOpen(); else OpenStation(User.TradeProfession); });
@@ -69,16 +84,55 @@ namespace Client.MirScenes
             });
         }
 
+        private T Station<T>(TradeProfessionType profession, T station) where T : MirImageControl
+        {
+            station.Parent = this;
+            station.Visible = false;
+            TradeProfessionCraftingPanel panel = TradeProfessionCraftingPanel.For((byte)profession);
+            panel.Visible = false;
+            station.VisibleChanged += (o, e) =>
+            {
+                panel.Visible = station.Visible;
+                if (station.Visible) OpenCraftingPanel = panel;
+            };
+            return station;
+        }
+
+        private void OpenStation(TradeProfessionType profession)
+        {
+            switch (profession)
+            {
+                case TradeProfessionType.Alchemy: AlchemyDialog.Show(); break;
+                case TradeProfessionType.Blacksmithing: BlacksmithingDialog.Show(); break;
+                case TradeProfessionType.Herbalism: HerbalismDialog.Show(); break;
+                case TradeProfessionType.JewelCrafting: JewelCraftingDialog.Show(); break;
+                case TradeProfessionType.ShardCrafting: ShardCraftingDialog.Show(); break;
+                case TradeProfessionType.Enchanting: EnchantingDialog.Show(); break;
+            }
+        }
+
         partial void ProcessProfessionsDialogs()
         {
-            ProcessCraftingDialogs();
+            TradeProfessionCraftingPanel.TickAutocraft();
         }
 
         partial void ProcessProfessionsPacket(Packet p)
         {
-            ProcessCraftingPacket(p);
             switch (p)
             {
+                case S.TradeProfessionRecipeList list:
+                    TradeProfessionCraftingPanel.For(list.Profession)?.ApplyServerList(list);
+                    break;
+                case S.TradeProfessionCraftResult result:
+                    (TradeProfessionCraftingPanel.ActiveAutocraftPanel ?? OpenCraftingPanel)?.ApplyCraftResult(result);
+                    break;
+                case S.OpenTradeProfessionStation station:
+                    OpenStation((TradeProfessionType)station.Profession);
+                    break;
+                case S.CraftingInfoPacket crafting:
+                    CraftingPanel.ChosenItem = crafting.Info;
+                    CraftingPanel.Show();
+                    break;
                 case S.UserInformation _:
                 case S.NewItemInfo _:
                     User.RefreshStats();
