@@ -45,7 +45,7 @@ public class HudTests
         try
         {
             Network.Connect();
-            Pump(() => GameScene.ItemInfoList.Count == 2, output);
+            Pump(() => GameScene.ItemInfoList.Exists(i => i.Index == 2), output);
             act();
             Pump(() => done(output.ToString()), output);
             return output.ToString();
