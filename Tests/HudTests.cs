@@ -161,13 +161,13 @@ public class HudTests
     }
 
     [Fact]
-    public void BarButtonsOpenTheirWindowsAndLogOutAsksTheServer()
+    public void BarButtonsAndTheirKeysOpenTheirWindowsAndLogOutAsksTheServer()
     {
         string log = Play("", () =>
         {
             GameScene s = GameScene.Scene;
             s.RightMain.CharacterButton.OnMouseClick(Left);
-            s.RightMain.InventoryButton.OnMouseClick(Left);
+            s.OnKeyPress(new KeyPressEventArgs('i'));
             s.ChatControlBar.GroupButton.OnMouseClick(Left);
             s.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == "Buy GameGold").OnMouseClick(Left);
             s.ChatControlBar.LogOutButton.OnMouseClick(Left);

@@ -2,12 +2,13 @@
  * The HUD's part of the game scene: the bottom bars, chat and its toolbar, the bag, belt,
  * character, inspect, storage, socket and target windows, the small windows the bars open, and
  * the overlays. It creates them, runs them each frame and hands them the server packets they take;
- * it also holds the item tooltip (CreateItemLabel), the grade colours, the menu's buttons and
- * logging out.
+ * it also holds the item tooltip (CreateItemLabel), the grade colours, the menu's buttons, the
+ * keys bound to the bar buttons and logging out.
  */
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using Client.Emoji;
 using Client.MirControls;
 using Client.MirNetwork;
@@ -83,6 +84,27 @@ namespace Client.MirScenes
 
             AddMenuButton("Buy GameGold", BuyGameGoldDialog.Show);
             AddMenuButton("Help", HelpDialog.Toggle);
+            KeyPress += PressBoundButton;
+        }
+
+        /// <summary>A bound key does what the bar button whose hint names it does.</summary>
+        private void PressBoundButton(object sender, KeyPressEventArgs e)
+        {
+            string key = char.ToUpperInvariant(e.KeyChar).ToString();
+            Dictionary<KeybindOptions, MirButton> buttons = new Dictionary<KeybindOptions, MirButton>
+            {
+                { KeybindOptions.Equipment, RightMain.CharacterButton }, { KeybindOptions.Inventory, RightMain.InventoryButton },
+                { KeybindOptions.Skills, RightMain.SkillButton }, { KeybindOptions.GameShop, RightMain.GameShopButton },
+                { KeybindOptions.Bigmap, ChatControlBar.BigMapButton }, { KeybindOptions.Trade, ChatControlBar.TradeButton },
+                { KeybindOptions.Group, ChatControlBar.GroupButton }, { KeybindOptions.Guilds, ChatControlBar.GuildButton },
+                { KeybindOptions.Options, ChatControlBar.SettingsButton },
+            };
+            foreach (KeyValuePair<KeybindOptions, MirButton> bound in buttons)
+            {
+                if (CMain.InputKeys.GetKey(bound.Key) != key) continue;
+                bound.Value.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                e.Handled = true;
+            }
         }
 
         /// <summary>
