@@ -10,6 +10,7 @@ using Client.MirNetwork;
 using Client.MirObjects;
 using Client.Envir;
 using Client.MirScenes;
+using Client.MirScenes.Dialogs;
 using Xunit;
 using C = ClientPackets;
 using S = ServerPackets;
@@ -58,11 +59,11 @@ public class ProfessionsTests : IDisposable
         user.Equipment[8] = new UserItem(setPiece);
         GameScene.ItemSets[(ItemSet)120] = new ItemSetInfo { SetType = (ItemSet)120, MaxPieces = 2, DCInc1 = 5 };
 
-        scene.ParagonDialogNew.Show(user.Paragon);
+        scene.LeftMain.ParagonButton.OnMouseClick(Left);
         scene.ParagonDialogNew.Tree1.Skill1.Icon.OnMouseClick(Left);
         scene.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
         scene.ParagonDialogNew.Tree1.Skill1.Icon.OnMouseClick(Left);
-        scene.ParagonDialogNew.Hide();
+        scene.LeftMain.ParagonButton.OnMouseClick(Left);
 
         var save = Assert.IsType<C.SaveParagon>(Sent().Last());
         Assert.Equal((byte)ParagonTalentTreeType.One, save.SelectedTree);
@@ -158,6 +159,25 @@ public class ProfessionsTests : IDisposable
     }
 
     [Fact]
+    public void ProfessionTradeRequestIsAnsweredAndASelfRefineTakesItsItemUntilRefined()
+    {
+        GameScene scene = Scene(TradeProfessionType.ShardCrafting);
+        scene.ProcessPacket(new S.ProfessionTradeRequest { Name = "Brom", ProfessionType = 6 });
+        scene.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
+        Assert.True(Assert.IsType<C.ProfessionTradeReply>(Sent().Last()).AcceptInvite);
+
+        GameScene.User.Inventory = new[] { new UserItem(new ItemInfo { Name = "Ring" }) { UniqueID = 5 } };
+        scene.ProcessPacket(new S.ProfessionSelfRefineOpen { ProfessionType = 6 });
+        GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
+        scene.TradeDialog.Grid[0].OnMouseClick(Left);
+        Assert.IsType<C.DepositRefineItem>(Sent().Last());
+        scene.ProcessPacket(new S.DepositRefineItem { From = 0, To = 0, Success = true });
+        Assert.Equal(5ul, scene.TradeDialog.Grid[0].Item.UniqueID);
+        scene.ProcessPacket(new S.RefineItem { UniqueID = 5 });
+        Assert.Null(scene.TradeDialog.Grid[0].Item);
+    }
+
+    [Fact]
     public void OnlyAnEnchanterWearsASuperEnchantAndWearingRefreshesTheStats()
     {
         GameScene scene = Scene(TradeProfessionType.Herbalism);
@@ -231,5 +251,16 @@ public class ProfessionsTests : IDisposable
         CMain.Time += 5000;
         scene.Process();
         Assert.Equal(77ul, Assert.IsType<C.StartTradeProfessionCraft>(Sent().Last()).MaterialUniqueIds.Single());
+    }
+
+    [Fact]
+    public void LayoutCommandTypedInChatTogglesTheCraftingLayoutModeInsteadOfBeingSent()
+    {
+        GameScene scene = Scene();
+        scene.ChatDialog.Send("/layoutcraft");
+        Assert.True(TradeProfessionCraftingPanel.LayoutEditModeEnabled);
+        scene.ChatDialog.Send("/layoutcraft");
+        Assert.False(TradeProfessionCraftingPanel.LayoutEditModeEnabled);
+        Assert.Empty(Sent());
     }
 }
