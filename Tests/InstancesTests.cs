@@ -296,4 +296,26 @@ public class InstancesTests
         Assert.Equal((match, 7u, GameTeam.TeamTwo), (team.MatchID, team.PlayerIndex, team.Team));
         Assert.False(join.Visible);
     }
+
+    [Fact]
+    public void StatUpgradeAsksForTheChosenItemAndStatAndTakesTheResult()
+    {
+        var ring = new UserItem(new ItemInfo { Index = 9, Name = "Ring" });
+        GameScene.User.Equipment[(int)EquipmentSlot.RingL] = ring;
+        Receive(new S.NPCStatUpgrade());
+        NPCStatUpgradeDialog upgrade = _scene.NPCStatUpgradeDialog;
+        Assert.True(upgrade.Visible && _scene.InventoryDialog.Visible);
+
+        Click(upgrade.UpgradeButton);
+        Assert.Empty(Sent());
+        Click(upgrade.Grid[(int)EquipmentSlot.RingL]);
+        upgrade.OnStatTypeSelect(2);
+        Click(upgrade.UpgradeButton);
+        var request = Assert.IsType<C.StatUpgradeItem>(Sent().Single());
+        Assert.Equal(((byte)EquipmentSlot.RingL, StatUpgradeType.MC), (request.Slot, request.Stat));
+
+        Receive(new S.StatUpgradeResult { Slot = (byte)EquipmentSlot.RingL, Stat = StatUpgradeType.MC });
+        Assert.Null(upgrade.Grid[(int)EquipmentSlot.RingL].Item);
+        Assert.Null(GameScene.User.Equipment[(int)EquipmentSlot.RingL]);
+    }
 }

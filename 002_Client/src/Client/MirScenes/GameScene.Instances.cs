@@ -4,9 +4,10 @@
  * poker table, the jackpot gamble, town defense, the offer to join a team and the stat upgrade.
  * It creates them, runs them each frame, hands them the server packets they take and keeps the
  * user's queue and instance state. The menu opens the gold-entry and PvP finders and the board.
- * The stat upgrade, which needs the bag window, is in GameScene.Instances.StatUpgrade.cs.
  */
 using System;
+using System.Linq;
+using Client.MirControls;
 using Client.MirObjects;
 using Client.MirScenes.Dialogs;
 using S = ServerPackets;
@@ -35,6 +36,7 @@ namespace Client.MirScenes
         public NPCPublicGamblingDialog NPCPublicGamblingDialog;
         public TownDefenseDialog TownDefenseDialog;
         public JoinGameDialog JoinGameDialog;
+        public NPCStatUpgradeDialog NPCStatUpgradeDialog;
 
         partial void CreateInstancesDialogs()
         {
@@ -54,7 +56,9 @@ namespace Client.MirScenes
             NPCPublicGamblingDialog = new NPCPublicGamblingDialog { Parent = this, Visible = false };
             TownDefenseDialog = new TownDefenseDialog { Parent = this };
             JoinGameDialog = new JoinGameDialog { Parent = this, Visible = false };
-            CreateStatUpgradeDialog();
+            NPCStatUpgradeDialog = new NPCStatUpgradeDialog { Parent = this, Visible = false };
+            foreach (MirItemCell cell in NPCStatUpgradeDialog.Grid.Where(o => o != null))
+                cell.Click += (o, e) => NPCStatUpgradeDialog.SelectSlot(cell.ItemSlot);
 
             AddMenuButton("Gold Entry Instances", InstanceFinderGoldEntryDialog.Show);
             AddMenuButton("PvP Instances", InstanceFinderPVPDialog.Show);
@@ -75,12 +79,8 @@ namespace Client.MirScenes
             else ExistInstanceDialog.UpdateText($"{(int)exit.TotalSeconds}");
         }
 
-        partial void CreateStatUpgradeDialog();
-        partial void ProcessStatUpgradePacket(Packet p);
-
         partial void ProcessInstancesPacket(Packet p)
         {
-            ProcessStatUpgradePacket(p);
             switch (p)
             {
                 case S.NPCInstanceFinder finder:
@@ -162,6 +162,15 @@ namespace Client.MirScenes
                     break;
                 case S.JoinGame join:
                     JoinGameDialog.Show(join.TeamOnePlayers, join.TeamTwoPlayers, join.MatchID);
+                    break;
+                case S.NPCStatUpgrade _:
+                    foreach (MirItemCell cell in NPCStatUpgradeDialog.Grid.Where(o => o != null))
+                        cell.Item = User.Equipment[cell.ItemSlot];
+                    NPCStatUpgradeDialog.Show();
+                    break;
+                case S.StatUpgradeResult result:
+                    User.Equipment[result.Slot] = NPCStatUpgradeDialog.Grid[result.Slot].Item = result.Item;
+                    NPCStatUpgradeDialog.RefreshSlotBorders();
                     break;
             }
         }
