@@ -137,9 +137,6 @@ namespace Client.MirScenes
                 case S.NewItemInfo _:
                     User.RefreshStats();
                     break;
-                case S.ParagonAttributesMax max:
-                    User.ParagonMaxAttributes = max.MaxAttributes;
-                    break;
                 case S.ParagonError error:
                     OutputMessage(error.Error, OutputMessageType.Error);
                     break;
