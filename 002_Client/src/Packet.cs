@@ -42,6 +42,23 @@ public abstract class Packet
     }
 
     /// <summary>
+    /// Reads every whole frame at the front of data, leaving in data what is left of a frame.
+    /// </summary>
+    public static List<Packet> ReceiveAll(ref byte[] data, bool fromServer)
+    {
+        List<Packet> packets = new List<Packet>();
+        // Receive hands back null both for a frame it skips and for a part-frame, which alone
+        // leaves data as it was.
+        for (int length = -1; length != data.Length;)
+        {
+            length = data.Length;
+            Packet p = Receive(data, fromServer, out data);
+            if (p != null) packets.Add(p);
+        }
+        return packets;
+    }
+
+    /// <summary>
     /// Reads the first whole frame of data into a packet of the side given by fromServer and hands
     /// back in extra what follows it. With less than one whole frame it returns null and extra is
     /// data unchanged; a frame whose id no class of that side takes is skipped and null returned.

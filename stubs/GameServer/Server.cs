@@ -77,11 +77,8 @@ namespace GameServer
                 while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     data = data.Concat(buffer.Take(count)).ToArray();
-                    for (int length = -1; length != data.Length;)
+                    foreach (Packet p in Packet.ReceiveAll(ref data, false))
                     {
-                        length = data.Length;
-                        Packet p = Packet.Receive(data, false, out data);
-                        if (p == null) continue;
                         Console.WriteLine("<- " + Describe(p));
                         Send(stream, p.GetType().Name);
                     }

@@ -52,14 +52,7 @@ namespace Client.MirNetwork
                 while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     data = data.Concat(buffer.Take(count)).ToArray();
-                    // Receive hands back null both for a frame it skips and for a part-frame, which
-                    // alone leaves data as it was.
-                    for (int length = -1; length != data.Length;)
-                    {
-                        length = data.Length;
-                        Packet p = Packet.Receive(data, true, out data);
-                        if (p != null) ReceiveList.Enqueue(p);
-                    }
+                    foreach (Packet p in Packet.ReceiveAll(ref data, true)) ReceiveList.Enqueue(p);
                 }
             }
             catch (Exception ex) when (ex is IOException || ex is SocketException || ex is ObjectDisposedException)
