@@ -12,6 +12,7 @@ using Client.MirObjects;
 using Client.MirScenes;
 using Client.MirScenes.Dialogs;
 using Xunit;
+using static SentPackets;
 using C = ClientPackets;
 using S = ServerPackets;
 
@@ -35,15 +36,6 @@ public class InstancesTests
     private static MirButton Button(MirControl parent, int index) => parent.Controls.OfType<MirButton>().First(b => b.Visible && b.Index == index);
 
     private MirButton MenuButton(string text) => _scene.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == text);
-
-    /// <summary>Takes what Network.Enqueue queued for the server.</summary>
-    private static List<Packet> Sent()
-    {
-        var queue = (ConcurrentQueue<Packet>)typeof(Network).GetField("SendList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        var sent = new List<Packet>();
-        while (queue.TryDequeue(out Packet p)) sent.Add(p);
-        return sent;
-    }
 
     private static MapInstanceItem Instance(int index, InstanceType type, int level) =>
         new MapInstanceItem { Index = index, Name = "Map" + index, RequiredLevel = level, InstanceType = (sbyte)type, Info = { "Info" + index } };

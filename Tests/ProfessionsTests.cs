@@ -12,6 +12,7 @@ using Client.Envir;
 using Client.MirScenes;
 using Client.MirScenes.Dialogs;
 using Xunit;
+using static SentPackets;
 using C = ClientPackets;
 using S = ServerPackets;
 
@@ -34,14 +35,6 @@ public class ProfessionsTests : IDisposable
         MapObject.User = null;
         GameScene.SelectedCell = null;
         Sent();
-    }
-
-    private static List<Packet> Sent()
-    {
-        var queue = (ConcurrentQueue<Packet>)typeof(Network).GetField("SendList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        var sent = new List<Packet>();
-        while (queue.TryDequeue(out Packet p)) sent.Add(p);
-        return sent;
     }
 
     private static MirButton MenuButton(GameScene scene, string text) => scene.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == text);

@@ -12,6 +12,7 @@ using Client.MirNetwork;
 using Client.MirScenes;
 using Client.MirScenes.Dialogs;
 using Xunit;
+using static SentPackets;
 using C = ClientPackets;
 using S = ServerPackets;
 
@@ -45,15 +46,6 @@ public class ProgressTests : System.IDisposable
     private static string Texts(MirControl control) => string.Join("|", All(control).OfType<MirLabel>().Where(l => l.Visible).Select(l => l.Text));
 
     private static void Yes() => Click(All(MirScene.ActiveScene).OfType<MirMessageBox>().Last().YesButton);
-
-    /// <summary>Takes what Network.Enqueue queued for the server.</summary>
-    private static List<Packet> Sent()
-    {
-        var queue = (ConcurrentQueue<Packet>)typeof(Network).GetField("SendList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        var sent = new List<Packet>();
-        while (queue.TryDequeue(out Packet p)) sent.Add(p);
-        return sent;
-    }
 
     private static ClientAchievementRow Row(int index, string name, bool completed = false) =>
         new ClientAchievementRow { Index = index, Name = name, Points = 5, Completed = completed, ShowProgress = true, RequiredProgress = 10 };
