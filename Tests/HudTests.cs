@@ -36,19 +36,24 @@ public class HudTests
         var server = new GameServer.Server(JObject.Parse("{'connect': [" + Items + "]" + entries + "}"), 0);
         TextWriter console = Console.Out;
         var output = new StringWriter();
-        Console.SetOut(output);
+        // The stand-in writes from its own threads; writes and reads of output take one lock.
+        TextWriter writer = TextWriter.Synchronized(output);
+        Func<string> log = () => { lock (writer) return output.ToString(); };
+        Console.SetOut(writer);
         server.Start();
         MapObject.User = null;
+        MirScene.ActiveScene = null;
+        GameScene.SelectedCell = null;
         GameScene.ItemInfoList.Clear();
         int port = Settings.Port;
         Settings.Port = server.Port;
         try
         {
             Network.Connect();
-            Pump(() => GameScene.ItemInfoList.Exists(i => i.Index == 2), output);
+            Pump(() => GameScene.ItemInfoList.Exists(i => i.Index == 2), log);
             act();
-            Pump(() => done(output.ToString()), output);
-            return output.ToString();
+            Pump(() => done(log()), log);
+            return log();
         }
         finally
         {
@@ -59,11 +64,11 @@ public class HudTests
         }
     }
 
-    private static void Pump(Func<bool> done, StringWriter output)
+    private static void Pump(Func<bool> done, Func<string> log)
     {
         for (Stopwatch timer = Stopwatch.StartNew(); !done() && timer.ElapsedMilliseconds < 5000; Thread.Sleep(10))
             Network.Process();
-        Assert.True(done(), output.ToString());
+        Assert.True(done(), log());
     }
 
     [Fact]

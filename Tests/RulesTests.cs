@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Client;
+using Client.Emoji;
 using Xunit;
 
 // The client keeps its scene, user and settings in statics, so tests run one at a time.
@@ -52,5 +53,16 @@ public class RulesTests
         Assert.Equal(9, read.UtilityAvailablePoints);
         Assert.True(read.Ultimate2Selected);
         Assert.Equal(stream.Length, stream.Position);
+    }
+
+    [Fact]
+    public void ChatTextSplitsIntoTextAndEmojiSegmentsKeepingOutOfRangeTokens()
+    {
+        var segments = EmojiLibrary.Split("hi :e05: :e95:!");
+        Assert.Equal(new[] { EmojiSegmentKind.Text, EmojiSegmentKind.Emoji, EmojiSegmentKind.Text, EmojiSegmentKind.Text, EmojiSegmentKind.Text }, segments.Select(s => s.Kind).ToArray());
+        Assert.Equal(5, segments[1].EmojiIndex);
+        Assert.Equal(":e95:", segments[3].Text);
+        Assert.True(EmojiLibrary.TryParseToken(":e07:", out int index) && index == 7);
+        Assert.False(EmojiLibrary.TryParseToken(":e07:x", out _));
     }
 }
