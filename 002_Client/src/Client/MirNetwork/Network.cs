@@ -31,6 +31,8 @@ namespace Client.MirNetwork
         {
             _client?.Close();
             _stream = null;
+            // What the earlier connection read is not handed on.
+            while (ReceiveList.TryDequeue(out _)) { }
             TcpClient client = _client = new TcpClient { NoDelay = true };
             Enqueue(new C.ClientVersion { Version = "1.0", VersionHash = new byte[0] });
             new Thread(() => Receive(client)) { IsBackground = true }.Start();
@@ -52,7 +54,8 @@ namespace Client.MirNetwork
                 while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     data = data.Concat(buffer.Take(count)).ToArray();
-                    foreach (Packet p in Packet.ReceiveAll(ref data, true)) ReceiveList.Enqueue(p);
+                    foreach (Packet p in Packet.ReceiveAll(ref data, true))
+                        if (_client == client) ReceiveList.Enqueue(p);
                 }
             }
             catch (Exception ex) when (ex is IOException || ex is SocketException || ex is ObjectDisposedException)
