@@ -105,12 +105,21 @@ public class ControlTests
     }
 
     [Fact]
-    public void MissingImageGivesPlaceholder()
+    public void MissingImageHasNoSizeAndItsControlSpansItsChildrenOnce()
     {
         var library = new MLibrary(Path.Combine(Path.GetTempPath(), "NoSuchLibrary"));
-        Assert.Equal(MLibrary.PlaceholderSize, library.GetSize(7));
+        Assert.Equal(Size.Empty, library.GetSize(7));
         Assert.Equal(MLibrary.PlaceholderSize, library.DrawBitmap(7).Size);
         Assert.Equal(MLibrary.PlaceholderSize, new MirButton { Library = library, Index = 7 }.Size);
+        Assert.Equal(Size.Empty, new MirImageControl { Library = library, Index = 7, Size = library.GetSize(7) }.Size);
+
+        var window = new MirImageControl { Library = library, Index = 7 };
+        MirControl child = Box(window, 150, 20, 30);
+        Box(window, 900, 0, 30).NotControl = true; // an overlay that lets the mouse through
+        window.Parent = new TestScene();
+        Assert.Equal(new Size(180, 50), window.Size);
+        child.Location = new Point(window.Size.Width - 10, 20); // placed from the parent's size, as some windows do each frame
+        Assert.Equal(new Size(180, 50), window.Size);
     }
 
     [Fact]

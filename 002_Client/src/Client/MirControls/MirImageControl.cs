@@ -1,6 +1,9 @@
 /*
- * A control that shows one image of a library: Index in Library. Unless a size is set, its size is
- * that image's. Opacity fades it, GrayScale draws it in greys, Blending draws it at BlendingRate
+ * A control that shows one image of a library: Index in Library. A size once set, even an empty
+ * one, is its size; else its size is that image's. Where the image is missing it is at least the
+ * placeholder's and at least the span of its children that take the mouse, taken once, the first time its size is read
+ * after it has a parent (children placed from its size every frame must not make it grow), and it
+ * draws as a thin grey outline. Opacity fades it, GrayScale draws it in greys, Blending draws it at BlendingRate
  * unless its BlendMode is NONE. With PixelDetect the mouse is over it only where its image is not
  * transparent.
  */
@@ -13,6 +16,8 @@ namespace Client.MirControls
     public class MirImageControl : MirControl
     {
         private int _index;
+        private bool _sizeSet;
+        private Size? _span;
         public MLibrary Library;
         public bool DrawImage = true, GrayScale, UseOffSet, Blending, PixelDetect;
         public BlendMode BlendMode = BlendMode.DestinationAlpha;
@@ -36,8 +41,28 @@ namespace Client.MirControls
 
         public override Size Size
         {
-            get { return base.Size.IsEmpty && Library != null ? Library.GetSize(Index) : base.Size; }
-            set { base.Size = value; }
+            get
+            {
+                if (_sizeSet || Library == null) return base.Size;
+                Size size = Library.GetSize(Index);
+                if (!size.IsEmpty) return size;
+                if (_span == null && Parent != null) _span = ChildSpan();
+                Size span = _span ?? Size.Empty;
+                return new Size(Math.Max(MLibrary.PlaceholderSize.Width, span.Width), Math.Max(MLibrary.PlaceholderSize.Height, span.Height));
+            }
+            set
+            {
+                base.Size = value;
+                _sizeSet = true;
+            }
+        }
+
+        private Size ChildSpan()
+        {
+            Size span = Size.Empty;
+            foreach (MirControl control in Controls)
+                if (!control.NotControl) span = new Size(Math.Max(span.Width, control.Location.X + control.Size.Width), Math.Max(span.Height, control.Location.Y + control.Size.Height));
+            return span;
         }
 
         public override bool IsMouseOver(Point p)
@@ -55,7 +80,9 @@ namespace Client.MirControls
         {
             base.DrawControl();
             if (!DrawImage || Library == null || DrawIndex < 0) return;
-            Library.Draw(DrawIndex, DisplayLocation, Color.White, UseOffSet, Blending && BlendMode != BlendMode.NONE ? Opacity * BlendingRate : Opacity, GrayScale);
+            if (Library.GetSize(DrawIndex).IsEmpty)
+                CMain.Graphics.DrawRectangle(Pens.Gray, DisplayLocation.X, DisplayLocation.Y, Size.Width - 1, Size.Height - 1);
+            else Library.Draw(DrawIndex, DisplayLocation, Color.White, UseOffSet, Blending && BlendMode != BlendMode.NONE ? Opacity * BlendingRate : Opacity, GrayScale);
         }
     }
 }

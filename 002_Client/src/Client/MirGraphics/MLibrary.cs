@@ -4,7 +4,7 @@
  * count, then per image a plain header (short width, height, x and y offset, int length) and its
  * PNG or bitmap bytes sealed with LibCrypto.Seal under the image's index and MainLayer. A missing
  * file, a missing image or one whose seal does not open stands as a blank placeholder of
- * PlaceholderSize. Images are drawn with System.Drawing into CMain's back buffer (CMain.Graphics).
+ * PlaceholderSize that draws nothing, and its size reads as empty. Images are drawn with System.Drawing into CMain's back buffer (CMain.Graphics).
  */
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -82,11 +82,11 @@ namespace Client.MirGraphics
             return GetImage(index) ?? Placeholder;
         }
 
-        /// <summary>The size the library's header gives the image.</summary>
+        /// <summary>The size the library's header gives the image; empty where the image is missing.</summary>
         public Size GetSize(int index)
         {
             MImage info = GetInfo(index);
-            return info == null || info.Length == 0 ? PlaceholderSize : new Size(info.Width, info.Height);
+            return info == null || info.Length == 0 ? Size.Empty : new Size(info.Width, info.Height);
         }
 
         /// <summary>The size of the image itself, once opened.</summary>
