@@ -63,6 +63,24 @@ public class ControlTests
     }
 
     [Fact]
+    public void AClickOnTheGameTakesTheKeysFromASearchBoxButGivesNoneToATextBox()
+    {
+        MirScene.ActiveScene = new TestScene();
+        MirTextBox search = new MirTextBox { CanLoseFocus = true }, chat = new MirTextBox();
+        using (var window = new TestWindow())
+        {
+            window.Controls.Add(chat.TextBox);
+            window.Controls.Add(search.TextBox);
+            window.Show();
+            chat.TextBox.Visible = search.TextBox.Visible = true;
+            search.TextBox.Focus();
+            Assert.True(search.TextBox.Focused);
+            window.Down(500, 500);
+            Assert.False(search.TextBox.Focused || chat.TextBox.Focused);
+        }
+    }
+
+    [Fact]
     public void CheckBoxFlipsBeforeItsClick()
     {
         var box = new MirCheckBox { Size = new Size(16, 16) };

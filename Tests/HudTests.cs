@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Client;
@@ -74,10 +75,32 @@ public class HudTests
     [Fact]
     public void ChatShowsServerLinesAndObjectEmojisAndSendsTypedTextWithThePrefix()
     {
-        string log = Play(@", 'Chat': [{'Chat': {'Message': 'Brom: hi', 'Type': 'Normal'}},
-            {'ObjectChat': {'ObjectID': 1, 'Text': 'Anna: hello :e03:', 'Type': 'Normal'}}]",
-            () => { GameScene.Scene.ChatDialog.Send("/layoutmap"); GameScene.Scene.ChatDialog.Send("/layoutmap"); GameScene.Scene.ChatDialog.ChatPrefix = "!"; GameScene.Scene.ChatDialog.Send("hello"); },
-            log => log.Contains("ObjectChat") && GameScene.User.Effects.Count == 1);
+        // The game window, as the client's start makes it: the chat input is placed on it.
+        FieldInfo form = typeof(CMain).Assembly.GetType("Client.Program").GetField("Form");
+        TextBox input = null;
+        string log;
+        using (var window = new CMain())
+        {
+            form.SetValue(null, window);
+            window.Show();
+            log = Play(@", 'Chat': [{'Chat': {'Message': 'Brom: hi', 'Type': 'Normal'}},
+                {'ObjectChat': {'ObjectID': 1, 'Text': 'Anna: hello :e03:', 'Type': 'Normal'}}]",
+                () =>
+                {
+                    GameScene.Scene.ChatDialog.Send("/layoutmap");
+                    GameScene.Scene.ChatDialog.Send("/layoutmap");
+                    GameScene.Scene.ChatDialog.ChatPrefix = "!";
+                    input = GameScene.Scene.ChatDialog.ChatTextBox.TextBox;
+                    input.Visible = true;
+                    input.Focus();
+                    Assert.True(input.Focused);
+                    input.Text = "hello";
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { new KeyPressEventArgs('\r') });
+                },
+                log => log.Contains("ObjectChat") && GameScene.User.Effects.Count == 1);
+            form.SetValue(null, null);
+            Assert.False(input.Focused); // the next key goes to the game window
+        }
         Assert.Contains("<- Chat {\"Message\":\"!hello\"", log);
         Assert.DoesNotContain("layoutmap", log);
         Assert.False(BuffSystem.LayoutEditModeEnabled);

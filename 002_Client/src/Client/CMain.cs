@@ -86,7 +86,11 @@ namespace Client
         protected override void OnMouseDown(MouseEventArgs e)
         {
             MPoint = e.Location;
-            if ((ActiveControl?.Tag as MirTextBox)?.CanLoseFocus == true) ActiveControl = null;
+            if ((ActiveControl?.Tag as MirTextBox)?.CanLoseFocus == true)
+            {
+                ActiveControl.Visible = false;
+                Focus();
+            }
             MirScene.ActiveScene?.ControlAt(MPoint).OnMouseDown(e);
         }
 

@@ -1,6 +1,7 @@
 /*
  * A text entry: a WinForms TextBox on the game window, kept over this control's place and shown
- * only while this control and all its parents are visible in the active scene. With CanLoseFocus,
+ * only while this control and all its parents are visible in the active scene. It takes no tab
+ * stop, so a click on the game does not hand it the keys; a click on it does. With CanLoseFocus,
  * a click elsewhere on the window takes the focus from it.
  */
 using System.Drawing;
@@ -16,7 +17,7 @@ namespace Client.MirControls
 
         public MirTextBox()
         {
-            TextBox = new TextBox { BorderStyle = BorderStyle.None, BackColor = Color.Black, ForeColor = Color.White, Visible = false, Tag = this };
+            TextBox = new TextBox { BorderStyle = BorderStyle.None, BackColor = Color.Black, ForeColor = Color.White, Visible = false, TabStop = false, Tag = this };
             Program.Form?.Controls.Add(TextBox);
         }
 

@@ -3,7 +3,7 @@
  * each wrapped to the window's width with its emoji tokens drawn as emoji images, and the input
  * line below them. Enter in the game focuses the input line; Enter in it offers the text to the
  * client's own chat commands and otherwise sends it with ChatPrefix (the channel LeftMain's
- * filter buttons pick). ChangeSize switches between a short and a tall window.
+ * filter buttons pick), then gives the keys back to the game. ChangeSize switches between a short and a tall window.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -35,6 +35,8 @@ namespace Client.MirScenes.Dialogs
                 e.Handled = true;
                 Send(ChatTextBox.Text);
                 ChatTextBox.Text = string.Empty;
+                // A focused TextBox keeps the keys from the window until it is hidden; it shows again next frame.
+                ChatTextBox.TextBox.Visible = false;
                 Program.Form?.Focus();
             };
             KeyPress += (o, e) =>
