@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,7 +20,7 @@ using S = ServerPackets;
 public class HudTests
 {
     private const string Items = @"
-        {'UserInformation': {'ObjectID': 1, 'Name': 'Anna', 'Inventory': [
+        {'UserInformation': {'ObjectID': 1, 'Name': 'Anna', 'HP': 240, 'MaxHP': 300, 'Inventory': [
             {'Info': {'Index': 1}, 'UniqueID': 10, 'Grade': 'Rare', 'ItemSockets': [{'Id': '00000000-0000-0000-0000-000000000007', 'Type': 'Red'}]},
             {'Info': {'Index': 2}, 'UniqueID': 11}, null, null, null, null, null, null, null, null]}},
         {'NewItemInfo': {'Info': {'Index': 1, 'Name': 'Ring', 'FriendlyName': 'Ruby Ring', 'Type': 'Ring', 'Set': 30}}},
@@ -107,6 +108,17 @@ public class HudTests
         Assert.StartsWith("[MapLayout] ON", GameScene.Scene.ChatDialog.History[0].Key);
         Assert.Equal(new[] { "Brom: hi", "Anna: hello :e03:" }, GameScene.Scene.ChatDialog.History.Skip(GameScene.Scene.ChatDialog.History.Count - 2).Select(l => l.Key));
         Assert.IsType<EmojiOverheadEffect>(Assert.Single(GameScene.User.Effects));
+
+        // A space before a token kept as text stays: a gap of at least a space's width parts "and" from ":e99:".
+        var buffer = (Bitmap)typeof(CMain).GetField("BackBuffer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        ChatDialog chat = GameScene.Scene.ChatDialog;
+        chat.History.Clear();
+        chat.ReceiveChat("and :e99:", ChatType.Normal);
+        CMain.Graphics.Clear(Color.Black);
+        chat.Draw();
+        int[] ink = Enumerable.Range(chat.DisplayLocation.X, chat.Size.Width)
+            .Where(x => Enumerable.Range(chat.DisplayLocation.Y, 13).Any(y => buffer.GetPixel(x, y).G > 100)).ToArray();
+        Assert.True(Enumerable.Range(1, ink.Length - 1).Max(i => ink[i] - ink[i - 1]) > 4, string.Join(",", ink));
     }
 
     [Fact]
@@ -116,8 +128,10 @@ public class HudTests
                 'SocketId': '00000000-0000-0000-0000-000000000007', 'Success': true}}]",
             () =>
             {
+                GameScene.Scene.InventoryDialog.OnMouseDown(Right); // a press brings the bag to the front
                 MirItemCell[] belt = GameScene.Scene.BeltDialog.Grid;
                 belt[0].OnMouseClick(Right);
+                Assert.Same(GameScene.Scene.ItemSocketsDialog, GameScene.Scene.Controls.Last()); // it opens above the bag
                 belt[1].OnMouseClick(Left);
                 GameScene.Scene.ItemSocketsDialog.Grid[0].OnMouseClick(Left);
             },
@@ -147,6 +161,7 @@ public class HudTests
         Play(@", 'StoreItem': [{'StoreItem': {'From': 0, 'To': 0, 'Success': true}}], 'TakeBackItem': [{'TakeBackItem': {'From': 2, 'To': 7, 'Success': true}}]",
             () =>
             {
+                Assert.False(GameScene.Scene.StorageDialog.Visible);
                 GameScene.Scene.ProcessPacket(new S.UserStorage { Storage = new[] { null, null, new UserItem(GameScene.ItemInfoList[1]) } });
                 GameScene.Scene.BeltDialog.Grid[0].OnMouseClick(Left);
                 GameScene.Scene.StorageDialog.Grid[0].OnMouseClick(Left);
@@ -170,6 +185,7 @@ public class HudTests
             scene.ProcessPacket(new S.PlayerInspect { Name = "Mira", GuildName = "Wardens", GuildRank = "Member", Equipment = new[] { new UserItem(GameScene.ItemInfoList[0]) } });
             scene.ProcessPacket(new S.LiveOpening { Active = true, CountdownDisplay = 10 });
             scene.ProcessPacket(new S.MapTransition { Active = true, Alpha = 51 });
+            Assert.Same(scene.MapTransitionOverlay, scene.Controls.Last()); // the fade covers the windows
             scene.ProcessPacket(new S.AddMember { Name = "Anna" });
             scene.ProcessPacket(new S.AddMember { Name = "Mira" });
             scene.ProcessPacket(new S.DeleteMember { Name = "Anna" });
@@ -199,8 +215,15 @@ public class HudTests
             s.ChatControlBar.GroupButton.OnMouseClick(Left);
             s.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == "Buy GameGold").OnMouseClick(Left);
             s.ChatControlBar.LogOutButton.OnMouseClick(Left);
-        }, log => log.Contains("<- LogOut"));
+            s.LeftMain.PvPButton.OnMouseClick(Left);
+            s.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
+        }, log => log.Contains("<- LogOut") && log.Contains("<- EnablePvPExpSystem"));
         GameScene scene = GameScene.Scene;
+        Assert.True(scene.LeftMain.PvPButton.Visible && scene.LeftMain.ParagonButton.Visible);
+        scene.LeftMain.Process();
+        Assert.Equal("240/300", scene.LeftMain.HealthLabel.Text);
+        Assert.Equal(new[] { "LogOut ( Alt + X)", "Exit ( Alt + Q)" }, new[] { scene.ChatControlBar.LogOutButton.Hint, scene.ChatControlBar.ExitButton.Hint });
+        Assert.Equal(scene.ChatDialog.Location.Y - 20, scene.ChatControlBar.Location.Y); // as its size button leaves it
         Assert.True(scene.CharacterDialog.Visible && scene.CharacterDialog.CharacterPage.Visible);
         Assert.True(scene.InventoryDialog.Visible && scene.GroupDialog.Visible && scene.BuyGameGoldDialog.Visible);
     }

@@ -1,6 +1,6 @@
 /*
  * The keys bound to the game's actions. GetKey names the key of an action for hints, such as
- * "Inventory (I)".
+ * "Inventory (I)", without the Alt that AltKeys' actions are pressed with.
  */
 using System.Collections.Generic;
 
@@ -28,8 +28,11 @@ namespace Client
             { KeybindOptions.Equipment, "C" }, { KeybindOptions.Inventory, "I" }, { KeybindOptions.Skills, "S" },
             { KeybindOptions.GameShop, "Y" }, { KeybindOptions.Bigmap, "B" }, { KeybindOptions.Trade, "T" },
             { KeybindOptions.Group, "P" }, { KeybindOptions.Guilds, "G" }, { KeybindOptions.Options, "O" },
-            { KeybindOptions.Logout, "Alt + X" }, { KeybindOptions.Exit, "Alt + Q" },
+            { KeybindOptions.Logout, "X" }, { KeybindOptions.Exit, "Q" },
         };
+
+        /// <summary>The actions whose key is pressed with Alt.</summary>
+        public readonly HashSet<KeybindOptions> AltKeys = new HashSet<KeybindOptions> { KeybindOptions.Logout, KeybindOptions.Exit };
 
         public string GetKey(KeybindOptions option)
         {

@@ -22,7 +22,7 @@ namespace ServerPackets
         public MirGender Gender;
         public byte Hair, WingEffect;
         public ushort Level;
-        public int HP, MP;
+        public int HP, MaxHP, MP, MaxMP;
         public long Experience, MaxExperience;
         public uint Gold, Credit, Profession, Valor, Honor, Conquest;
         public uint ProfessionWeeklyValue, ProfessionMaxWeeklyValue, ValorPointWeeklyValue, ValorMaxWeeklyValue;
@@ -49,7 +49,9 @@ namespace ServerPackets
             WingEffect = reader.ReadByte();
             Level = reader.ReadUInt16();
             HP = reader.ReadInt32();
+            MaxHP = reader.ReadInt32();
             MP = reader.ReadInt32();
+            MaxMP = reader.ReadInt32();
             Experience = reader.ReadInt64();
             MaxExperience = reader.ReadInt64();
             uint[] values = new uint[20];
@@ -89,7 +91,9 @@ namespace ServerPackets
             writer.Write(WingEffect);
             writer.Write(Level);
             writer.Write(HP);
+            writer.Write(MaxHP);
             writer.Write(MP);
+            writer.Write(MaxMP);
             writer.Write(Experience);
             writer.Write(MaxExperience);
             foreach (uint value in new[] { Gold, Credit, Profession, Valor, Honor, Conquest,

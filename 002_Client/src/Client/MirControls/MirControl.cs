@@ -5,7 +5,8 @@
  * asked first for the mouse. A NotControl control lets the mouse through to what lies below it,
  * its own children still take it. Pressing a Movable control drags it until the button is let go
  * (ParentDragOverflowPixels lets it past its parent's edges), and pressing a control brings every
- * Sort control from it up to the scene to the front. A Modal control takes the mouse everywhere.
+ * Sort control from it up to the scene to the front, as a window of the scene comes to the front
+ * when it is shown. A Modal control takes the mouse everywhere.
  * A click plays the control's Sound; CMain shows the Hint of the control under the pointer,
  * above the pointer with ShowHintUp. A plain control paints its BackColour at its Opacity.
  * DrawControlTexture, the switch to draw a control through a texture of its own, changes nothing
@@ -15,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Client.MirScenes;
 using Client.MirSounds;
 
 namespace Client.MirControls
@@ -70,6 +72,7 @@ namespace Client.MirControls
             {
                 if (_visible == value) return;
                 _visible = value;
+                if (value && Parent is MirScene) BringToFront();
                 VisibleChanged?.Invoke(this, EventArgs.Empty);
             }
         }

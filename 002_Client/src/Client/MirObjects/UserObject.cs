@@ -77,7 +77,9 @@ namespace Client.MirObjects
             WingEffect = info.WingEffect;
             Level = info.Level;
             HP = info.HP;
+            MaxHP = info.MaxHP;
             MP = info.MP;
+            MaxMP = info.MaxMP;
             Experience = info.Experience;
             MaxExperience = info.MaxExperience;
             TradeProfession = info.TradeProfession;

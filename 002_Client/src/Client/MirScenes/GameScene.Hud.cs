@@ -57,12 +57,13 @@ namespace Client.MirScenes
         {
             ChatDialog = new ChatDialog { Parent = this };
             ChatControlBar = new ChatControlBar { Parent = this };
+            ChatControlBar.Location = new Point(ChatControlBar.Location.X, ChatDialog.Location.Y - 20); // as its size button leaves it
             LeftMain = new LeftMain { Parent = this };
             LeftMain.Location = new Point(0, Settings.ScreenHeight - LeftMain.Size.Height);
             RightMain = new RightMain { Parent = this };
             RightMain.Location = new Point(Settings.ScreenWidth - RightMain.Size.Width, Settings.ScreenHeight - RightMain.Size.Height);
             InventoryDialog = new InventoryDialog { Parent = this };
-            StorageDialog = new StorageDialog { Parent = this };
+            StorageDialog = new StorageDialog { Parent = this, Visible = false };
             CharacterDialog = new CharacterDialog { Parent = this };
             InspectDialog = new InspectDialogNew { Parent = this };
             TargetDialog = new TargetDialog { Parent = this };
@@ -133,6 +134,7 @@ namespace Client.MirScenes
             {
                 case S.UserInformation _:
                     InventoryDialog.RefreshEnchantUI();
+                    LeftMain.PvPButton.Visible = LeftMain.ParagonButton.Visible = true;
                     LeftMain.RefreshPvPButton();
                     break;
                 case S.AscensionUpdate _:

@@ -189,7 +189,7 @@ namespace Client.MirScenes.Dialogs
                 Parent = this,
                 Library = Libraries.NewUI,
                 Location = new Point(Size.Width - 75, 1),
-                Hint = "LogOut ( Alt +" + CMain.InputKeys.GetKey(KeybindOptions.Logout) + ")"
+                Hint = "LogOut ( Alt + " + CMain.InputKeys.GetKey(KeybindOptions.Logout) + ")"
             };
             LogOutButton.Click += (o, e) =>
             {

@@ -20,6 +20,8 @@ namespace Client.MirScenes.Dialogs
     {
         private const int LineHeight = 13, InputHeight = 16, SmallLines = 4, LargeLines = 10;
         private readonly Font ChatFont = new Font(Settings.FontName, 8F);
+        // Measures a piece of a line with its trailing spaces, which TextRenderer leaves out under Mono.
+        private static readonly StringFormat MeasureFormat = new StringFormat(StringFormat.GenericTypographic) { FormatFlags = StringFormat.GenericTypographic.FormatFlags | StringFormatFlags.MeasureTrailingSpaces };
         public readonly List<KeyValuePair<string, Color>> History = new List<KeyValuePair<string, Color>>();
         public string ChatPrefix = string.Empty;
         public MirTextBox ChatTextBox;
@@ -91,7 +93,7 @@ namespace Client.MirScenes.Dialogs
                         continue;
                     }
                     TextRenderer.DrawText(CMain.Graphics, segment.Text, ChatFont, new Point(x, y), History[i].Value, TextFormatFlags.NoPadding);
-                    x += TextRenderer.MeasureText(CMain.Graphics, segment.Text, ChatFont, Size.Empty, TextFormatFlags.NoPadding).Width;
+                    x += (int)System.Math.Ceiling(CMain.Graphics.MeasureString(segment.Text, ChatFont, PointF.Empty, MeasureFormat).Width);
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace Client.MirScenes.Dialogs
         public KeyboardShortcutPage()
         {
             foreach (KeybindOptions option in System.Enum.GetValues(typeof(KeybindOptions)))
-                Shortcuts.Add(new ShortcutInfo(CMain.InputKeys.GetKey(option), option.ToString()));
+                Shortcuts.Add(new ShortcutInfo((CMain.InputKeys.AltKeys.Contains(option) ? "Alt + " : "") + CMain.InputKeys.GetKey(option), option.ToString()));
             LoadKeyBinds();
         }
     }
