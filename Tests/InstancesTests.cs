@@ -167,6 +167,9 @@ public class InstancesTests
         finder.Show();
         Click(Button(finder, 31));
         Assert.IsType<C.CancelPlayerQueue>(Sent().Single());
+        Receive(new S.CancelPlayerQueue());
+        Click(Button(finder, 50));
+        Assert.IsType<C.SoloQueueInstance>(Sent().Single());
     }
 
     [Fact]

@@ -79,6 +79,15 @@ namespace Client.MirScenes
             else ExistInstanceDialog.UpdateText($"{(int)exit.TotalSeconds}");
         }
 
+        /// <summary>Keeps the user's queue state and shows the finders the queue buttons that go with it.</summary>
+        private void SetInQueue(bool inQueue)
+        {
+            User.InQueue = inQueue;
+            InstanceFinderDialog.ReDisplayButtons();
+            InstanceFinderPVPDialog.ReDisplayButtons();
+            InstanceFinderGoldEntryDialog.ReDisplayButtons();
+        }
+
         partial void ProcessInstancesPacket(Packet p)
         {
             switch (p)
@@ -90,7 +99,7 @@ namespace Client.MirScenes
                     InstanceListDialog.Show();
                     break;
                 case S.PlayerInQueue queue:
-                    User.InQueue = true;
+                    SetInQueue(true);
                     QueueDialog.Show();
                     QueueDialog.UpdateText(queue.CurrentPlayers, queue.TotalPlayers);
                     break;
@@ -98,7 +107,7 @@ namespace Client.MirScenes
                     QueueDialog.AllowForceStart();
                     break;
                 case S.CancelPlayerQueue _:
-                    User.InQueue = false;
+                    SetInQueue(false);
                     QueueDialog.Hide();
                     QueueDialog.ResetText();
                     break;
@@ -108,7 +117,7 @@ namespace Client.MirScenes
                     EnterInstanceDialog.Show();
                     break;
                 case S.InstanceStart start:
-                    User.InQueue = false;
+                    SetInQueue(false);
                     User.CurrentMapInstance = new UserMapInstance { InstanceName = start.Name, Difficulty = start.Difficulty, Teams = start.Teams, EndDate = DateTime.Now.AddMinutes(start.ExpireAfterMins) };
                     QueueDialog.Hide();
                     QueueDialog.ResetText();
