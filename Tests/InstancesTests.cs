@@ -33,6 +33,15 @@ public class InstancesTests
 
     private static void Click(MirControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
+    /// <summary>Presses and lets go at p on whatever takes the mouse there.</summary>
+    private void ClickAt(Point p)
+    {
+        CMain.MPoint = p;
+        MirControl control = _scene.ControlAt(p);
+        control.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+        control.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+    }
+
     private static MirButton Button(MirControl parent, int index) => parent.Controls.OfType<MirButton>().First(b => b.Visible && b.Index == index);
 
     private MirButton MenuButton(string text) => _scene.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == text);
@@ -304,10 +313,14 @@ public class InstancesTests
         Click(upgrade.UpgradeButton);
         Assert.Empty(Sent());
         Click(upgrade.Grid[(int)EquipmentSlot.RingL]);
-        upgrade.OnStatTypeSelect(2);
+        Rectangle box = upgrade.SelectStatType.DisplayRectangle;
+        Point accuracy = new Point(box.Right - 4, box.Bottom + 7 * box.Height + 7);
+        Assert.Contains(upgrade.Grid, cell => cell?.DisplayRectangle.Contains(accuracy) == true);
+        ClickAt(box.Location);
+        ClickAt(accuracy);
         Click(upgrade.UpgradeButton);
         var request = Assert.IsType<C.StatUpgradeItem>(Sent().Single());
-        Assert.Equal(((byte)EquipmentSlot.RingL, StatUpgradeType.MC), (request.Slot, request.Stat));
+        Assert.Equal(((byte)EquipmentSlot.RingL, StatUpgradeType.Accuracy), (request.Slot, request.Stat));
 
         Receive(new S.StatUpgradeResult { Slot = (byte)EquipmentSlot.RingL, Stat = StatUpgradeType.MC });
         Assert.Null(upgrade.Grid[(int)EquipmentSlot.RingL].Item);

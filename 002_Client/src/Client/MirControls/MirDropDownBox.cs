@@ -1,5 +1,6 @@
 /*
- * A box that shows Items[SelectedIndex]; a click opens the list of Items below it, and a click on
+ * A box that shows Items[SelectedIndex]; a click opens the list of Items below it, brought to the
+ * front so the list draws over the box's siblings and takes the mouse first, and a click on
  * one of them sets _WantedIndex to it and raises ValueChanged (the handler then sets
  * SelectedIndex) and closes the list.
  */
@@ -42,6 +43,7 @@ namespace Client.MirControls
                 ValueChanged?.Invoke(this, EventArgs.Empty);
             }
             _open = !_open && Items.Count > 0;
+            if (_open) BringToFront();
             base.OnMouseClick(e);
         }
 
