@@ -312,7 +312,11 @@ public class InstancesTests
 
         Click(upgrade.UpgradeButton);
         Assert.Empty(Sent());
-        Click(upgrade.Grid[(int)EquipmentSlot.RingL]);
+        MirItemCell chosen = upgrade.Grid[(int)EquipmentSlot.RingL];
+        Click(chosen);
+        chosen.Draw();
+        var buffer = (Bitmap)typeof(CMain).GetField("BackBuffer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.Equal(Color.Lime.ToArgb(), buffer.GetPixel(chosen.DisplayLocation.X - 1, chosen.DisplayLocation.Y + 9).ToArgb());
         Rectangle box = upgrade.SelectStatType.DisplayRectangle;
         Point accuracy = new Point(box.Right - 4, box.Bottom + 7 * box.Height + 7);
         Assert.Contains(upgrade.Grid, cell => cell?.DisplayRectangle.Contains(accuracy) == true);

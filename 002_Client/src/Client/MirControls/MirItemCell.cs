@@ -79,9 +79,10 @@ namespace Client.MirControls
             }
         }
 
-        /// <summary>Cells are drawn anew each frame from their state, so there is nothing kept to redraw.</summary>
+        /// <summary>Cells are drawn anew each frame from their state; from now on that takes in a border in BorderColour.</summary>
         public void Redraw()
         {
+            Border = true;
         }
 
         public override void OnMouseClick(MouseEventArgs e)
