@@ -187,6 +187,10 @@ public class ProfessionsTests : IDisposable
         Assert.Equal(8ul, Assert.IsType<C.EquipItem>(Sent().Last()).UniqueID);
         scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.Inventory, UniqueID = 8, To = 7, Success = true });
         Assert.Equal(3, user.MaxDC);
+        scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.Inventory, UniqueID = 8, To = 7, Success = true });
+        user.ProfessionInventory = new[] { new UserItem(new ItemInfo { Name = "Band" }) { UniqueID = 9 } };
+        scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.ProfessionInventory, UniqueID = 9, To = 7, Success = true });
+        Assert.Equal((9ul, 8ul), (user.Equipment[7].UniqueID, user.ProfessionInventory[0].UniqueID));
     }
 
     private static IEnumerable<MirControl> All(MirControl control) => control.Controls.SelectMany(c => new[] { c }.Concat(All(c)));

@@ -190,8 +190,10 @@ namespace Client.MirScenes
                     break;
                 case S.EquipItem equip:
                     if (!equip.Success) break;
-                    int from = System.Array.FindIndex(User.Inventory, item => item?.UniqueID == equip.UniqueID);
-                    (User.Inventory[from], User.Equipment[equip.To]) = (User.Equipment[equip.To], User.Inventory[from]);
+                    UserItem[] grid = equip.Grid == MirGridType.ProfessionInventory ? User.ProfessionInventory : User.Inventory;
+                    int from = System.Array.FindIndex(grid, item => item?.UniqueID == equip.UniqueID);
+                    if (from < 0) break;
+                    (grid[from], User.Equipment[equip.To]) = (User.Equipment[equip.To], grid[from]);
                     User.RefreshStats();
                     break;
                 case S.RefineCancel _:
