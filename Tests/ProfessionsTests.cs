@@ -207,6 +207,8 @@ public class ProfessionsTests : IDisposable
 
         var recipe = new CraftingInfo { UniqueIndex = 4, Item = new ItemInfo { Name = "Potion" }, ItemList = { new CraftRequiering { ItemReq = herb } } };
         scene.ProcessPacket(new S.TradeProfessionRecipeList { Profession = 5, Recipes = { new TradeProfessionRecipeInfo { Recipe = recipe } }, CurrentTier = 2, TotalCrafts = 7, ProgressDenominator = 10 });
+        All(scene.HerbalismDialog).OfType<MirItemCell>().First(c => c.GridType == MirGridType.TradeProfessionPreview && c.Visible && c.Enabled).OnMouseClick(Left);
+        Assert.Null(GameScene.SelectedCell);
         GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
         All(scene.HerbalismDialog).OfType<MirItemCell>().First(c => c.GridType == MirGridType.TradeProfessionCrafting).OnMouseClick(Left);
         scene.HerbalismDialog.CraftButton.OnMouseClick(Left);
