@@ -133,6 +133,11 @@ public class ProfessionsTests : IDisposable
         scene.ProfessionSystemDialog.Controls.OfType<MirButton>().Last().OnMouseClick(Left);
         scene.Controls.OfType<MirLongMessageBox>().Last().YesButton.OnMouseClick(Left);
         Assert.Equal((byte)TradeProfessionType.Herbalism, Assert.IsType<C.SelectTradeProfession>(Sent().Last()).Profession);
+        scene.ProcessPacket(new S.OpenTradeProfessionStation { Profession = (byte)TradeProfessionType.Herbalism });
+        Assert.False(scene.ProfessionSystemDialog.Visible);
+        scene.HerbalismDialog.Hide();
+        MenuButton(scene, "Profession").OnMouseClick(Left);
+        Assert.True(scene.HerbalismDialog.Visible && !scene.ProfessionSystemDialog.Visible);
     }
 
     [Fact]

@@ -4,7 +4,8 @@
  * trade and self-refine windows with their stat and tier pickers. It makes them, puts buttons for
  * those nothing else opens on the menu, and hands them the paragon, crafting and profession-trade
  * packets. A station's panel shows, and so asks for its recipes, while the station shows; the
- * user's own station opens from the menu and the one the server names on its word. The recipe
+ * user's own station opens from the menu and the one the server names on its word, which makes it
+ * the user's profession and closes the choice. The recipe
  * list goes to the panel of its profession, a craft result to the panel autocrafting or else the
  * one last opened; the autocraft runs on each frame. The server opens the crafting window with
  * its recipe. The chance of a weapon refine is worked out from the trade slots, the other
@@ -127,7 +128,9 @@ namespace Client.MirScenes
                     (TradeProfessionCraftingPanel.ActiveAutocraftPanel ?? OpenCraftingPanel)?.ApplyCraftResult(result);
                     break;
                 case S.OpenTradeProfessionStation station:
-                    OpenStation((TradeProfessionType)station.Profession);
+                    User.TradeProfession = (TradeProfessionType)station.Profession;
+                    ProfessionSystemDialog.Hide();
+                    OpenStation(User.TradeProfession);
                     break;
                 case S.CraftingInfoPacket crafting:
                     CraftingPanel.ChosenItem = crafting.Info;
