@@ -97,7 +97,7 @@ public class ProfessionsTests : IDisposable
     }
 
     [Fact]
-    public void ProfessionTradeWindowsTakeDepositsTheRulesAllowAndShowTheRulesChance()
+    public void ProfessionTradeWindowsTakeDepositsTheRulesAllowAndShowTheServersChance()
     {
         GameScene scene = Scene(TradeProfessionType.Blacksmithing);
         var stone = new ItemInfo { Index = 9, Name = "Stone" };
@@ -119,7 +119,7 @@ public class ProfessionsTests : IDisposable
         Assert.Equal(3, deposit.From);
 
         scene.ProcessPacket(new S.ProfessionTradeStatus { ProfessionType = 1, InitiatorName = "Anna", WeaponName = "Sword", RefineError = "", SuccessChance = 80 });
-        Assert.Equal("35%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
+        Assert.Equal("80%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
         scene.ProcessPacket(new S.RefineCancel());
         Assert.False(scene.TradeDialog.Visible);
     }

@@ -8,10 +8,9 @@
  * the user's profession and closes the choice. The recipe
  * list goes to the panel of its profession, a craft result to the panel autocrafting or else the
  * one last opened; the autocraft runs on each frame. The server opens the crafting window with
- * its recipe. The chance of a weapon refine is worked out from the trade slots, the other
- * professions' from the server's status. The user's stats are worked out when the user
- * information or an item's info comes and when an item the server lets the user wear moves onto
- * the body.
+ * its recipe. Every profession's chance of success comes from the server's status. The user's
+ * stats are worked out when the user information or an item's info comes and when an item the
+ * server lets the user wear moves onto the body.
  */
 using System.Collections.Generic;
 using Client.MirControls;
@@ -237,9 +236,7 @@ namespace Client.MirScenes
         private void ShowTradeStatus(S.ProfessionTradeStatus status)
         {
             TradeProfessionType profession = (TradeProfessionType)status.ProfessionType;
-            RefinedValue upgradeStat = (RefinedValue)status.UpgradeStat;
-            int chance = profession == TradeProfessionType.Blacksmithing ? TradeDialog.WeaponRefineChance(out upgradeStat, out _) : status.SuccessChance;
-            ProfessionTradeInfoDialog.SetStatus(profession, status.WeaponName, upgradeStat, chance, status.GoldCost, status.EnchantTierMin, status.EnchantTierMax,
+            ProfessionTradeInfoDialog.SetStatus(profession, status.WeaponName, (RefinedValue)status.UpgradeStat, status.SuccessChance, status.GoldCost, status.EnchantTierMin, status.EnchantTierMax,
                 status.IsRemoveEnchantTrade, status.IsRemoveJewelCraftTrade, status.IsRemoveShardCraftTrade);
             TradeDialog.RefineButton.Enabled = status.CanRefine;
             if (!string.IsNullOrEmpty(status.RefineError)) OutputMessage(status.RefineError, OutputMessageType.Warning);

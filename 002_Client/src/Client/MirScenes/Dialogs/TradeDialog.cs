@@ -104,7 +104,7 @@ namespace Client.MirScenes.Dialogs
 
         /// <summary>
         /// The chance of a weapon refine from the slots: the weapon in slot 1, the accessory in slot
-        /// 2, bonus items after them; the other professions' chance comes from the server.
+        /// 2, bonus items after them. The trade info shows the server's chance, not this one.
         /// </summary>
         public int WeaponRefineChance(out RefinedValue upgradeStat, out string error)
         {
