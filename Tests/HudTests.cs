@@ -203,5 +203,6 @@ public class HudTests
         GameScene scene = GameScene.Scene;
         Assert.True(scene.CharacterDialog.Visible && scene.CharacterDialog.CharacterPage.Visible);
         Assert.True(scene.InventoryDialog.Visible && scene.GroupDialog.Visible && scene.BuyGameGoldDialog.Visible);
+        Assert.All(scene.MenuDialog.Controls.OfType<MirButton>(), b => Assert.True(TextRenderer.MeasureText(b.Text, b.Font).Width <= b.Size.Width, b.Text));
     }
 }

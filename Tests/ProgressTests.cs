@@ -79,6 +79,10 @@ public class ProgressTests : System.IDisposable
         Click(_scene.AchievementCompletePopup);
         Assert.False(_scene.AchievementCompletePopup.Visible);
         Assert.True(_scene.AchievementDialog.Visible);
+
+        Receive(new S.AchievementList { Rows = { Row(4, "Fisher"), Row(5, "Cook"), Row(6, "Smith"), Row(7, "Diver"), Row(8, "Scout") }, TrackedIndexes = { 5, 6, 7, 8 } });
+        _scene.AchievementTrackingDialog.Process();
+        Assert.Equal(11, _scene.AchievementTrackingDialog.Controls.Count(l => l.DisplayRectangle.Bottom <= Settings.ScreenHeight));
     }
 
     [Fact]

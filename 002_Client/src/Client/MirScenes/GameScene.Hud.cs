@@ -109,15 +109,14 @@ namespace Client.MirScenes
 
         /// <summary>
         /// Puts a button that opens a window on the menu, below the menu's other controls; the
-        /// menu grows upwards to hold it.
+        /// menu grows downwards to hold it.
         /// </summary>
         public void AddMenuButton(string text, System.Action open)
         {
             int y = MenuDialog.Controls.Max(c => c.Location.Y + c.Size.Height) + 2;
-            MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(100, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
+            MirButton button = new MirButton { Parent = MenuDialog, Text = text, Size = new Size(MenuDialog.Size.Width - 16, 18), CenterText = true, Location = new Point(8, y), BackColour = Color.FromArgb(70, 70, 80) };
             button.Click += (o, e) => open();
             MenuDialog.Size = new Size(MenuDialog.Size.Width, y + 26);
-            MenuDialog.Location = new Point(MenuDialog.Location.X, Settings.ScreenHeight - MenuDialog.Size.Height - 120);
         }
 
         partial void ProcessHudDialogs()

@@ -1,9 +1,10 @@
 /*
  * The small windows the HUD's bars and buttons open: each a titled, movable panel that Toggle
  * shows or hides. The menu holds the buttons of windows that nothing else opens
- * (GameScene.AddMenuButton), one under another. The group window lists the group's members (GroupList, in the order they
- * joined); the big map names the map; the emoji picker puts the token of the emoji clicked into
- * the chat input line.
+ * (GameScene.AddMenuButton), one under another and wide enough for their labels; its top stays
+ * 250 px down, so the achievement tracker, 192 px below it, keeps five entries inside the window.
+ * The group window lists the group's members (GroupList, in the order they joined); the big map
+ * names the map; the emoji picker puts the token of the emoji clicked into the chat input line.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -38,9 +39,9 @@ namespace Client.MirScenes.Dialogs
 
     public sealed class MenuDialog : HudWindow
     {
-        public MenuDialog() : base("Menu", new Size(116, 30))
+        public MenuDialog() : base("Menu", new Size(146, 30))
         {
-            Location = new Point(Settings.ScreenWidth - Size.Width - 10, Settings.ScreenHeight - Size.Height - 120);
+            Location = new Point(Settings.ScreenWidth - Size.Width - 10, 250);
         }
     }
 
