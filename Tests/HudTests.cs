@@ -226,5 +226,6 @@ public class HudTests
         Assert.Equal(scene.ChatDialog.Location.Y - 20, scene.ChatControlBar.Location.Y); // as its size button leaves it
         Assert.True(scene.CharacterDialog.Visible && scene.CharacterDialog.CharacterPage.Visible);
         Assert.True(scene.InventoryDialog.Visible && scene.GroupDialog.Visible && scene.BuyGameGoldDialog.Visible);
+        Assert.All(scene.MenuDialog.Controls.OfType<MirButton>(), b => Assert.True(TextRenderer.MeasureText(b.Text, b.Font).Width <= b.Size.Width, b.Text));
     }
 }

@@ -33,6 +33,15 @@ public class InstancesTests
 
     private static void Click(MirControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
+    /// <summary>Presses and lets go at p on whatever takes the mouse there.</summary>
+    private void ClickAt(Point p)
+    {
+        CMain.MPoint = p;
+        MirControl control = _scene.ControlAt(p);
+        control.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+        control.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+    }
+
     private static MirButton Button(MirControl parent, int index) => parent.Controls.OfType<MirButton>().First(b => b.Visible && b.Index == index);
 
     private MirButton MenuButton(string text) => _scene.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == text);
@@ -167,6 +176,9 @@ public class InstancesTests
         finder.Show();
         Click(Button(finder, 31));
         Assert.IsType<C.CancelPlayerQueue>(Sent().Single());
+        Receive(new S.CancelPlayerQueue());
+        Click(Button(finder, 50));
+        Assert.IsType<C.SoloQueueInstance>(Sent().Single());
     }
 
     [Fact]
@@ -300,11 +312,19 @@ public class InstancesTests
 
         Click(upgrade.UpgradeButton);
         Assert.Empty(Sent());
-        Click(upgrade.Grid[(int)EquipmentSlot.RingL]);
-        upgrade.OnStatTypeSelect(2);
+        MirItemCell chosen = upgrade.Grid[(int)EquipmentSlot.RingL];
+        Click(chosen);
+        chosen.Draw();
+        var buffer = (Bitmap)typeof(CMain).GetField("BackBuffer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.Equal(Color.Lime.ToArgb(), buffer.GetPixel(chosen.DisplayLocation.X - 1, chosen.DisplayLocation.Y + 9).ToArgb());
+        Rectangle box = upgrade.SelectStatType.DisplayRectangle;
+        Point accuracy = new Point(box.Right - 4, box.Bottom + 7 * box.Height + 7);
+        Assert.Contains(upgrade.Grid, cell => cell?.DisplayRectangle.Contains(accuracy) == true);
+        ClickAt(box.Location);
+        ClickAt(accuracy);
         Click(upgrade.UpgradeButton);
         var request = Assert.IsType<C.StatUpgradeItem>(Sent().Single());
-        Assert.Equal(((byte)EquipmentSlot.RingL, StatUpgradeType.MC), (request.Slot, request.Stat));
+        Assert.Equal(((byte)EquipmentSlot.RingL, StatUpgradeType.Accuracy), (request.Slot, request.Stat));
 
         Receive(new S.StatUpgradeResult { Slot = (byte)EquipmentSlot.RingL, Stat = StatUpgradeType.MC });
         Assert.Null(upgrade.Grid[(int)EquipmentSlot.RingL].Item);

@@ -97,7 +97,7 @@ public class ProfessionsTests : IDisposable
     }
 
     [Fact]
-    public void ProfessionTradeWindowsTakeDepositsTheRulesAllowAndShowTheRulesChance()
+    public void ProfessionTradeWindowsTakeDepositsTheRulesAllowAndShowTheServersChance()
     {
         GameScene scene = Scene(TradeProfessionType.Blacksmithing);
         var stone = new ItemInfo { Index = 9, Name = "Stone" };
@@ -119,7 +119,7 @@ public class ProfessionsTests : IDisposable
         Assert.Equal(3, deposit.From);
 
         scene.ProcessPacket(new S.ProfessionTradeStatus { ProfessionType = 1, InitiatorName = "Anna", WeaponName = "Sword", RefineError = "", SuccessChance = 80 });
-        Assert.Equal("35%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
+        Assert.Equal("80%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
         scene.ProcessPacket(new S.RefineCancel());
         Assert.False(scene.TradeDialog.Visible);
     }
@@ -133,6 +133,11 @@ public class ProfessionsTests : IDisposable
         scene.ProfessionSystemDialog.Controls.OfType<MirButton>().Last().OnMouseClick(Left);
         scene.Controls.OfType<MirLongMessageBox>().Last().YesButton.OnMouseClick(Left);
         Assert.Equal((byte)TradeProfessionType.Herbalism, Assert.IsType<C.SelectTradeProfession>(Sent().Last()).Profession);
+        scene.ProcessPacket(new S.OpenTradeProfessionStation { Profession = (byte)TradeProfessionType.Herbalism });
+        Assert.False(scene.ProfessionSystemDialog.Visible);
+        scene.HerbalismDialog.Hide();
+        MenuButton(scene, "Profession").OnMouseClick(Left);
+        Assert.True(scene.HerbalismDialog.Visible && !scene.ProfessionSystemDialog.Visible);
     }
 
     [Fact]
@@ -187,6 +192,10 @@ public class ProfessionsTests : IDisposable
         Assert.Equal(8ul, Assert.IsType<C.EquipItem>(Sent().Last()).UniqueID);
         scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.Inventory, UniqueID = 8, To = 7, Success = true });
         Assert.Equal(3, user.MaxDC);
+        scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.Inventory, UniqueID = 8, To = 7, Success = true });
+        user.ProfessionInventory = new[] { new UserItem(new ItemInfo { Name = "Band" }) { UniqueID = 9 } };
+        scene.ProcessPacket(new S.EquipItem { Grid = MirGridType.ProfessionInventory, UniqueID = 9, To = 7, Success = true });
+        Assert.Equal((9ul, 8ul), (user.Equipment[7].UniqueID, user.ProfessionInventory[0].UniqueID));
     }
 
     private static IEnumerable<MirControl> All(MirControl control) => control.Controls.SelectMany(c => new[] { c }.Concat(All(c)));
@@ -203,6 +212,8 @@ public class ProfessionsTests : IDisposable
 
         var recipe = new CraftingInfo { UniqueIndex = 4, Item = new ItemInfo { Name = "Potion" }, ItemList = { new CraftRequiering { ItemReq = herb } } };
         scene.ProcessPacket(new S.TradeProfessionRecipeList { Profession = 5, Recipes = { new TradeProfessionRecipeInfo { Recipe = recipe } }, CurrentTier = 2, TotalCrafts = 7, ProgressDenominator = 10 });
+        All(scene.HerbalismDialog).OfType<MirItemCell>().First(c => c.GridType == MirGridType.TradeProfessionPreview && c.Visible && c.Enabled).OnMouseClick(Left);
+        Assert.Null(GameScene.SelectedCell);
         GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
         All(scene.HerbalismDialog).OfType<MirItemCell>().First(c => c.GridType == MirGridType.TradeProfessionCrafting).OnMouseClick(Left);
         scene.HerbalismDialog.CraftButton.OnMouseClick(Left);

@@ -4,13 +4,13 @@
  * trade and self-refine windows with their stat and tier pickers. It makes them, puts buttons for
  * those nothing else opens on the menu, and hands them the paragon, crafting and profession-trade
  * packets. A station's panel shows, and so asks for its recipes, while the station shows; the
- * user's own station opens from the menu and the one the server names on its word. The recipe
+ * user's own station opens from the menu and the one the server names on its word, which makes it
+ * the user's profession and closes the choice. The recipe
  * list goes to the panel of its profession, a craft result to the panel autocrafting or else the
  * one last opened; the autocraft runs on each frame. The server opens the crafting window with
- * its recipe. The chance of a weapon refine is worked out from the trade slots, the other
- * professions' from the server's status. The user's stats are worked out when the user
- * information or an item's info comes and when an item the server lets the user wear moves onto
- * the body.
+ * its recipe. Every profession's chance of success comes from the server's status. The user's
+ * stats are worked out when the user information or an item's info comes and when an item the
+ * server lets the user wear moves onto the body.
  */
 using System.Collections.Generic;
 using Client.MirControls;
@@ -127,7 +127,9 @@ namespace Client.MirScenes
                     (TradeProfessionCraftingPanel.ActiveAutocraftPanel ?? OpenCraftingPanel)?.ApplyCraftResult(result);
                     break;
                 case S.OpenTradeProfessionStation station:
-                    OpenStation((TradeProfessionType)station.Profession);
+                    User.TradeProfession = (TradeProfessionType)station.Profession;
+                    ProfessionSystemDialog.Hide();
+                    OpenStation(User.TradeProfession);
                     break;
                 case S.CraftingInfoPacket crafting:
                     CraftingPanel.ChosenItem = crafting.Info;
@@ -190,8 +192,10 @@ namespace Client.MirScenes
                     break;
                 case S.EquipItem equip:
                     if (!equip.Success) break;
-                    int from = System.Array.FindIndex(User.Inventory, item => item?.UniqueID == equip.UniqueID);
-                    (User.Inventory[from], User.Equipment[equip.To]) = (User.Equipment[equip.To], User.Inventory[from]);
+                    UserItem[] grid = equip.Grid == MirGridType.ProfessionInventory ? User.ProfessionInventory : User.Inventory;
+                    int from = System.Array.FindIndex(grid, item => item?.UniqueID == equip.UniqueID);
+                    if (from < 0) break;
+                    (grid[from], User.Equipment[equip.To]) = (User.Equipment[equip.To], grid[from]);
                     User.RefreshStats();
                     break;
                 case S.RefineCancel _:
@@ -232,9 +236,7 @@ namespace Client.MirScenes
         private void ShowTradeStatus(S.ProfessionTradeStatus status)
         {
             TradeProfessionType profession = (TradeProfessionType)status.ProfessionType;
-            RefinedValue upgradeStat = (RefinedValue)status.UpgradeStat;
-            int chance = profession == TradeProfessionType.Blacksmithing ? TradeDialog.WeaponRefineChance(out upgradeStat, out _) : status.SuccessChance;
-            ProfessionTradeInfoDialog.SetStatus(profession, status.WeaponName, upgradeStat, chance, status.GoldCost, status.EnchantTierMin, status.EnchantTierMax,
+            ProfessionTradeInfoDialog.SetStatus(profession, status.WeaponName, (RefinedValue)status.UpgradeStat, status.SuccessChance, status.GoldCost, status.EnchantTierMin, status.EnchantTierMax,
                 status.IsRemoveEnchantTrade, status.IsRemoveJewelCraftTrade, status.IsRemoveShardCraftTrade);
             TradeDialog.RefineButton.Enabled = status.CanRefine;
             if (!string.IsNullOrEmpty(status.RefineError)) OutputMessage(status.RefineError, OutputMessageType.Warning);
