@@ -80,7 +80,7 @@ namespace Client.MirControls
             }
         }
 
-        /// <summary>Cells are drawn anew each frame from their state; from now on that takes in a border in BorderColour.</summary>
+        /// <summary>Cells are drawn anew each frame from their state; once redrawn, a cell draws its border in BorderColour too.</summary>
         public void Redraw()
         {
             Border = true;

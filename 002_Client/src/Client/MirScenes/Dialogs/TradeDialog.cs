@@ -5,7 +5,7 @@
  * empty slot of TradeDialog is asked for there, once the profession's rules allow it in the trade
  * (the index lists of the items the rules single out come with the trade's opening); a filled
  * slot clicked goes back to the first empty bag slot. The server answers with the moves. Refine
- * asks for the refine, Close leaves. The chance of a weapon refine is worked out from the slots.
+ * asks for the refine, Close leaves.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -100,17 +100,6 @@ namespace Client.MirScenes.Dialogs
                     error = null;
                     return true;
             }
-        }
-
-        /// <summary>
-        /// The chance of a weapon refine from the slots: the weapon in slot 1, the accessory in slot
-        /// 2, bonus items after them. The trade info shows the server's chance, not this one.
-        /// </summary>
-        public int WeaponRefineChance(out RefinedValue upgradeStat, out string error)
-        {
-            UserItem[] slots = Items;
-            return ProfessionTradeBlacksmithRules.CalculateSuccessChance(slots[0], slots[1], slots.Skip(2).ToArray(),
-                ProfessionTradeBlacksmithRules.DefaultBaseSuccessPercent, new ProfessionTradeSuccessSettings().SuccessCapPercent, null, out upgradeStat, out error);
         }
     }
 }
