@@ -52,7 +52,7 @@ public class NetworkTests
         {
             Settings.FontName = "Futura";
             Settings.WideChat = true;
-            Settings.TrackedAchievements[0] = 3;
+            Settings.TrackedAchievements = new[] { 3, -1, -1, -1, -1 }; // whatever an earlier test tracked
             Settings.SaveTrackedAchievements("Anna");
             Settings.TrackedAchievements[0] = 7;
             Settings.SaveTrackedAchievements("Ben");
