@@ -1,11 +1,11 @@
 /*
  * A control that shows one image of a library: Index in Library. A size once set, even an empty
  * one, is its size; else its size is that image's. Where the image is missing it is at least the
- * placeholder's and at least the span of its children that take the mouse, taken once, the first time its size is read
- * after it has a parent (children placed from its size every frame must not make it grow), and it
- * draws as a thin grey outline. Opacity fades it, GrayScale draws it in greys, Blending draws it at BlendingRate
- * unless its BlendMode is NONE. With PixelDetect the mouse is over it only where its image is not
- * transparent.
+ * placeholder's and at least the span of its children that take the mouse, taken once, the first
+ * time its size is read after it has a parent (children placed from its size every frame must not
+ * make it grow), and it draws as a thin grey outline. Opacity fades it, GrayScale draws it in
+ * greys, Blending draws it at BlendingRate unless its BlendMode is NONE. With PixelDetect the
+ * mouse is over it only where its image is not transparent.
  */
 using System;
 using System.Drawing;

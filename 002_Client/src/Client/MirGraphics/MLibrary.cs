@@ -4,7 +4,8 @@
  * count, then per image a plain header (short width, height, x and y offset, int length) and its
  * PNG or bitmap bytes sealed with LibCrypto.Seal under the image's index and MainLayer. A missing
  * file, a missing image or one whose seal does not open stands as a blank placeholder of
- * PlaceholderSize that draws nothing, and its size reads as empty. Images are drawn with System.Drawing into CMain's back buffer (CMain.Graphics).
+ * PlaceholderSize that draws nothing, and its size reads as empty. Images are drawn with
+ * System.Drawing into CMain's back buffer (CMain.Graphics).
  */
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -3,7 +3,8 @@
  * each wrapped to the window's width with its emoji tokens drawn as emoji images, and the input
  * line below them. Enter in the game focuses the input line; Enter in it offers the text to the
  * client's own chat commands and otherwise sends it with ChatPrefix (the channel LeftMain's
- * filter buttons pick), then gives the keys back to the game. ChangeSize switches between a short and a tall window.
+ * filter buttons pick), then gives the keys back to the game. ChangeSize switches between a short
+ * and a tall window.
  */
 using System.Collections.Generic;
 using System.Drawing;
