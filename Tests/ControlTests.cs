@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Client;
 using Client.MirControls;
@@ -59,6 +60,9 @@ public class ControlTests
             window.Up(80, 65);
             Assert.Equal(new Point(70, 55), top.Location);
             Assert.Equal(1, topClicks); // a drag is no click
+            window.Down(80, 65);
+            window.Up(80, 65);
+            Assert.Equal(2, topClicks); // a press that moved nothing is
         }
     }
 
@@ -77,6 +81,26 @@ public class ControlTests
             Assert.True(search.TextBox.Focused);
             window.Down(500, 500);
             Assert.False(search.TextBox.Focused || chat.TextBox.Focused);
+        }
+    }
+
+    [Fact]
+    public void APopUpInputBoxGivesTheKeysBackToTheGameWindowWhenItCloses()
+    {
+        MirScene.ActiveScene = new TestScene();
+        FieldInfo form = typeof(CMain).Assembly.GetType("Client.Program").GetField("Form");
+        using (var window = new TestWindow())
+        {
+            form.SetValue(null, window);
+            window.Show();
+            var box = new MirInputBox("Name?");
+            box.Show();
+            box.InputTextBox.TextBox.Visible = true;
+            box.InputTextBox.TextBox.Focus();
+            Assert.True(box.InputTextBox.TextBox.Focused);
+            box.CancelButton.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            form.SetValue(null, null);
+            Assert.True(window.Focused);
         }
     }
 

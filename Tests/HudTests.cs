@@ -66,6 +66,15 @@ public class HudTests
         }
     }
 
+    /// <summary>Presses and lets go in the middle of control, on whatever takes the mouse there.</summary>
+    private static void ClickAt(MirControl control, MouseEventArgs e)
+    {
+        CMain.MPoint = new Point(control.DisplayLocation.X + control.Size.Width / 2, control.DisplayLocation.Y + control.Size.Height / 2);
+        MirControl target = GameScene.Scene.ControlAt(CMain.MPoint);
+        target.OnMouseDown(e);
+        target.OnMouseUp(e);
+    }
+
     private static void Pump(Func<bool> done, Func<string> log)
     {
         for (Stopwatch timer = Stopwatch.StartNew(); !done() && timer.ElapsedMilliseconds < 5000; Thread.Sleep(10))
@@ -128,16 +137,20 @@ public class HudTests
                 'SocketId': '00000000-0000-0000-0000-000000000007', 'Success': true}}]",
             () =>
             {
-                GameScene.Scene.InventoryDialog.OnMouseDown(Right); // a press brings the bag to the front
-                MirItemCell[] belt = GameScene.Scene.BeltDialog.Grid;
-                belt[0].OnMouseClick(Right);
+                UserItem[] items = GameScene.User.Inventory;
+                (items[7], items[8], items[0], items[1]) = (items[0], items[1], null, null); // into the bag's first cells
+                MirItemCell[] bag = GameScene.Scene.InventoryDialog.Grid;
+                GameScene.Scene.InventoryDialog.Show();
+                ClickAt(bag[0], Right);
                 Assert.Same(GameScene.Scene.ItemSocketsDialog, GameScene.Scene.Controls.Last()); // it opens above the bag
-                belt[1].OnMouseClick(Left);
-                GameScene.Scene.ItemSocketsDialog.Grid[0].OnMouseClick(Left);
+                ClickAt(bag[1], Left); // picking the shard brings the bag to the front, beside the socket window
+                ClickAt(GameScene.Scene.ItemSocketsDialog.Grid[0], Left);
+                ClickAt(bag[0], Right);
+                Assert.Same(GameScene.Scene.ItemSocketsDialog, GameScene.Scene.Controls.Last()); // and comes to the front when opened again
             },
-            log => GameScene.User.Inventory[1] == null);
+            log => GameScene.User.Inventory[8] == null);
         Assert.Equal("Red Shard", GameScene.Scene.ItemSocketsDialog.Grid[0].Item.FriendlyName);
-        Assert.Same(GameScene.Scene.ItemSocketsDialog.Grid[0].Item, GameScene.User.Inventory[0].ItemSockets[0].EquippedShard);
+        Assert.Same(GameScene.Scene.ItemSocketsDialog.Grid[0].Item, GameScene.User.Inventory[7].ItemSockets[0].EquippedShard);
     }
 
     [Fact]
@@ -153,6 +166,9 @@ public class HudTests
         Assert.Equal(new[] { "Ruby Ring", "Ruby Set", "Tier 2:", "AC +3-3" }, lines.Select(l => l.Text));
         GameScene.Scene.BeltDialog.Grid[1].OnMouseMove(Left);
         Assert.Equal("Red Shard", ((MirLabel)GameScene.Scene.ItemLabel.Controls[0]).Text);
+        GameScene.Scene.InventoryDialog.OnMouseDown(Left);
+        GameScene.Scene.Process();
+        Assert.Same(GameScene.Scene.ItemLabel, GameScene.Scene.Controls.Last()); // a click in a window leaves the tooltip above it
     }
 
     [Fact]
@@ -182,7 +198,8 @@ public class HudTests
             GameScene scene = GameScene.Scene;
             scene.ProcessPacket(new S.GainedGold { Amount = 500 });
             scene.ProcessPacket(new S.GainedHonor { Amount = 5, WeeklyValue = 25, MaxWeeklyValue = 500 });
-            scene.ProcessPacket(new S.PlayerInspect { Name = "Mira", GuildName = "Wardens", GuildRank = "Member", Equipment = new[] { new UserItem(GameScene.ItemInfoList[0]) } });
+            var inspect = new S.PlayerInspect { Name = "Mira", GuildName = "Wardens", GuildRank = "Member", Equipment = new[] { new UserItem(GameScene.ItemInfoList[0]) } };
+            scene.ProcessPacket(inspect);
             scene.ProcessPacket(new S.LiveOpening { Active = true, CountdownDisplay = 10 });
             scene.ProcessPacket(new S.MapTransition { Active = true, Alpha = 51 });
             Assert.Same(scene.MapTransitionOverlay, scene.Controls.Last()); // the fade covers the windows
@@ -191,6 +208,10 @@ public class HudTests
             scene.ProcessPacket(new S.DeleteMember { Name = "Anna" });
             scene.InventoryDialog.Show();
             scene.InventoryDialog.Process();
+            scene.ProcessPacket(inspect);
+            Assert.Same(scene.InspectDialog, scene.Controls.Last()); // a window shown again comes to the front
+            scene.ProcessPacket(new S.MapTransition { Active = true, Alpha = 51 });
+            Assert.Same(scene.MapTransitionOverlay, scene.Controls.Last()); // and the next fade covers it
         }, log => true);
         GameScene s = GameScene.Scene;
         Assert.Equal("500", s.InventoryDialog.GoldLabel.Text);
@@ -214,10 +235,14 @@ public class HudTests
             s.OnKeyPress(new KeyPressEventArgs('i'));
             s.ChatControlBar.GroupButton.OnMouseClick(Left);
             s.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == "Buy GameGold").OnMouseClick(Left);
-            s.ChatControlBar.LogOutButton.OnMouseClick(Left);
+            s.OnKeyPress(new KeyPressEventArgs('x')); // X alone does nothing
+            CMain.Alt = true;
+            s.OnKeyPress(new KeyPressEventArgs('x'));
+            CMain.Alt = false;
             s.LeftMain.PvPButton.OnMouseClick(Left);
             s.Controls.OfType<MirMessageBox>().Last().YesButton.OnMouseClick(Left);
         }, log => log.Contains("<- LogOut") && log.Contains("<- EnablePvPExpSystem"));
+        Assert.Single(log.Split('\n'), l => l.Contains("<- LogOut"));
         GameScene scene = GameScene.Scene;
         Assert.True(scene.LeftMain.PvPButton.Visible && scene.LeftMain.ParagonButton.Visible);
         scene.LeftMain.Process();

@@ -249,7 +249,8 @@ public class InstancesTests
         Click(table.Player1Frame.EmptySeat);
         Assert.True(table.JoinSeatForm.Visible);
         Assert.Equal("100", table.JoinSeatForm.Chips.Text);
-        Click(table.JoinSeatForm.CreateButton);
+        Rectangle create = table.JoinSeatForm.CreateButton.DisplayRectangle;
+        ClickAt(new Point(create.X + create.Width / 2, create.Y + create.Height / 2)); // the form lies above the seats
         var join = Assert.IsType<C.CardGameJoinSeat>(Sent().Single());
         Assert.Equal((game, 0, 100), (join.GameId, join.SeatIndex, join.Chips));
 

@@ -22,7 +22,7 @@ namespace Client
         public static readonly KeyBindSettings InputKeys = new KeyBindSettings();
         public static long Time;
         public static Point MPoint;
-        public static bool Ctrl;
+        public static bool Ctrl, Alt;
 
         private readonly System.Windows.Forms.Timer _frameTimer = new System.Windows.Forms.Timer { Interval = 15 };
 
@@ -108,11 +108,13 @@ namespace Client
         protected override void OnKeyDown(KeyEventArgs e)
         {
             Ctrl = e.Control;
+            Alt = e.Alt;
         }
 
         protected override void OnKeyUp(KeyEventArgs e)
         {
             Ctrl = e.Control;
+            Alt = e.Alt;
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)

@@ -5,8 +5,9 @@
  * asked first for the mouse. A NotControl control lets the mouse through to what lies below it,
  * its own children still take it. Pressing a Movable control drags it until the button is let go
  * (ParentDragOverflowPixels lets it past its parent's edges), and pressing a control brings every
- * Sort control from it up to the scene to the front, as a window of the scene comes to the front
- * when it is shown. A Modal control takes the mouse everywhere.
+ * Sort control from it up to the scene to the front, as a window of the scene or a Sort control
+ * comes to the front when it is shown. A press and release that moved nothing is a click.
+ * A Modal control takes the mouse everywhere.
  * A click plays the control's Sound; CMain shows the Hint of the control under the pointer,
  * above the pointer with ShowHintUp. A plain control paints its BackColour at its Opacity.
  * DrawControlTexture, the switch to draw a control through a texture of its own, changes nothing
@@ -30,7 +31,7 @@ namespace Client.MirControls
         private MirControl _parent;
         private Size _size;
         private bool _visible = true;
-        private Point _moveOffset;
+        private Point _moveOffset, _pressLocation;
 
         public Point Location;
         public bool Enabled = true, NotControl, Movable, Sort, Border, Modal, DrawControlTexture, ShowHintUp;
@@ -72,7 +73,7 @@ namespace Client.MirControls
             {
                 if (_visible == value) return;
                 _visible = value;
-                if (value && Parent is MirScene) BringToFront();
+                if (value && (Parent is MirScene || Sort)) BringToFront();
                 VisibleChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -160,15 +161,16 @@ namespace Client.MirControls
             if (Movable && e.Button == MouseButtons.Left)
             {
                 Moving = true;
+                _pressLocation = Location;
                 _moveOffset = new Point(CMain.MPoint.X - Location.X, CMain.MPoint.Y - Location.Y);
             }
             MouseDown?.Invoke(this, e);
         }
 
-        /// <summary>Ends a press: a release over the pressed control is its click.</summary>
+        /// <summary>Ends a press: a release over the pressed control that dragged it nowhere is its click.</summary>
         public virtual void OnMouseUp(MouseEventArgs e)
         {
-            bool moved = Moving;
+            bool moved = Moving && Location != _pressLocation;
             Moving = false;
             if (ActiveControl == this) ActiveControl = null;
             MouseUp?.Invoke(this, e);

@@ -2,7 +2,8 @@
  * A text entry: a WinForms TextBox on the game window, kept over this control's place and shown
  * only while this control and all its parents are visible in the active scene. It takes no tab
  * stop, so a click on the game does not hand it the keys; a click on it does. With CanLoseFocus,
- * a click elsewhere on the window takes the focus from it.
+ * a click elsewhere on the window takes the focus from it. Disposed while it has the keys, it gives
+ * them back to the game window.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -46,7 +47,9 @@ namespace Client.MirControls
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
+            bool focused = TextBox.Focused;
             TextBox.Dispose();
+            if (focused) Program.Form?.Focus(); // the keys go back to the game window
         }
     }
 }

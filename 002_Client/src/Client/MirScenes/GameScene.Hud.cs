@@ -88,7 +88,7 @@ namespace Client.MirScenes
             KeyPress += PressBoundButton;
         }
 
-        /// <summary>A bound key does what the bar button whose hint names it does.</summary>
+        /// <summary>A bound key, with Alt for AltKeys' actions, does what the bar button whose hint names it does.</summary>
         private void PressBoundButton(object sender, KeyPressEventArgs e)
         {
             string key = char.ToUpperInvariant(e.KeyChar).ToString();
@@ -99,10 +99,11 @@ namespace Client.MirScenes
                 { KeybindOptions.Bigmap, ChatControlBar.BigMapButton }, { KeybindOptions.Trade, ChatControlBar.TradeButton },
                 { KeybindOptions.Group, ChatControlBar.GroupButton }, { KeybindOptions.Guilds, ChatControlBar.GuildButton },
                 { KeybindOptions.Options, ChatControlBar.SettingsButton },
+                { KeybindOptions.Logout, ChatControlBar.LogOutButton }, { KeybindOptions.Exit, ChatControlBar.ExitButton },
             };
             foreach (KeyValuePair<KeybindOptions, MirButton> bound in buttons)
             {
-                if (CMain.InputKeys.GetKey(bound.Key) != key) continue;
+                if (CMain.InputKeys.GetKey(bound.Key) != key || CMain.InputKeys.AltKeys.Contains(bound.Key) != CMain.Alt) continue;
                 bound.Value.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 e.Handled = true;
             }
@@ -125,6 +126,7 @@ namespace Client.MirScenes
             LeftMain.Process();
             RightMain.Process();
             InventoryDialog.Process();
+            ItemLabel?.BringToFront(); // the tooltip stays above the windows
         }
 
         partial void ProcessHudPacket(Packet p)

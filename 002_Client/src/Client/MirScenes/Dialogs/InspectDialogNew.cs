@@ -1,7 +1,8 @@
 /*
  * The inspect window: another player's figure page with the items they wear, filled from the
  * server's answer to an inspect request (InspectID names whom was asked about). The page buttons
- * are hidden, and the name, class and guild come from the answer, not the user.
+ * are hidden, and the name, class and guild come from the answer, not the user. Each answer brings
+ * the window to the front.
  */
 using S = ServerPackets;
 
@@ -27,6 +28,7 @@ namespace Client.MirScenes.Dialogs
             GuildLabel.Text = string.IsNullOrEmpty(p.GuildName) ? string.Empty : p.GuildName + " - " + p.GuildRank;
             GuildLabel.Visible = GuildLabel.Text.Length > 0;
             Show();
+            BringToFront(); // a second answer comes to the front too
         }
     }
 }

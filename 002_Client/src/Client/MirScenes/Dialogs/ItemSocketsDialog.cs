@@ -66,6 +66,7 @@ namespace Client.MirScenes.Dialogs
         {
             Location = location;
             Refresh(item);
+            BringToFront();
         }
 
         public void Refresh(UserItem item)

@@ -29,6 +29,7 @@ namespace Client.MirScenes.Dialogs
             Location = Point.Empty;
             Opacity = p.Alpha / 255F;
             Visible = true;
+            BringToFront();
         }
     }
 }
