@@ -202,4 +202,17 @@ public class ProgressTests : System.IDisposable
         Click(All(_scene.BuffSystem).OfType<MirLabel>().Single(l => l.Text == "NaturalCave" && l.Visible));
         Assert.Equal(new[] { "Cave Bat", "Cave Spider" }, All(_scene.BuffSystem).OfType<CaveMobPreviewSlot>().Select(s => s.MobName));
     }
+
+    [Fact]
+    public void WindowsSizedFromTheirChildrenLieInsideTheGameWindow()
+    {
+        var screen = new System.Drawing.Rectangle(0, 0, Settings.ScreenWidth, Settings.ScreenHeight);
+        foreach (MirControl window in new MirControl[] { _scene.CharacterDialog, _scene.CraftingPanel, GameScene.LootDialogs, _scene.AchievementDialog, _scene.SeasonDialog,
+            _scene.ParagonDialog, _scene.ParagonDialogNew, _scene.PetSystemDialog, _scene.RankingDialog, _scene.StorageDialog })
+        {
+            System.Drawing.Size size = window.Size; // the first read after it has a parent sizes it
+            Assert.True(screen.Contains(new System.Drawing.Rectangle(window.Location, size)), window.GetType().Name);
+        }
+        Assert.True(!_scene.PokerGameDialog.Size.IsEmpty && _scene.PokerGameDialog.Location.IsEmpty); // 1050x850: from 0,0
+    }
 }

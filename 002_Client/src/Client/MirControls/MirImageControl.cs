@@ -3,13 +3,15 @@
  * one, is its size; else its size is that image's. Where the image is missing it is at least the
  * placeholder's and at least the span of its children that take the mouse, taken once, the first
  * time its size is read after it has a parent (children placed from its size every frame must not
- * make it grow), and it draws as a thin grey outline. Opacity fades it, GrayScale draws it in
+ * make it grow); a window of the scene then moves inside the game window as far as it fits. It
+ * draws as a thin grey outline. Opacity fades it, GrayScale draws it in
  * greys, Blending draws it at BlendingRate unless its BlendMode is NONE. With PixelDetect the
  * mouse is over it only where its image is not transparent.
  */
 using System;
 using System.Drawing;
 using Client.MirGraphics;
+using Client.MirScenes;
 
 namespace Client.MirControls
 {
@@ -46,9 +48,13 @@ namespace Client.MirControls
                 if (_sizeSet || Library == null) return base.Size;
                 Size size = Library.GetSize(Index);
                 if (!size.IsEmpty) return size;
-                if (_span == null && Parent != null) _span = ChildSpan();
+                bool first = _span == null && Parent != null;
+                if (first) _span = ChildSpan();
                 Size span = _span ?? Size.Empty;
-                return new Size(Math.Max(MLibrary.PlaceholderSize.Width, span.Width), Math.Max(MLibrary.PlaceholderSize.Height, span.Height));
+                size = new Size(Math.Max(MLibrary.PlaceholderSize.Width, span.Width), Math.Max(MLibrary.PlaceholderSize.Height, span.Height));
+                if (first && Parent is MirScene)
+                    Location = new Point(Math.Max(0, Math.Min(Location.X, Settings.ScreenWidth - size.Width)), Math.Max(0, Math.Min(Location.Y, Settings.ScreenHeight - size.Height)));
+                return size;
             }
             set
             {
