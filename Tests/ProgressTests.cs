@@ -39,6 +39,16 @@ public class ProgressTests : System.IDisposable
 
     private static void Click(MirControl control) => control.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
+    /// <summary>Presses and lets go at the middle of control, which must lie in the game window and take the mouse there.</summary>
+    private void ClickAt(MirControl control)
+    {
+        var p = new System.Drawing.Point(control.DisplayLocation.X + control.Size.Width / 2, control.DisplayLocation.Y + control.Size.Height / 2);
+        MirControl at = _scene.ControlAt(CMain.MPoint = p);
+        Assert.True(new System.Drawing.Rectangle(0, 0, Settings.ScreenWidth, Settings.ScreenHeight).Contains(p) && at == control);
+        at.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+        at.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+    }
+
     private void ClickMenu(string text) => Click(_scene.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == text));
 
     private static IEnumerable<MirControl> All(MirControl control) => new[] { control }.Concat(control.Controls.SelectMany(All));
@@ -214,5 +224,34 @@ public class ProgressTests : System.IDisposable
             Assert.True(screen.Contains(new System.Drawing.Rectangle(window.Location, size)), window.GetType().Name);
         }
         Assert.True(!_scene.PokerGameDialog.Size.IsEmpty && _scene.PokerGameDialog.Location.IsEmpty); // 1050x850: from 0,0
+    }
+
+    [Fact]
+    public void DialogsLaidOutFromTheirSizeTakeTheirClicksWithoutArt()
+    {
+        Receive(new S.UnlockedTitlesList { UnlockedTitleIds = new byte[] { 2 } });
+        _scene.TitleWardrobeDialog.ShowDialog();
+        ClickAt(All(_scene.TitleWardrobeDialog).OfType<MirLabel>().Single(l => l.Text == "Title 2").Parent);
+        Yes();
+        Assert.Equal(2, Assert.IsType<C.SelectTitle>(Sent().Single()).TitleId);
+
+        GameScene.User.Equipment = new UserItem[18];
+        GameScene.User.Equipment[(int)EquipmentSlot.RingL] = new UserItem(new ItemInfo { Index = 9 });
+        Receive(new S.NPCStatUpgrade());
+        NPCStatUpgradeDialog upgrade = _scene.NPCStatUpgradeDialog;
+        foreach (MirControl cell in upgrade.Grid.Where(c => c != null))
+            ClickAt(cell);
+        upgrade.OnStatTypeSelect(2);
+        ClickAt(upgrade.UpgradeButton);
+        var request = Assert.IsType<C.StatUpgradeItem>(Sent().Single());
+        Assert.Equal(((byte)EquipmentSlot.RingL, StatUpgradeType.MC), (request.Slot, request.Stat));
+
+        Receive(new S.AscensionUpdate { AscensionPoints = 1, TalentRanks = new uint[12] });
+        AcsensionDialog ascension = _scene.AcsensionDialog;
+        ascension.Show();
+        var labels = ascension.TalentRankLabels.Concat(ascension.MilestoneLabels).Select(l => l.DisplayRectangle).ToList();
+        Assert.All(labels, a => Assert.Single(labels, b => a.IntersectsWith(b)));
+        ClickAt(ascension.TalentButtons[6]);
+        Assert.Equal(6, Assert.IsType<C.SpendAscensionPoint>(Sent().Single()).Talent);
     }
 }

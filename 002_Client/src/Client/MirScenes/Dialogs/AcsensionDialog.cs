@@ -94,6 +94,11 @@ namespace Client.MirScenes.Dialogs
         {
             Index = 961;
             Library = Libraries.Prguse3;
+            // Size follows the background image, with a 420x440 fallback when the library reports
+            // none, so the seven columns the talents are placed in stand apart with their labels.
+            Size = Libraries.Prguse3.GetSize(Index);
+            if (Size.Width <= 0 || Size.Height <= 0)
+                Size = new Size(420, 440);
             Movable = true;
             Sort = true;
 

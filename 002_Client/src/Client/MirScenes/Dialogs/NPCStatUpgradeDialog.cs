@@ -73,6 +73,11 @@ namespace Client.MirScenes.Dialogs
         {
             Index = 2473;
             Library = Libraries.Prguse;
+            // Size follows the background image, with a 300x440 fallback when the library reports
+            // none, so the grid lies inside the dialog and the upgrade button below the cells.
+            Size = Libraries.Prguse.GetSize(Index);
+            if (Size.Width <= 0 || Size.Height <= 0)
+                Size = new Size(300, 440);
             Location = new Point(0, 0);
             Sort = true;
             Movable = true;

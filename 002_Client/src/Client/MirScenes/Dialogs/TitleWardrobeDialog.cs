@@ -30,6 +30,11 @@ namespace Client.MirScenes.Dialogs
         {
             Index = 2473;
             Library = Libraries.Prguse;
+            // Size follows the shell image, with a 300x440 fallback when the library reports none,
+            // so the rows LayoutControls places from it are wide and the footer lies below them.
+            Size = Libraries.Prguse.GetSize(Index);
+            if (Size.Width <= 0 || Size.Height <= 0)
+                Size = new Size(300, 440);
             Movable = true;
             Sort = true;
             Visible = false;
