@@ -78,4 +78,19 @@ public class MapEditorTests
         Assert.Equal(File.ReadAllLines(ShippedMap), File.ReadAllLines(path));
         File.Delete(path);
     }
+
+    [Fact]
+    public void BackIndexWithNoLibraryShowsThePlaceholder()
+    {
+        string path = Path.GetTempFileName();
+        File.Copy(ShippedMap, path, true);
+        MainForm form = OpenAt(path, 1, 0);
+        Type(form, "txt_BackIndex", "5");
+        form.SaveMap(path);
+        form.Close();
+        form = OpenAt(path, 1, 0);
+        Assert.Same(Client.MirGraphics.MLibrary.Placeholder, ((PictureBox)Box(form, "pictureBox_BackImage")).Image);
+        form.Close();
+        File.Delete(path);
+    }
 }

@@ -78,8 +78,9 @@ namespace DX_02
             else
             {
                 // The preview comes from the library selected by bindex, using the same zero-based
-                // image number shown in txt_BackImage.
-                this.pictureBox_BackImage.Image = (Image)Libraries.MapLibs[bindex].DrawBitmap((bimage & 131071) - 1);
+                // image number shown in txt_BackImage; a bindex with no library shows the blank
+                // placeholder, as a missing library file does.
+                this.pictureBox_BackImage.Image = bindex >= 0 && bindex < Libraries.MapLibs.Length ? (Image)Libraries.MapLibs[bindex].DrawBitmap((bimage & 131071) - 1) : Client.MirGraphics.MLibrary.Placeholder;
             }
         }
 

@@ -1,7 +1,7 @@
 /*
  * The map image libraries, indexed by a cell's BackIndex: files in the Data/Map folder beside the
  * editor, read with the client's MLibrary. CellDetail's preview draws from them; a missing library
- * file or image gives the client's blank placeholder.
+ * file or image, or a BackIndex with no library, gives the client's blank placeholder.
  */
 using System;
 using System.IO;

@@ -17,7 +17,7 @@ namespace Client.MirGraphics
     {
         public const string Extension = ".Lib";
         public static readonly Size PlaceholderSize = new Size(32, 32);
-        private static readonly Bitmap Placeholder = new Bitmap(PlaceholderSize.Width, PlaceholderSize.Height);
+        public static readonly Bitmap Placeholder = new Bitmap(PlaceholderSize.Width, PlaceholderSize.Height);
 
         private readonly string _fileName;
         private bool _initialized;
