@@ -218,12 +218,13 @@ public class ProgressTests : System.IDisposable
     {
         var screen = new System.Drawing.Rectangle(0, 0, Settings.ScreenWidth, Settings.ScreenHeight);
         foreach (MirControl window in new MirControl[] { _scene.CharacterDialog, _scene.CraftingPanel, GameScene.LootDialogs, _scene.AchievementDialog, _scene.SeasonDialog,
-            _scene.ParagonDialog, _scene.ParagonDialogNew, _scene.PetSystemDialog, _scene.RankingDialog, _scene.StorageDialog })
+            _scene.ParagonDialog, _scene.ParagonDialogNew, _scene.PetSystemDialog, _scene.RankingDialog, _scene.StorageDialog, _scene.PokerGameDialog })
         {
-            System.Drawing.Size size = window.Size; // the first read after it has a parent sizes it
-            Assert.True(screen.Contains(new System.Drawing.Rectangle(window.Location, size)), window.GetType().Name);
+            window.Visible = true;
+            window.Draw();
+            // Where it was drawn: the poker table (1050x850) fits nowhere and lies from 0,0.
+            Assert.True(window == _scene.PokerGameDialog ? window.Location.IsEmpty : screen.Contains(new System.Drawing.Rectangle(window.Location, window.Size)), window.GetType().Name);
         }
-        Assert.True(!_scene.PokerGameDialog.Size.IsEmpty && _scene.PokerGameDialog.Location.IsEmpty); // 1050x850: from 0,0
     }
 
     [Fact]

@@ -2,10 +2,10 @@
  * A control that shows one image of a library: Index in Library. A size once set, even an empty
  * one, is its size; else its size is that image's. Where the image is missing it is at least the
  * placeholder's and at least the span of its children that take the mouse, taken once, the first
- * time its size is read after it has a parent (children placed from its size every frame must not
- * make it grow); a window of the scene then moves inside the game window as far as it fits. It
- * draws as a thin grey outline. Opacity fades it, GrayScale draws it in
- * greys, Blending draws it at BlendingRate unless its BlendMode is NONE. With PixelDetect the
+ * time its size is read after it has a parent, at the latest when it is drawn (children placed from
+ * its size every frame must not make it grow); a window of the scene then moves inside the game
+ * window as far as it fits. It draws as a thin grey outline. Opacity fades it, GrayScale draws it
+ * in greys, Blending draws it at BlendingRate unless its BlendMode is NONE. With PixelDetect the
  * mouse is over it only where its image is not transparent.
  */
 using System;
@@ -84,10 +84,11 @@ namespace Client.MirControls
 
         protected internal override void DrawControl()
         {
+            Size size = Size; // read first, even where no image is drawn, so a window is drawn in its place
             base.DrawControl();
             if (!DrawImage || Library == null || DrawIndex < 0) return;
             if (Library.GetSize(DrawIndex).IsEmpty)
-                CMain.Graphics.DrawRectangle(Pens.Gray, DisplayLocation.X, DisplayLocation.Y, Size.Width - 1, Size.Height - 1);
+                CMain.Graphics.DrawRectangle(Pens.Gray, DisplayLocation.X, DisplayLocation.Y, size.Width - 1, size.Height - 1);
             else Library.Draw(DrawIndex, DisplayLocation, Color.White, UseOffSet, Blending && BlendMode != BlendMode.NONE ? Opacity * BlendingRate : Opacity, GrayScale);
         }
     }
