@@ -249,6 +249,7 @@ public class InstancesTests
         Click(table.Player1Frame.EmptySeat);
         Assert.True(table.JoinSeatForm.Visible);
         Assert.Equal("100", table.JoinSeatForm.Chips.Text);
+        _scene.Draw(); // a frame first, as the game draws one before the click
         Rectangle create = table.JoinSeatForm.CreateButton.DisplayRectangle;
         ClickAt(new Point(create.X + create.Width / 2, create.Y + create.Height / 2)); // the form lies above the seats
         var join = Assert.IsType<C.CardGameJoinSeat>(Sent().Single());
