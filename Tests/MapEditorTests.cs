@@ -46,7 +46,7 @@ public class MapEditorTests
     }
 
     [Fact]
-    public void TypedValuesAreSavedAndKeepWallFlags()
+    public void TypedValuesAreSavedAndKeepWallFlagsAndABackIndexWithNoLibraryShowsThePlaceholder()
     {
         string path = Path.GetTempFileName();
         File.Copy(ShippedMap, path, true);
@@ -55,11 +55,13 @@ public class MapEditorTests
         Type(form, "txt_MiddleImage", "7");
         Type(form, "txt_FrontImage", "3");
         Type(form, "txt_dooroffset", "200");
+        Type(form, "txt_BackIndex", "5"); // no library: the preview is the placeholder
         form.SaveMap(path);
         form.Close();
         form = OpenAt(path, 1, 0);
         Assert.Equal(new[] { "9", "7", "3", "200" }, new[] { "txt_BackImage", "txt_MiddleImage", "txt_FrontImage", "txt_dooroffset" }.Select(name => Box(form, name).Text));
         Assert.True(((CheckBox)Box(form, "checkBox_HighWall")).Checked && ((CheckBox)Box(form, "checkBox_LowWall")).Checked);
+        Assert.Same(Client.MirGraphics.MLibrary.Placeholder, ((PictureBox)Box(form, "pictureBox_BackImage")).Image);
         form.Close();
         File.Delete(path);
     }
@@ -76,21 +78,6 @@ public class MapEditorTests
         form.SaveMap(path);
         form.Close();
         Assert.Equal(File.ReadAllLines(ShippedMap), File.ReadAllLines(path));
-        File.Delete(path);
-    }
-
-    [Fact]
-    public void BackIndexWithNoLibraryShowsThePlaceholder()
-    {
-        string path = Path.GetTempFileName();
-        File.Copy(ShippedMap, path, true);
-        MainForm form = OpenAt(path, 1, 0);
-        Type(form, "txt_BackIndex", "5");
-        form.SaveMap(path);
-        form.Close();
-        form = OpenAt(path, 1, 0);
-        Assert.Same(Client.MirGraphics.MLibrary.Placeholder, ((PictureBox)Box(form, "pictureBox_BackImage")).Image);
-        form.Close();
         File.Delete(path);
     }
 }
