@@ -90,10 +90,12 @@ namespace Client.MirControls
         {
             if (Locked) return;
             base.OnMouseClick(e);
-            MirControl window = this;
-            while (window.Parent != null && !(window.Parent is MirScene)) window = window.Parent;
             if (e.Button == MouseButtons.Right && Item?.ItemSockets.Length > 0)
+            {
+                MirControl window = this;
+                while (window.Parent != null && !(window.Parent is MirScene)) window = window.Parent;
                 GameScene.Scene.ItemSocketsDialog.Show(Item, new Point(window.DisplayLocation.X + window.Size.Width, DisplayLocation.Y));
+            }
             if (e.Button != MouseButtons.Left) return;
             MirItemCell from = GameScene.SelectedCell;
             if (from == null)
