@@ -85,7 +85,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void APopUpInputBoxGivesTheKeysBackToTheGameWindowWhenItCloses()
+    public void APopUpInputBoxTakesTheKeysWhenShownAndEnterInItsLinePressesOKAndGivesThemBack()
     {
         MirScene.ActiveScene = new TestScene();
         FieldInfo form = typeof(CMain).Assembly.GetType("Client.Program").GetField("Form");
@@ -94,13 +94,13 @@ public class ControlTests
             form.SetValue(null, window);
             window.Show();
             var box = new MirInputBox("Name?");
+            bool ok = false;
+            box.OKButton.Click += (o, e) => ok = true;
             box.Show();
-            box.InputTextBox.TextBox.Visible = true;
-            box.InputTextBox.TextBox.Focus();
             Assert.True(box.InputTextBox.TextBox.Focused);
-            box.CancelButton.OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box.InputTextBox.TextBox, new object[] { new KeyPressEventArgs((char)Keys.Enter) });
             form.SetValue(null, null);
-            Assert.True(window.Focused);
+            Assert.True(ok && window.Focused);
         }
     }
 

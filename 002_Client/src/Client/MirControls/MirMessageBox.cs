@@ -2,7 +2,8 @@
  * A modal box over the active scene with a message and the buttons that buttons names. Any of
  * its buttons closes it, after the handlers hooked before Show run. With allowKeys, Enter is Yes
  * or OK and Escape is No or Cancel. MirLongMessageBox is the same for longer messages, MirInputBox
- * adds a line to type in.
+ * adds a line to type in, which has the keys once the box is shown; Enter and Escape typed there
+ * are the box's keys.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -124,6 +125,15 @@ namespace Client.MirControls
         {
             Label.Size = new Size(Size.Width - 30, 40);
             InputTextBox = new MirTextBox { Parent = this, Location = new Point(30, 65), Size = new Size(Size.Width - 60, 18) };
+            InputTextBox.TextBox.KeyPress += (o, e) => OnKeyPress(e);
+        }
+
+        /// <summary>Shows the box on the active scene with the keys in its line.</summary>
+        public new void Show()
+        {
+            base.Show();
+            InputTextBox.Place();
+            InputTextBox.TextBox.Focus();
         }
     }
 }
