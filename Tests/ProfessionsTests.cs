@@ -101,7 +101,8 @@ public class ProfessionsTests : IDisposable
     {
         GameScene scene = Scene(TradeProfessionType.Blacksmithing);
         var stone = new ItemInfo { Index = 9, Name = "Stone" };
-        GameScene.User.Inventory = new[] { new UserItem(new ItemInfo { Name = "Sword", Type = ItemType.Weapon }), new UserItem(new ItemInfo { Name = "Ring", Type = ItemType.Ring, MaxDC = 5 }), new UserItem(stone) { ItemIndex = 9 }, new UserItem(stone) { ItemIndex = 9 } };
+        GameScene.User.Inventory = new UserItem[46];
+        new[] { new UserItem(new ItemInfo { Name = "Sword", Type = ItemType.Weapon }), new UserItem(new ItemInfo { Name = "Ring", Type = ItemType.Ring, MaxDC = 5 }), new UserItem(stone) { ItemIndex = 9 }, new UserItem(stone) { ItemIndex = 9 } }.CopyTo(GameScene.User.Inventory, 0);
         scene.ProcessPacket(new S.ProfessionTradeAccept { Name = "Brom", InitiatorName = "Anna", ProfessionType = 1, FlatBonusItemIndexes = { 9 } });
         Assert.True(scene.TradeDialog.Visible && scene.GuestTradeDialog.Visible && scene.ProfessionTradeInfoDialog.Visible);
         scene.ProcessPacket(new S.DepositTradeItem { From = 0, To = 0, Success = true });
@@ -120,6 +121,9 @@ public class ProfessionsTests : IDisposable
 
         scene.ProcessPacket(new S.ProfessionTradeStatus { ProfessionType = 1, InitiatorName = "Anna", WeaponName = "Sword", RefineError = "", SuccessChance = 80 });
         Assert.Equal("80%", scene.ProfessionTradeInfoDialog.SuccessChanceValueLabel.Text);
+        GameScene.SelectedCell = null;
+        scene.TradeDialog.Grid[0].OnMouseClick(Left);
+        Assert.Equal(7, Assert.IsType<C.RetrieveTradeItem>(Sent().Last()).To); // the first empty bag slot, though belt slots are free
         scene.ProcessPacket(new S.RefineCancel());
         Assert.False(scene.TradeDialog.Visible);
     }

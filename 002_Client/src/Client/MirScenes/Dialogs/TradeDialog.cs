@@ -65,7 +65,7 @@ namespace Client.MirScenes.Dialogs
             MirItemCell from = GameScene.SelectedCell;
             if (from == null)
             {
-                int to = cell.Item == null ? -1 : System.Array.IndexOf(GameScene.User.Inventory, null);
+                int to = cell.Item == null ? -1 : System.Array.IndexOf(GameScene.User.Inventory, null, GameScene.User.BeltIdx);
                 if (to >= 0) Network.Enqueue(SelfRefine ? new C.RetrieveRefineItem { From = cell.ItemSlot, To = to } : (Packet)new C.RetrieveTradeItem { From = cell.ItemSlot, To = to });
                 return;
             }
