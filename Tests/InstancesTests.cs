@@ -281,13 +281,15 @@ public class InstancesTests
     }
 
     [Fact]
-    public void TownDefenseShowsTheTownAndCountsDown()
+    public void TownDefenseShowsTheTownCountsDownAndHidesWhenNoDefenseIsOn()
     {
         Receive(new S.TownDefenseState { Phase = 1, TownHP = 300, TownMaxHP = 900, ContributionPercent = 100, SecondsRemaining = 75, MapTitle = "Bichon" });
         TownDefenseDialog town = _scene.TownDefenseDialog;
         Assert.True(town.Visible);
         Assert.Equal(("Bichon - Town Defense", "300 / 900", "Begins in 1:15"), (town.TitleLabel.Text, town.TownHPLabel.Text, town.TimerLabel.Text));
         Assert.Equal("Reward Progress: 100%", town.ContributionLabel.Text);
+        Receive(new S.TownDefenseState { Phase = 0 });
+        Assert.False(town.Visible);
     }
 
     [Fact]

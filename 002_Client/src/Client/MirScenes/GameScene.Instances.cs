@@ -160,6 +160,9 @@ namespace Client.MirScenes
                 case S.PlayerCardsPacket cards:
                     PokerGameDialog.PlayerCards(cards);
                     break;
+                case S.TownDefenseState state when state.Phase == 0: // no defense is on
+                    TownDefenseDialog.Hide();
+                    break;
                 case S.TownDefenseState state:
                     TownDefenseDialog.UpdateState(state);
                     break;
