@@ -58,7 +58,7 @@ public class ProgressTests : System.IDisposable
     private static void Yes() => Click(All(MirScene.ActiveScene).OfType<MirMessageBox>().Last().YesButton);
 
     private static ClientAchievementRow Row(int index, string name, bool completed = false) =>
-        new ClientAchievementRow { Index = index, Name = name, Points = 5, Completed = completed, ShowProgress = true, RequiredProgress = 10 };
+        new ClientAchievementRow { Index = index, Name = name, Points = 5, Completed = completed, ShowProgress = true, RequiredProgress = 10, Description = "About " + name };
 
     [Fact]
     public void AchievementsOpenFillTrackCompleteAndRestoreTheSavedTrackedList()
@@ -73,6 +73,9 @@ public class ProgressTests : System.IDisposable
         Assert.Contains("Hunter", Texts(_scene.AchievementDialog));
         Assert.Equal(new[] { 3, 2 }, _scene.AchievementTrackingDialog.TrackedAchievementIds);
         AchievementRow fisher = All(_scene.AchievementDialog).OfType<AchievementRow>().Single(r => r.Achievement?.Index == 4);
+        Click(fisher); // without art the window still holds the labels placed right of the rows, and its close button
+        var shown = All(_scene.AchievementDialog).Where(c => c is MirLabel l && (l.Text == "Achievement Points: 10" || l.Text == "About Fisher") || c is MirButton b && b.Index == 2814);
+        Assert.Equal(3, shown.Count(c => _scene.AchievementDialog.DisplayRectangle.Contains(c.DisplayRectangle) && new System.Drawing.Rectangle(0, 0, Settings.ScreenWidth, Settings.ScreenHeight).Contains(c.DisplayRectangle)));
         Click(fisher.Controls.OfType<MirCheckBox>().Single());
         Assert.True(Assert.IsType<C.SetAchievementTracking>(Sent().Single()).Track);
 

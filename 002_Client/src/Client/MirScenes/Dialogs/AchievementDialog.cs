@@ -42,6 +42,11 @@ namespace Client.MirScenes.Dialogs
         {
             Index = 2733;
             Library = Libraries.NewUI;
+            // Size follows the shell image, with an 880x750 fallback when the library reports none,
+            // so the total points, counter and description placed right of the rows lie inside it.
+            Size = Libraries.NewUI.GetSize(Index);
+            if (Size.Width <= 0 || Size.Height <= 0)
+                Size = new Size(880, 750);
             Movable = true;
             Sort = true;
             Location = new Point((Settings.ScreenWidth - Size.Width) / 2, (Settings.ScreenHeight - Size.Height) / 2);
