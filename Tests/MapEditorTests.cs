@@ -53,9 +53,14 @@ public class MapEditorTests
         MainForm form = OpenAt(path, 1, 0);
         Type(form, "txt_BackImage", "9");
         Type(form, "txt_MiddleImage", "7");
-        Type(form, "txt_FrontImage", "3");
+        Type(form, "txt_FrontImage", "1");
         Type(form, "txt_dooroffset", "200");
         Type(form, "txt_BackIndex", "5"); // no library: the preview is the placeholder
+        form.SaveMap(path);
+        form.OpenMap(path); // the detail edits no cell of the closed map, until a cell of this one is picked
+        Assert.False(form.Detail.Visible);
+        form.SelectCell(1, 0);
+        Type(form, "txt_FrontImage", "3");
         form.SaveMap(path);
         form.Close();
         form = OpenAt(path, 1, 0);

@@ -1,9 +1,10 @@
 /*
  * The map editor's main window: shows the open map's cells in a grid and opens CellDetail for the
  * cell clicked. CellDetail's edits come back through the updateCellDetail_* methods, which write into
- * that cell; the back and front image edits keep the cell's wall flags. File > Save writes the map
- * back. A map file is plain text: the width and height, then each cell (row by row) as its sixteen
- * values in the order of CellDetail.updateCellDetails' parameters.
+ * that cell; the back and front image edits keep the cell's wall flags. Opening a map hides CellDetail
+ * until a cell of that map is clicked. File > Save writes the map back. A map file is plain text: the
+ * width and height, then each cell (row by row) as its sixteen values in the order of
+ * CellDetail.updateCellDetails' parameters.
  */
 using System;
 using System.IO;
@@ -56,6 +57,7 @@ namespace DX_02
             foreach (DataGridViewColumn column in grid.Columns)
                 column.Width = 24;
             grid.RowCount = values[1];
+            Detail?.Hide();
             mapPath = path;
             Text = "DX_02 - " + Path.GetFileName(path);
         }
