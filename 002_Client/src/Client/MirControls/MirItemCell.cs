@@ -6,8 +6,8 @@
  * unless set) in its middle, tinted by ForeColour and in greys while Locked or picked up, with the
  * count of a stack over it. SocketId and SocketType name the socket a socket cell shows.
  * The pointer over it shows the item's tooltip; a right click on an item with sockets opens the
- * socket window beside the window that holds the cell. A left click picks the item up (GameScene.SelectedCell; a
- * recipe's preview, TradeProfessionPreview, is not picked up), a second
+ * socket window beside the window that holds the cell. A left click picks the item up
+ * (GameScene.SelectedCell; a recipe's preview, TradeProfessionPreview, is not picked up), a second
  * click on another cell asks the server to move it there: bag to storage and back, a bag item onto
  * the body if the profession rules let it be worn, a shard into a socket and out to the bag; a
  * material the recipe of a crafting cell asks for is placed there,
