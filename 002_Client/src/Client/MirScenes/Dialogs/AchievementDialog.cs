@@ -442,7 +442,7 @@ namespace Client.MirScenes.Dialogs
             _pageCount = Math.Max(1, (int)Math.Ceiling(filtered.Count / (double)7));
             if (_startIndex >= filtered.Count && filtered.Count > 0)
             {
-                _startIndex = Math.Max(0, filtered.Count - 7);
+                _startIndex = ((filtered.Count - 1) / 7) * 7;
                 _currentPage = Math.Max(1, (_startIndex / 7) + 1);
             }
 
