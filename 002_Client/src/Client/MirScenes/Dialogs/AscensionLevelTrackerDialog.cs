@@ -34,12 +34,12 @@ namespace Client.MirScenes.Dialogs
 
         /// <summary>
         /// The track, bar host and percent label are all this wide, and it sets the minimum panel
-        /// width, but the fill is capped at FillMaxWidth, so a full bar covers 156 of these 260
+        /// width; the fill is capped at FillMaxWidth, so a full bar covers all 260 of these
         /// pixels.
         /// </summary>
         private const int TrackWidth = 260;
         /// <summary>Max width of the fill quad.</summary>
-        private const int FillMaxWidth = 156;
+        private const int FillMaxWidth = TrackWidth;
         private const int BarHeight = 22;
         /// <summary>Extra bottom padding under frame 51 so the close button sits in its empty footer.</summary>
         private const int FrameExtraHeight = 16;
@@ -228,7 +228,7 @@ namespace Client.MirScenes.Dialogs
 
             double pct = CurrentPercent;
             _percentLabel.Text = $"{pct * 100D:0.0}%";
-            // Example: 0.25 gives Round(156 * 0.25) = 39 pixels. A tiny fraction such as 0.001
+            // Example: 0.25 gives Round(260 * 0.25) = 65 pixels. A tiny fraction such as 0.001
             // rounds to 0, so the next lines raise it to 1 pixel and any progress above zero stays
             // visible.
             int fillWidth = (int) Math.Round(FillMaxWidth * pct);
