@@ -444,7 +444,7 @@ namespace Client.MirScenes.Dialogs
                     break;
                 case ViewMode.Town:
                     if (_townBackMapIndex != 0)
-                        ShowTownMap(_townBackMapIndex);
+                        ShowTownMap(_townBackMapIndex, GetRegionParentMapIndex(_townBackMapIndex));
                     else
                         ShowWorldMap();
                     break;
@@ -502,6 +502,17 @@ namespace Client.MirScenes.Dialogs
 
             _backButton.Visible = true;
             UpdateBackButtonLocation();
+        }
+
+        private static int GetRegionParentMapIndex(int mapIndex)
+        {
+            for (var i = 0; i < Regions.Length; i++)
+            {
+                if (Regions[i].RegionMapIndex == mapIndex)
+                    return Regions[i].ParentMapIndex;
+            }
+
+            return 0;
         }
 
         private static string GetCaveNameForMapIndex(int caveMapIndex)
