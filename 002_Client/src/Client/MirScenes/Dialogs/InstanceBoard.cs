@@ -27,6 +27,7 @@ namespace Client.MirScenes.Dialogs
             TeamColors[0] = Color.SteelBlue;
             TeamColors[1] = Color.PaleVioletRed;
             TeamColors[2] = Color.Green;
+            TeamColors[3] = Color.Orange;
             Index = 65;
             Library = Libraries.PLE;
 
@@ -67,6 +68,7 @@ namespace Client.MirScenes.Dialogs
             foreach (InstanceBoardItem row in Rows)
             {
                 row.Clear();
+                row.Dispose();
             }
             Rows.Clear();
 
@@ -83,7 +85,7 @@ namespace Client.MirScenes.Dialogs
                     index++;
                     InstanceParticipant member = members[j];
 
-                    InstanceBoardItem row = new InstanceBoardItem(TeamColors[i])
+                    InstanceBoardItem row = new InstanceBoardItem(TeamColors[i % TeamColors.Length])
                     {
                         Parent = this,
                         Location = new Point(80, 6),
