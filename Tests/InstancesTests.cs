@@ -179,6 +179,12 @@ public class InstancesTests
         Receive(new S.CancelPlayerQueue());
         Click(Button(finder, 50));
         Assert.IsType<C.SoloQueueInstance>(Sent().Single());
+
+        finder.Hide();
+        Receive(new S.MapInstanceInfo());
+        finder.Show();
+        Assert.Null(finder.SelectedMapInstance);
+        Assert.Empty(finder.Controls.OfType<InstanceRow>());
     }
 
     [Fact]

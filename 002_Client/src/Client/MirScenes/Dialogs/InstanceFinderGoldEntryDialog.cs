@@ -324,8 +324,14 @@ namespace Client.MirScenes.Dialogs
 
 			for (var i = 0; i < Rows.Length; i++)
 			{
-				// With fewer instances than slots, the remaining slots are left untouched.
-				if (i >= Instances.Count) break;
+				// With fewer instances than slots, the remaining slots are cleared.
+				if (i >= Instances.Count)
+				{
+					Rows[i]?.Dispose();
+					Rows[i] = null;
+					if (SelectedIndex == i) SelectedMapInstance = null;
+					continue;
+				}
 
 				// The old row is disposed before being replaced, so rebuilding does not stack
 				// controls.
