@@ -54,14 +54,14 @@ namespace Client.MirScenes.Dialogs
         public void Process()
         {
             TimeSpan timeSpan = GameScene.User.CurrentMapInstance.EndDate - DateTime.Now;
-            RemainingTime.Text = $"{timeSpan.Minutes}:{timeSpan.Seconds.ToString("00")}";
+            RemainingTime.Text = $"{(int)timeSpan.TotalMinutes}:{timeSpan.Seconds.ToString("00")}";
         }
 
         public void Show()
         {
             Visible = true;
             TimeSpan timeSpan = GameScene.User.CurrentMapInstance.EndDate - DateTime.Now;
-            RemainingTime.Text = $"{timeSpan.Minutes}:{timeSpan.Seconds.ToString("00")}";
+            RemainingTime.Text = $"{(int)timeSpan.TotalMinutes}:{timeSpan.Seconds.ToString("00")}";
             RemainingTime.Visible = true;
             InstanceNameLabel.Text = GameScene.User.CurrentMapInstance.InstanceName + " [" + GameScene.User.CurrentMapInstance.Difficulty + "]";
             InstanceNameLabel.Location = new Point(265, InstanceNameLabel.Location.Y);
