@@ -786,7 +786,7 @@ namespace Client.MirScenes.Dialogs
 
             // The value-label hints show weekly progress against each weekly maximum.
             HonorLabelValue.Hint = $"{"Weekly Cap:"}{GameScene.HonorWeeklyValue}/{GameScene.HonorMaxWeeklyValue}";
-            ConquestLabelValue.Hint = $"{"Weekly Cap:"}:{GameScene.ConquestWeeklyValue}/{GameScene.ConquestMaxWeeklyValue}";
+            ConquestLabelValue.Hint = $"{"Weekly Cap:"}{GameScene.ConquestWeeklyValue}/{GameScene.ConquestMaxWeeklyValue}";
             ValorPointLabelValue.Hint = $"{"Weekly Cap:"}{GameScene.ValorPointWeeklyValue}/{GameScene.ValorMaxWeeklyValue}";
             ProfessionLabelValue.Hint = $"{"Weekly Cap:"}{GameScene.ProfessionWeeklyValue}/{GameScene.ProfessionMaxWeeklyValue}";
 
