@@ -76,7 +76,7 @@ namespace Client.MirScenes.Dialogs
                 Location = new Point(237, 3),
                 Library = Libraries.Title,
                 Parent = this,
-                PressedIndex = 474,
+                PressedIndex = 362,
                 Sound = SoundList.ButtonA,
             };
             CloseButton.Click += (o, e) => Hide();
