@@ -391,6 +391,7 @@ namespace Client.MirScenes.Dialogs
                     if (GameScene.Scene.ChatDialog != null) GameScene.Scene.ChatDialog.ChatPrefix = "!!";
                     break;
                 case "Guild":
+                    GuildButton.Index = 73;
                     if (GameScene.Scene.ChatDialog != null) GameScene.Scene.ChatDialog.ChatPrefix = "!~";
                     break;
             }
