@@ -78,6 +78,9 @@ public class ProfessionsTests : IDisposable
         var save = Assert.IsType<C.SaveParagon>(Sent().Last());
         Assert.Equal(1, save.CoreAvailablePoints);
         Assert.Equal(1, GameScene.User.Paragon.CoreAvailablePoints);
+        scene.ParagonDialog.ToggleParagon.OnMouseClick(Left);
+        scene.ParagonDialog.ToggleParagon.OnMouseClick(Left);
+        Assert.Equal(new[] { typeof(C.EnableParagonSystem), typeof(C.DisableParagonSystem) }, Sent().Select(p => p.GetType()));
         scene.ProcessPacket(new S.ParagonError { Error = "Not in a safe zone." });
         Assert.Contains(scene.Controls.OfType<MirLabel>(), l => l.Text == "Not in a safe zone.");
     }

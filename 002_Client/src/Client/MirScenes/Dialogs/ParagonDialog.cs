@@ -16,7 +16,7 @@ namespace Client.MirScenes.Dialogs
         public MirButton Reset, ToggleParagon, Save, Core, Offence, Defence, Utility, CloseButton, Attribute1Add, Attribute1Remove, Attribute2Add, Attribute2Remove, Attribute3Add, Attribute3Remove, Attribute4Add, Attribute4Remove;
         public ParagonState State;
         public MirLabel CoreUnspentPoints, OffenseUnspentPoints, DefenseUnspentPoints, UtilityUnspentPoints, SelectedTreeTotalSpent, ParagonLevel, Attribute1State, Attribute1AddedValue, Attribute2State, Attribute2AddedValue, Attribute3State, Attribute3AddedValue, Attribute4State, Attribute4AddedValue;
-        public ParagonInfo ParagonInfo;
+        public ParagonInfo ParagonInfo = new ParagonInfo();
         public bool ChangeHappend = false;
         public bool ToggleEnabled = false;
 
@@ -336,7 +336,7 @@ namespace Client.MirScenes.Dialogs
             };
             ToggleParagon.Click += (o, e) =>
             {
-                if (ToggleEnabled)
+                if (MapControl.User.ParagonSystemEnabled)
                     TurnParagonOff();
                 else
                     TurnParagonOn();
@@ -1023,7 +1023,6 @@ namespace Client.MirScenes.Dialogs
         {
             ParagonInfo = new ParagonInfo();
             PropertyMap(info, ParagonInfo);
-            if (Visible) return;
             Visible = true;
             RefreshInterface();
         }
