@@ -119,6 +119,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         ChangeHappend = true;
                         RefreshInterface();
                     };
@@ -152,6 +153,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         RefreshInterface();
                     };
                     select.Show();
@@ -184,6 +186,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         RefreshInterface();
                     };
                     select.Show();
@@ -218,6 +221,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         ChangeHappend = true;
                         RefreshInterface();
                     };
@@ -251,6 +255,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         RefreshInterface();
                     };
                     select.Show();
@@ -282,6 +287,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         ParagonInfo.SelectedParagonTalentTree = ParagonTalentTreeType.Two;
                         RefreshInterface();
                     };
@@ -318,6 +324,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         RefreshInterface();
                     };
                     select.Show();
@@ -350,6 +357,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         RefreshInterface();
                     };
                     select.Show();
@@ -382,6 +390,7 @@ namespace Client.MirScenes.Dialogs
                         ParagonInfo.SelectedTalentTierSpell2 = false;
                         ParagonInfo.SelectedTalentTierSpell3 = false;
                         ParagonInfo.UltimateSelected = false;
+                        ParagonInfo.Ultimate2Selected = false;
                         RefreshInterface();
                     };
                     select.Show();
@@ -1173,7 +1182,7 @@ namespace Client.MirScenes.Dialogs
             CoreLuck.SpentPoints.Text = String.Format("{0}", ParagonInfo.Luck);
             CoreLuck.MaxPoints.Text = String.Format("{0}", MapControl.User.ParagonMaxAttributes.MaxLuckPoints);
             SpentPointsNewLocation(CoreLuck.SpentPoints.Text, CoreLuck.SpentPoints);
-            var luck = String.Format("+{0}", (ParagonInfo.Luck / (decimal)10).ToString("#.##"));
+            var luck = String.Format("+{0}", (ParagonInfo.Luck / (decimal)10).ToString("0.##"));
             CoreLuck.Icon.Hint =
                 string.Format("Luck\nIncreases luck by {0}%\n\nMax Points {1}/{2}", luck, ParagonInfo.Luck,
                     MapControl.User.ParagonMaxAttributes.MaxLuckPoints);
