@@ -562,6 +562,8 @@ namespace Client.MirScenes.Dialogs
             int maxScroll = Math.Max(0, GameScene.User.PetSystemPets.Count - VisiblePetSlots);
             _scrollIndex = Math.Max(0, Math.Min(maxScroll, _scrollIndex + delta));
             SelectedPetSlot = -1;
+            for (int i = 0; i < PetButtons.Length; i++)
+                PetButtons[i].Clear();
             RefreshDialog();
         }
 
