@@ -181,6 +181,8 @@ namespace Client.MirScenes.Dialogs
                 EmptySeat.Visible = true;
                 EmptySeatBtn.Visible = true;
                 AvatarImage.Visible = false;
+                Name.Text = string.Empty;
+                Chips.Text = string.Empty;
             }
             else
             {
