@@ -68,7 +68,7 @@ namespace Client.MirScenes.Dialogs
                 Text = "Chips"
             };
 
-            MaxBuyOut.KeyPress += ChipsTextBox_KeyPress;
+            Chips.TextBox.KeyPress += ChipsTextBox_KeyPress;
 
         }
 
@@ -99,10 +99,10 @@ namespace Client.MirScenes.Dialogs
         public int SeatIndex { get; set; }
         void CreateButton_Click(object sender, EventArgs e)
         {
-            Hide();
-
             int chips = 0;
             if (!int.TryParse(Chips.Text, out chips)) return;
+
+            Hide();
             Network.Enqueue(new CardGameJoinSeat { GameId = GameScene.Scene.PokerGameDialog.GameId, SeatIndex = SeatIndex, Chips = chips});
         }
 
