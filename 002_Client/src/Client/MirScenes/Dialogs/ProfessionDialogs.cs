@@ -415,7 +415,7 @@ namespace Client.MirScenes.Dialogs
 
             CharacterButton.Index = 1960;
             StatusButton.Index = 1963;
-            StateButton.Index = 1965;
+            StateButton.Index = 1966;
             SkillButton.Index = 1970;
             MountButton.Index = 2170;
 
@@ -435,9 +435,9 @@ namespace Client.MirScenes.Dialogs
                 SkillPage.Visible = false;
 
                 CharacterButton.Index = 1960;
-                StatusButton.Index = 1965;
+                StatusButton.Index = 1963;
                 WeaponState.Visible = false;
-                StateButton.Index = 1965;
+                StateButton.Index = 1966;
                 SkillButton.Index = 1969;
                 MountButton.Index = 2171;
 
