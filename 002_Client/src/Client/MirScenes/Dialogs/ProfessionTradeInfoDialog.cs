@@ -209,6 +209,8 @@ namespace Client.MirScenes.Dialogs
                     UpgradeTypeLabel.Text = $"Upgrade: {itemName} {ProfessionTradeJewelCraftingRules.GetJewelCraftSelfRefineDisplayLabel((JewelCraftStat)upgradeStat, enchantTierMin, enchantTierMax, selectedJewelCraftingTier)}";
                 else if (enchantTierMax >= enchantTierMin)
                     UpgradeTypeLabel.Text = $"Upgrade: {itemName}({ProfessionTradeJewelCraftingRules.GetStatLabel((JewelCraftStat)upgradeStat)}) {ProfessionTradeJewelCraftingRules.GetBonusRangeLabel(enchantTierMin, enchantTierMax)}";
+                else
+                    UpgradeTypeLabel.Text = string.IsNullOrEmpty(statLabel) ? "Upgrade:" : $"Upgrade: {itemName}({statLabel})";
             }
             else if (profession == TradeProfessionType.ShardCrafting && upgradeStat != 0 && !string.IsNullOrEmpty(statLabel))
                 UpgradeTypeLabel.Text = $"Upgrade: {itemName} {ProfessionTradeShardCraftingRules.GetShardCraftDisplayLabel(upgradeStat, selectedShardCraftingTier)}";
