@@ -119,6 +119,8 @@ namespace Client.MirScenes.Dialogs
         {
             _selfRefineMode = true;
             ShowForCategory(category);
+            if (!Visible)
+                _selfRefineMode = false;
         }
 
         /// <summary>
