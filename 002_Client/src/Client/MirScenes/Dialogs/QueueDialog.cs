@@ -316,7 +316,7 @@ namespace Client.MirScenes.Dialogs
 
         public void ResetText()
         {
-            TextLabel2.Text = "Respawning in";
+            TextLabel2.Text = "Remaining Time ";
         }
 
         public void UpdateText(string respawningIn)
