@@ -235,6 +235,7 @@ public class HudTests
             s.OnKeyPress(new KeyPressEventArgs('i'));
             s.ChatControlBar.GroupButton.OnMouseClick(Left);
             s.MenuDialog.Controls.OfType<MirButton>().First(b => b.Text == "Buy GameGold").OnMouseClick(Left);
+            s.OnKeyPress(new KeyPressEventArgs('q'));
             s.OnKeyPress(new KeyPressEventArgs('x')); // X alone does nothing
             CMain.Alt = true;
             s.OnKeyPress(new KeyPressEventArgs('x'));
@@ -247,10 +248,10 @@ public class HudTests
         Assert.True(scene.LeftMain.PvPButton.Visible && scene.LeftMain.ParagonButton.Visible);
         scene.LeftMain.Process();
         Assert.Equal("240/300", scene.LeftMain.HealthLabel.Text);
-        Assert.Equal(new[] { "LogOut ( Alt + X)", "Exit ( Alt + Q)" }, new[] { scene.ChatControlBar.LogOutButton.Hint, scene.ChatControlBar.ExitButton.Hint });
+        Assert.Equal(new[] { "LogOut ( Alt + X)", "Exit ( Alt + Q)", "Quests (Q)" }, new[] { scene.ChatControlBar.LogOutButton.Hint, scene.ChatControlBar.ExitButton.Hint, scene.RightMain.QuestButton.Hint });
         Assert.Equal(scene.ChatDialog.Location.Y - 20, scene.ChatControlBar.Location.Y); // as its size button leaves it
         Assert.True(scene.CharacterDialog.Visible && scene.CharacterDialog.CharacterPage.Visible);
-        Assert.True(scene.InventoryDialog.Visible && scene.GroupDialog.Visible && scene.BuyGameGoldDialog.Visible);
+        Assert.True(scene.InventoryDialog.Visible && scene.GroupDialog.Visible && scene.BuyGameGoldDialog.Visible && scene.QuestLogDialog.Visible);
         Assert.All(scene.MenuDialog.Controls.OfType<MirButton>(), b => Assert.True(TextRenderer.MeasureText(b.Text, b.Font).Width <= b.Size.Width, b.Text));
     }
 }

@@ -18,7 +18,8 @@ namespace Client
         Guilds,
         Options,
         Logout,
-        Exit
+        Exit,
+        Quests
     }
 
     public class KeyBindSettings
@@ -28,7 +29,7 @@ namespace Client
             { KeybindOptions.Equipment, "C" }, { KeybindOptions.Inventory, "I" }, { KeybindOptions.Skills, "S" },
             { KeybindOptions.GameShop, "Y" }, { KeybindOptions.Bigmap, "B" }, { KeybindOptions.Trade, "T" },
             { KeybindOptions.Group, "P" }, { KeybindOptions.Guilds, "G" }, { KeybindOptions.Options, "O" },
-            { KeybindOptions.Logout, "X" }, { KeybindOptions.Exit, "Q" },
+            { KeybindOptions.Logout, "X" }, { KeybindOptions.Exit, "Q" }, { KeybindOptions.Quests, "Q" },
         };
 
         /// <summary>The actions whose key is pressed with Alt.</summary>

@@ -100,6 +100,7 @@ namespace Client.MirScenes
                 { KeybindOptions.Group, ChatControlBar.GroupButton }, { KeybindOptions.Guilds, ChatControlBar.GuildButton },
                 { KeybindOptions.Options, ChatControlBar.SettingsButton },
                 { KeybindOptions.Logout, ChatControlBar.LogOutButton }, { KeybindOptions.Exit, ChatControlBar.ExitButton },
+                { KeybindOptions.Quests, RightMain.QuestButton },
             };
             foreach (KeyValuePair<KeybindOptions, MirButton> bound in buttons)
             {

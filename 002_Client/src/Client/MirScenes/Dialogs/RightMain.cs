@@ -207,7 +207,7 @@ namespace Client.MirScenes.Dialogs
                 Visible = true,
                 Location = new Point(96, 90),
                 Sound = Client.MirSounds.SoundList.ButtonA,
-                Hint = "Quests (" + CMain.InputKeys.GetKey(KeybindOptions.Inventory) + ")"
+                Hint = "Quests (" + CMain.InputKeys.GetKey(KeybindOptions.Quests) + ")"
             };
             QuestButton.Click += (o, e) =>
             {
