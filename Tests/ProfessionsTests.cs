@@ -223,6 +223,10 @@ public class ProfessionsTests : IDisposable
         Assert.Null(GameScene.SelectedCell);
         GameScene.SelectedCell = new MirItemCell { GridType = MirGridType.Inventory, ItemSlot = 0 };
         All(scene.HerbalismDialog).OfType<MirItemCell>().First(c => c.GridType == MirGridType.TradeProfessionCrafting).OnMouseClick(Left);
+        MirButton fill = All(scene.HerbalismDialog).OfType<MirButton>().First(b => b.Index == 244);
+        fill.OnMouseClick(Left);
+        fill.OnMouseClick(Left); // fills again from the cell the first fill took
+        Assert.Equal("[Trade craft] Auto-filled materials from inventory.", scene.ChatDialog.History.Last().Key);
         scene.HerbalismDialog.CraftButton.OnMouseClick(Left);
         var craft = Assert.IsType<C.StartTradeProfessionCraft>(Sent().Last());
         Assert.Equal(new[] { 4, 77 }, new[] { craft.RecipeUniqueIndex, (int)craft.MaterialUniqueIds.Single() });

@@ -732,6 +732,7 @@ namespace Client.MirScenes.Dialogs
 
             GameScene.SelectedCell = null;
             MirControl.ActiveControl = null;
+            ClearMaterialCells();
             return ApplyAutoFillPlan(BuildAutoFillPlan(_selected.Recipe.ItemList, chatOnFailure), chatOnFailure);
         }
 
@@ -1549,7 +1550,7 @@ namespace Client.MirScenes.Dialogs
             if (IsAutocraftCraftInProgress())
             {
                 if (string.IsNullOrEmpty(_autocraftPendingCancelReason))
-                    _autocraftPendingCancelReason = reason;
+                    _autocraftPendingCancelReason = string.IsNullOrEmpty(reason) ? "Autocraft cancelled." : reason;
             }
             else
                 CancelAutocraft(reason);
