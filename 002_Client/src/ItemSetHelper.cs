@@ -205,7 +205,7 @@ public static class ItemSetHelper
     }
 
     /// <summary>Utility / resource / weight line for a tier: accuracy,
-    /// agility, attack speed, HP, MP, PvP Power, exp, drop rate, and the weight
+    /// agility, attack speed, HP, MP, Holy, PvP Power, exp, drop rate, and the weight
     /// extension. Empty string when none of these are non-zero.</summary>
     public static string FormatUtilityLine(ItemSetInfo info, int tier)
     {
@@ -222,6 +222,8 @@ public static class ItemSetHelper
         if (hpPct > 0) line = AppendStat(line, $" HP +{hpPct}%");
         short mp = GetMp(info, tier);
         if (mp > 0) line = AppendStat(line, $" MP +{mp}");
+        short holy = GetHoly(info, tier);
+        if (holy > 0) line = AppendStat(line, $" Holy +{holy}");
         byte power = GetPower(info, tier);
         if (power > 0) line = AppendStat(line, $" PvP Power +{power}");
         byte exp = GetExp(info, tier);
