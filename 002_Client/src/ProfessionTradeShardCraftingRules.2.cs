@@ -916,7 +916,8 @@ public static class ProfessionTradeShardCraftingRules
     {
         tierEntry = null;
         tierItem = null;
-        if (tradeSlots == null || tiers == null || tiers.Count == 0)
+        if (tradeSlots == null
+            || ((tiers == null || tiers.Count == 0) && (tierItemIndexes == null || tierItemIndexes.Count == 0)))
             return false;
 
         for (int i = 0; i < tradeSlots.Length; i++)
@@ -926,7 +927,8 @@ public static class ProfessionTradeShardCraftingRules
                 continue;
 
             ProfessionTradeShardCraftTierEntry entry;
-            if (!TryGetMatchingShardCraftTierEntry(item, tiers, out entry))
+            if (!TryGetMatchingShardCraftTierEntry(item, tiers, out entry)
+                && !IsShardCraftTierItemByIndex(item, tierItemIndexes))
                 continue;
 
             if (tierItem != null)
