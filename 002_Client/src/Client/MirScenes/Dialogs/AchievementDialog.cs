@@ -29,7 +29,7 @@ namespace Client.MirScenes.Dialogs
         private readonly MirLabel _totalPointsLabel;
 
         private readonly MirButton[] _tabButtons = new MirButton[11];
-        private readonly AchievementRow[] _rows = new AchievementRow[7];
+        private readonly AchievementRow[] _rows = new AchievementRow[AchievementDialogLayout.RowsPerPage];
 
         private int _activeTab = TabAll;
         private int _startIndex;
@@ -345,8 +345,8 @@ namespace Client.MirScenes.Dialogs
                 return;
             }
 
-            _startIndex = (pos / 7) * 7;
-            _currentPage = (_startIndex / 7) + 1;
+            _startIndex = (pos / AchievementDialogLayout.RowsPerPage) * AchievementDialogLayout.RowsPerPage;
+            _currentPage = (_startIndex / AchievementDialogLayout.RowsPerPage) + 1;
             _selected = row;
             RefreshInterface();
         }
@@ -383,7 +383,7 @@ namespace Client.MirScenes.Dialogs
             if (delta > 0 && _currentPage >= _pageCount) return;
 
             _currentPage += delta;
-            _startIndex += delta * 7;
+            _startIndex += delta * AchievementDialogLayout.RowsPerPage;
             _selected = null;
             RefreshInterface();
         }
@@ -439,11 +439,11 @@ namespace Client.MirScenes.Dialogs
             if (_hideCompletedCheck.Checked && _selected != null && _selected.Completed)
                 _selected = null;
 
-            _pageCount = Math.Max(1, (int)Math.Ceiling(filtered.Count / (double)7));
+            _pageCount = Math.Max(1, (int)Math.Ceiling(filtered.Count / (double)AchievementDialogLayout.RowsPerPage));
             if (_startIndex >= filtered.Count && filtered.Count > 0)
             {
-                _startIndex = ((filtered.Count - 1) / 7) * 7;
-                _currentPage = Math.Max(1, (_startIndex / 7) + 1);
+                _startIndex = ((filtered.Count - 1) / AchievementDialogLayout.RowsPerPage) * AchievementDialogLayout.RowsPerPage;
+                _currentPage = Math.Max(1, (_startIndex / AchievementDialogLayout.RowsPerPage) + 1);
             }
 
             _counterLabel.Text = $"{completed}/{unfilteredTab.Count}";
