@@ -1001,7 +1001,7 @@ namespace Client.MirScenes.Dialogs
             if (elapsedMs < 0) elapsedMs = 0;
             if (elapsedMs > _autocraftBarDurationMs) elapsedMs = _autocraftBarDurationMs;
 
-            int fillWidth = (int)(148 * (elapsedMs / (double)_autocraftBarDurationMs));
+            int fillWidth = (int)(AutocraftChannelFillMaxWidth * (elapsedMs / (double)_autocraftBarDurationMs));
             if (fillWidth > AutocraftChannelFillMaxWidth) fillWidth = AutocraftChannelFillMaxWidth;
             if (fillWidth < 0) fillWidth = 0;
             _autocraftChannelFill.Size = new Size(fillWidth, AutocraftChannelBarHeight);
