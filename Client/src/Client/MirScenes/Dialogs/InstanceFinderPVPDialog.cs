@@ -299,7 +299,12 @@ namespace Client.MirScenes.Dialogs
             for (int i = 0; i < Rows.Length; i++)
             {
                 if (i >= Instances.Count)
-                    break;
+                {
+                    Rows[i]?.Dispose();
+                    Rows[i] = null;
+                    if (SelectedIndex == i) SelectedMapInstance = null;
+                    continue;
+                }
                 
                 Rows[i]?.Dispose();
 
