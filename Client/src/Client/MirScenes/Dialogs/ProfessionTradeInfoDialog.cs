@@ -166,9 +166,9 @@ namespace Client.MirScenes.Dialogs
                         : ProfessionTradeBlacksmithRules.GetStatLabel(upgradeStat);
             // With no item name only a heading is shown. Otherwise removals come first and add the
             // stat label in parentheses when the stat is non-zero and labelled. Upgrades are
-            // described per profession after that. An enchanting trade with a zero stat or an
-            // inverted range falls through to the generic "Upgrade: item(stat)" form, and an empty
-            // stat label gives a bare "Upgrade:".
+            // described per profession after that. An enchanting trade, or a jewelcrafting trade
+            // below Super, with a zero stat or an inverted range falls through to the generic
+            // "Upgrade: item(stat)" form, and an empty stat label gives a bare "Upgrade:".
             if (string.IsNullOrEmpty(itemName))
             {
                 // If several remove flags are set, shard removal wins over jewelcraft, which wins
@@ -200,17 +200,16 @@ namespace Client.MirScenes.Dialogs
                 else
                     UpgradeTypeLabel.Text = $"Upgrade: {itemName}({statLabel}) {ProfessionTradeEnchantingRules.GetTierRangeLabel(enchantTierMin, enchantTierMax)}";
             }
-            else if (profession == TradeProfessionType.JewelCrafting && upgradeStat != 0)
+            else if (profession == TradeProfessionType.JewelCrafting && upgradeStat != 0
+                && (selectedJewelCraftingTier == ProfessionSelfRefineJewelTier.Super || enchantTierMax >= enchantTierMin))
             {
                 // A Super jewel tier is labelled by the self-refine helper without checking the
                 // range; the other form needs enchantTierMax >= enchantTierMin and shows the bonus
                 // range label.
                 if (selectedJewelCraftingTier == ProfessionSelfRefineJewelTier.Super)
                     UpgradeTypeLabel.Text = $"Upgrade: {itemName} {ProfessionTradeJewelCraftingRules.GetJewelCraftSelfRefineDisplayLabel((JewelCraftStat)upgradeStat, enchantTierMin, enchantTierMax, selectedJewelCraftingTier)}";
-                else if (enchantTierMax >= enchantTierMin)
-                    UpgradeTypeLabel.Text = $"Upgrade: {itemName}({ProfessionTradeJewelCraftingRules.GetStatLabel((JewelCraftStat)upgradeStat)}) {ProfessionTradeJewelCraftingRules.GetBonusRangeLabel(enchantTierMin, enchantTierMax)}";
                 else
-                    UpgradeTypeLabel.Text = string.IsNullOrEmpty(statLabel) ? "Upgrade:" : $"Upgrade: {itemName}({statLabel})";
+                    UpgradeTypeLabel.Text = $"Upgrade: {itemName}({ProfessionTradeJewelCraftingRules.GetStatLabel((JewelCraftStat)upgradeStat)}) {ProfessionTradeJewelCraftingRules.GetBonusRangeLabel(enchantTierMin, enchantTierMax)}";
             }
             else if (profession == TradeProfessionType.ShardCrafting && upgradeStat != 0 && !string.IsNullOrEmpty(statLabel))
                 UpgradeTypeLabel.Text = $"Upgrade: {itemName} {ProfessionTradeShardCraftingRules.GetShardCraftDisplayLabel(upgradeStat, selectedShardCraftingTier)}";
