@@ -18,7 +18,6 @@ namespace Client.MirScenes.Dialogs
         public MirLabel CoreUnspentPoints, OffenseUnspentPoints, DefenseUnspentPoints, UtilityUnspentPoints, SelectedTreeTotalSpent, ParagonLevel, Attribute1State, Attribute1AddedValue, Attribute2State, Attribute2AddedValue, Attribute3State, Attribute3AddedValue, Attribute4State, Attribute4AddedValue;
         public ParagonInfo ParagonInfo = new ParagonInfo();
         public bool ChangeHappend = false;
-        public bool ToggleEnabled = false;
 
         public ParagonDialog()
         {
