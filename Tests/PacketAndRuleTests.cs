@@ -50,6 +50,9 @@ public class PacketAndRuleTests
         Assert.False(item.ItemSockets[2].IsEquipped);
 
         Assert.Null(RoundTrip<S.DepositTradeItem>(new S.DepositTradeItem()).TradeItem);
+        var table = new CardGameInfo { GameType = CardGameType.BlackJack, TableName = "T", MinimumBet = 5, Players = new List<string> { "Ann" } };
+        CardGameInfo readTable = RoundTrip<S.GameFinderPacket>(new S.GameFinderPacket { Listings = { table } }).Listings.Single();
+        Assert.Equal((CardGameType.BlackJack, 5, "Ann"), (readTable.GameType, readTable.MinimumBet, readTable.Players.Single()));
         Assert.Null(Packet.Receive(both.Take(both.Length - 1).Skip(ranks.GetPacketBytes().Length).ToArray(), true, out rest));
         Assert.Equal(deposit.GetPacketBytes().Length - 1, rest.Length);
     }

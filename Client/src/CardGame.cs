@@ -39,6 +39,7 @@ public class CardGameInfo
         // TableName comes first in the stream even though the property list puts it last, and Save
         // uses the same order.
         TableName = reader.ReadString();
+        GameType = (CardGameType)reader.ReadByte();
         MinimumBet = reader.ReadInt32();
         MaximumBet = reader.ReadInt32();
         // Guid.ToByteArray always yields 16 bytes, which is why exactly 16 are read back here.
@@ -54,6 +55,7 @@ public class CardGameInfo
     public void Save(BinaryWriter writer)
     {
         writer.Write(TableName);
+        writer.Write((byte)GameType);
         writer.Write(MinimumBet);
         writer.Write(MaximumBet);
         writer.Write(GameId.ToByteArray());
