@@ -120,6 +120,7 @@ public class RuleClassTests
         Assert.Equal(0, Jewel.CalculateSuccessChance(helmet, JewelCraftStat.Storm, items, 25, 90, null, 1, 2, null, null, tiers, null, out byte min, out byte max, out string error));
         Assert.Equal("Select DC, MC, or SC for the jewelcraft.", error);
         Assert.Equal(25 - 2 + 5, Jewel.CalculateSuccessChance(helmet, JewelCraftStat.SC, items, 25, 90, null, 1, 2, null, null, tiers, null, out min, out max, out error));
+        Assert.Equal(25 - 2, Jewel.CalculateSuccessChance(helmet, JewelCraftStat.SC, items, 25, 90, null, 1, 2, null, null, out min, out max, out error));
 
         items[0].Count = 2;
         Assert.False(Jewel.TryValidateJewelCraftTierItemDeposit(items[0], new UserItem[2], 0, tiers, out error));
@@ -151,6 +152,7 @@ public class RuleClassTests
         Assert.Equal(Color.HotPink, Shard.GetSocketDisplayColor(SocketType.Red, shard));
         Assert.True(Shard.TryRemoveCraftersShard(host, crafters));
         Assert.False(host.ItemSockets[0].IsEquipped);
+        Assert.Equal(25, Shard.CalculateSuccessChance(host, RefinedValue.DC, shard.Info, new UserItem[0], new[] { shard.Info }, crafters, null, 25, 90, null, null, out error));
     }
 
     [Fact]

@@ -629,8 +629,9 @@ public static class ProfessionTradeJewelCraftingRules
         if (!ProfessionTradeBlacksmithRules.TryValidateFlatPercentBonusItems(professionItems, bonuses, out error))
             return 0;
 
-        ProfessionTradeJewelCraftTierEntry tierEntry;
-        if (!TryFindJewelCraftTierItemInTrade(professionItems, tiers, out tierEntry, out removeItem, tierItemIndexes))
+        ProfessionTradeJewelCraftTierEntry tierEntry = null;
+        if ((tiers != null || tierItemIndexes != null)
+            && !TryFindJewelCraftTierItemInTrade(professionItems, tiers, out tierEntry, out removeItem, tierItemIndexes))
         {
             error = "A jewelcraft tier material is required in the jewelcrafter trade.";
             return 0;

@@ -1128,8 +1128,9 @@ public static class ProfessionTradeShardCraftingRules
         if (!ProfessionTradeBlacksmithRules.TryValidateFlatPercentBonusItems(professionItems, bonuses, out error))
             return 0;
 
-        ProfessionTradeShardCraftTierEntry tierEntry;
-        if (!TryFindShardCraftTierItemInTrade(professionItems, tiers, out tierEntry, out removeItem, tierItemIndexes))
+        ProfessionTradeShardCraftTierEntry tierEntry = null;
+        if ((tiers != null || tierItemIndexes != null)
+            && !TryFindShardCraftTierItemInTrade(professionItems, tiers, out tierEntry, out removeItem, tierItemIndexes))
         {
             error = "A shardcraft tier material is required in the materials window.";
             return 0;
